@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+namespace FREngine {
+    /// <summary>
+    /// Analog of <see cref="License"/> interface for .NET applications.
+    /// </summary>
+    [TypeLibType((short)4304), ComImport, Guid("90001054-0000-1056-976E-008048D53AE3")]
+    public interface ILicense {
+        /// <summary>
+        /// The date comes back through three out integers, while the bool result is returned
+        /// separately from them.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(13)]
+        bool ExpirationDate(out int Year, out int Month, out int Day);
+    }
+}
