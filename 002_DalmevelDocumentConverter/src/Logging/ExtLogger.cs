@@ -5,6 +5,7 @@ using System.Security;
 using System.Threading;
 
 using Microsoft.Win32;
+using LogMode = Dalmevel.DataModel.Enums.LogModes;
 
 namespace Dalmevel.DocumentConverter.Logging
 {

@@ -7,6 +7,7 @@ using Dalmevel.DataModel.Interfaces;
 using Dalmevel.Utilities;
 using Dalmevel.DataModel.Enums;
 using Dalmevel.DocumentConverter;
+using Logging = Dalmevel.DocumentConverter.Logging;
 
 namespace Dalmevel.StellentConverter
 {

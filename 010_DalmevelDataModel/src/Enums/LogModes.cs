@@ -14,6 +14,10 @@ namespace Dalmevel.DataModel.Enums
         FileAndEventLog = 0,
         FileOnly = 1,
         EventLogOnly = 2,
-        None = 3
+        None = 3,
+
+        // Other spellings that callers use.
+        EventLogAndFile = FileAndEventLog,
+        NoLogging = None
     }
 }

@@ -1,0 +1,86 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Xml;
+using Dalmevel.DocumentConverter;
+using Xunit;
+
+namespace Dalmevel.Tests
+{
+    /// <summary>
+    /// StellentConverter.exe run as a child process from beside Dalmevel.dll, as 002 starts it.
+    /// </summary>
+    public class StellentConverterTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "sc-" + Guid.NewGuid().ToString("N"));
+
+        public StellentConverterTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        internal static int Run(string arguments)
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(Config).Assembly.Location), "StellentConverter.exe");
+            var process = Process.Start(new ProcessStartInfo(exe, arguments) { CreateNoWindow = true, UseShellExecute = false });
+            Assert.True(process.WaitForExit(60000));
+            return process.ExitCode;
+        }
+
+        [Fact]
+        public void ConvertWritesPdfHoldingTheText()
+        {
+            string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.pdf");
+            File.WriteAllText(input, "First line (one)\r\nSecond line\r\n");
+
+            Assert.Equal(1, Run(string.Format("/c \"{0}\" \"{1}\"", input, output)));
+
+            string pdf = File.ReadAllText(output, Encoding.ASCII);
+            Assert.StartsWith("%PDF", pdf);
+            Assert.Contains("(First line \\(one\\))", pdf);
+            Assert.Contains("(Second line)", pdf);
+        }
+
+        [Fact]
+        public void ExtractSavesEachAttachmentAndTheirNames()
+        {
+            string mail = Path.Combine(dir, "mail.mht"), output = Path.Combine(dir, "out");
+            byte[] binary = { 0, 1, 2, 250, 255, 10, 13 };
+            File.WriteAllText(mail,
+                "MIME-Version: 1.0\r\nSubject: test\r\nContent-Type: multipart/mixed; boundary=\"XX\"\r\n\r\n" +
+                "--XX\r\nContent-Type: text/plain\r\n\r\nBody text\r\n" +
+                "--XX\r\nContent-Type: application/octet-stream; name=\"data.bin\"\r\nContent-Transfer-Encoding: base64\r\n" +
+                "Content-Disposition: attachment; filename=\"data.bin\"\r\n\r\n" + Convert.ToBase64String(binary) + "\r\n" +
+                "--XX\r\nContent-Type: text/plain\r\nContent-Disposition: attachment; filename=\"notes.txt\"\r\n\r\nSome notes\r\n" +
+                "--XX--\r\n");
+
+            Assert.Equal(1, Run(string.Format("/e \"{0}\" \"{1}\"", mail, output)));
+
+            Assert.Equal(binary, File.ReadAllBytes(Path.Combine(output, "data.bin")));
+            Assert.Equal("Some notes", File.ReadAllText(Path.Combine(output, "notes.txt")));
+            var names = new SerializableDictionary<string, string>();
+            using (var reader = new XmlTextReader(Path.Combine(output, "attachments.xml")))
+                names.ReadXml(reader);
+            Assert.Equal("data.bin", names[Path.Combine(output, "data.bin")]);
+            Assert.Equal("notes.txt", names[Path.Combine(output, "notes.txt")]);
+        }
+
+        [Fact]
+        public void WrongArgumentsAndFileTypesAreRefused()
+        {
+            string text = Path.Combine(dir, "in.txt");
+            File.WriteAllText(text, "x");
+
+            Assert.Equal(2, Run("/c \"" + text + "\""));                                   // InvalidArguments
+            Assert.Equal(2, Run(string.Format("/x \"{0}\" \"{1}\"", text, dir)));           // InvalidArguments
+            Assert.Equal(6, Run(string.Format("/e \"{0}\" \"{1}\"", text, Path.Combine(dir, "o")))); // FileNotSupported
+        }
+    }
+}
