@@ -184,7 +184,7 @@ namespace Dalmevel.DocumentConverter
                                              "The Abbyy engine license could not be read. Cannot determine the number of remaining conversion units.");
             }
 
-            return _license.VolumeRemaining[LicenseCounterTypeEnum.LCT_PAGES];
+            return _license.VolumeRemaining[LicenseCounterMeasuringUnitEnum.LCM_Pages];
         }
 
 
@@ -215,7 +215,7 @@ namespace Dalmevel.DocumentConverter
             if (_license != null)
             {
                 // Only an exact count of zero remaining pages counts as exceeded.
-                return _license.VolumeRemaining[LicenseCounterTypeEnum.LCT_PAGES] == 0;
+                return _license.VolumeRemaining[LicenseCounterMeasuringUnitEnum.LCM_Pages] == 0;
             }
 
             GetAbbyyLicense();
@@ -223,7 +223,7 @@ namespace Dalmevel.DocumentConverter
             if (_license != null)
             {
 
-                return _license.VolumeRemaining[LicenseCounterTypeEnum.LCT_PAGES] == 0;
+                return _license.VolumeRemaining[LicenseCounterMeasuringUnitEnum.LCM_Pages] == 0;
             }
 
             var exceptionMessage =
@@ -272,8 +272,8 @@ namespace Dalmevel.DocumentConverter
                 }
             }
 
-            var num = _license.VolumeRemaining[LicenseCounterTypeEnum.LCT_PAGES];
-            var vol = _license.Volume[LicenseCounterTypeEnum.LCT_PAGES];
+            var num = _license.VolumeRemaining[LicenseCounterMeasuringUnitEnum.LCM_Pages];
+            var vol = _license.Volume[LicenseCounterMeasuringUnitEnum.LCM_Pages];
 
             if (vol > 0)
             {
@@ -366,7 +366,7 @@ namespace Dalmevel.DocumentConverter
             var exceptionMessage = string.Empty;
             // The license must already be loaded when Initialize runs, because its page volume is
             // read before any license lookup is attempted.
-            var limit = _license.Volume[LicenseCounterTypeEnum.LCT_PAGES];
+            var limit = _license.Volume[LicenseCounterMeasuringUnitEnum.LCM_Pages];
             try
             {
                 if (IsConversionLimitExceeded())
@@ -693,7 +693,7 @@ namespace Dalmevel.DocumentConverter
             {
                 var block = barcodeBlocks.Item(i);
 
-                if (block == null || block.Type != BlockTypeEnum.BT_BARCODE)
+                if (block == null || block.Type != BlockTypeEnum.BT_Barcode)
                 {
                     continue;
                 }
@@ -771,7 +771,7 @@ namespace Dalmevel.DocumentConverter
             exportParams.PDFAComplianceMode = PDFAComplianceModeEnum.CM_ImageOnly;
 
             // The output is always PDF/A.
-            document.Export(outputFile, FileExportFormatEnum.ECF_PDFA, exportParams);
+            document.Export(outputFile, FileExportFormatEnum.FEF_PDFA, exportParams);
         }
 
         private DocumentProcessingParams GetProcessingParams()
@@ -921,7 +921,7 @@ namespace Dalmevel.DocumentConverter
         {
             Logger.LogMethodStart();
             string message;
-            var limit = _license.Volume[LicenseCounterTypeEnum.LCT_PAGES];
+            var limit = _license.Volume[LicenseCounterMeasuringUnitEnum.LCM_Pages];
             if (IsConversionLimitExceeded())
             {
                 message = $"The Abbyy license has been exceeded. 0 of {limit} conversion units remain.";
@@ -1058,7 +1058,7 @@ namespace Dalmevel.DocumentConverter
                 // any nonzero value as an error.
                 Marshal.ThrowExceptionForHR(retVal);
 
-                if (config.LogLevel == LogLevels.Debug)
+                if (config.LogLevel == Logging.LogLevel.Debug)
                 {
                     // Engine logging goes to a file under the temp folder only when the configured
                     // log level is Debug.

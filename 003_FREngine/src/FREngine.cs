@@ -242,6 +242,7 @@ namespace FREngine
         public virtual extern int SaveToMemory();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x17)]
         public virtual extern void LoadFromMemory([In] int HGlobal);
+        public virtual extern bool CorrectSkew { get; set; }
     }
 
     /// <summary>

@@ -17,6 +17,9 @@ public interface IBlock
 	[MethodImpl(MethodImplOptions.InternalCall)]
 	[DispId(((int)(6)))]
 	void Move([In] int deltaX, [In] int deltaY);
+	BlockTypeEnum Type { get; }
+	[return: MarshalAs(UnmanagedType.Interface)]
+	IBarcodeBlock GetAsBarcodeBlock();
 }
 
 }

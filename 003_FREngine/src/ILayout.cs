@@ -29,5 +29,6 @@ namespace FREngine {
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(13)]
         void LoadBlocks([MarshalAs(UnmanagedType.BStr), In] string templateFileName, [MarshalAs(UnmanagedType.Interface), In] PageProcessingParams processingParams = null);
+        ILayoutBlocks Blocks { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

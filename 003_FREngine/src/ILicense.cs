@@ -14,5 +14,12 @@ namespace FREngine {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(13)]
         bool ExpirationDate(out int Year, out int Month, out int Day);
+        string SerialNumber { [return: MarshalAs(UnmanagedType.BStr)] get; }
+        /// <summary>
+        /// The engine indexes Volume and VolumeRemaining by counter unit; C# cannot declare indexed
+        /// properties, so they are declared as read-only maps from unit to pages or characters.
+        /// </summary>
+        System.Collections.Generic.IReadOnlyDictionary<LicenseCounterMeasuringUnitEnum, int> Volume { get; }
+        System.Collections.Generic.IReadOnlyDictionary<LicenseCounterMeasuringUnitEnum, int> VolumeRemaining { get; }
     }
 }

@@ -15,5 +15,8 @@ namespace FREngine {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         License Item([In] int index);
+        int Count { get; }
+        [DispId(-4)]
+        System.Collections.IEnumerator GetEnumerator();
     }
 }

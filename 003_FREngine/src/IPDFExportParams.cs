@@ -25,5 +25,7 @@ namespace FREngine {
         int SaveToMemory();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(20)]
         void LoadFromMemory([In] int HGlobal);
+        PDFResolutionTypeEnum ResolutionType { get; set; }
+        PDFAComplianceModeEnum PDFAComplianceMode { get; set; }
     }
 }

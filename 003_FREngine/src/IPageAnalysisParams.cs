@@ -24,5 +24,9 @@ namespace FREngine {
         int SaveToMemory();
         [DispId(15), MethodImpl(MethodImplOptions.InternalCall)]
         void LoadFromMemory([In] int HGlobal);
+        bool DetectPictures { get; set; }
+        bool DetectTables { get; set; }
+        bool DetectText { get; set; }
+        bool ProhibitModelAnalysis { get; set; }
     }
 }

@@ -25,5 +25,7 @@ namespace FREngine {
         int SaveToMemory();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(11)]
         void LoadFromMemory([In] int HGlobal);
+        PageAnalysisParams PageAnalysisParams { [return: MarshalAs(UnmanagedType.Interface)] get; }
+        RecognizerParams RecognizerParams { [return: MarshalAs(UnmanagedType.Interface)] get; }
     }
 }

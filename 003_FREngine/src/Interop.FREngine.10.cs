@@ -11,12 +11,12 @@ namespace FREngine
     {
         // Methods
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
-        void OnProgress([In, MarshalAs(UnmanagedType.Interface)] FRDocument sender, [In] int Percentage, [Out] out bool cancel);
+        void OnProgress([In, MarshalAs(UnmanagedType.Interface)] FRDocument sender, [In] int Percentage, [In, Out] ref bool cancel);
         /// <summary>
         /// Lacks PreserveSig, so a failing HRESULT becomes a managed exception.
         /// </summary>
         [DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
-        void OnRecognizerTip([In, MarshalAs(UnmanagedType.Interface)] FRDocument sender, [In, MarshalAs(UnmanagedType.BStr)] string tip, [Out] out bool cancel);
+        void OnRecognizerTip([In, MarshalAs(UnmanagedType.Interface)] FRDocument sender, [In, MarshalAs(UnmanagedType.BStr)] string tip, [In, Out] ref bool cancel);
         /// <summary>
         /// Reports the page index and stage; there is no cancel flag, so processing cannot be
         /// stopped here.

@@ -12,14 +12,14 @@ namespace FREngine
     {
         // Methods
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
-        void OnProgress([In, MarshalAs(UnmanagedType.Interface)] FRPage sender, [In] int Percentage, [Out] out bool shouldContinue);
+        void OnProgress([In, MarshalAs(UnmanagedType.Interface)] FRPage sender, [In] int Percentage, [In, Out] ref bool shouldContinue);
         [DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
-        void OnRecognizerTip([In, MarshalAs(UnmanagedType.Interface)] FRPage sender, [In, MarshalAs(UnmanagedType.BStr)] string tip, [Out] out bool shouldContinue);
+        void OnRecognizerTip([In, MarshalAs(UnmanagedType.Interface)] FRPage sender, [In, MarshalAs(UnmanagedType.BStr)] string tip, [In, Out] ref bool shouldContinue);
         /// <summary>
         /// Region is a live COM interface for the region just recognized in the given pass.
         /// </summary>
         [DispId(3), MethodImpl(MethodImplOptions.InternalCall)]
-        void OnRegionProcessed([In, MarshalAs(UnmanagedType.Interface)] FRPage sender, [In] int RecognitionPassNumber, [In, MarshalAs(UnmanagedType.Interface)] Region Region, [Out] out bool shouldContinue);
+        void OnRegionProcessed([In, MarshalAs(UnmanagedType.Interface)] FRPage sender, [In] int RecognitionPassNumber, [In, MarshalAs(UnmanagedType.Interface)] Region Region, [In, Out] ref bool shouldContinue);
         [DispId(4), MethodImpl(MethodImplOptions.InternalCall)]
         void OnPageProcessed([In, MarshalAs(UnmanagedType.Interface)] FRPage sender, [In, ComAliasName("FREngine.PageProcessingStageEnum")] PageProcessingStageEnum stage);
     }

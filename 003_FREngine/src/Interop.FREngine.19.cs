@@ -514,5 +514,11 @@ public virtual extern documentInfo CreateDocumentInfo();
 [return: MarshalAs(UnmanagedType.Interface)]
 [DispId(152)]
 public virtual extern ImageDocument LoadImageDocFromMemory([In] int HGlobal);
+[return: MarshalAs(UnmanagedType.Interface)]
+public virtual extern LicenseCollection GetAvailableLicenses([In, MarshalAs(UnmanagedType.BStr)] string ProjectId, [In, MarshalAs(UnmanagedType.BStr)] string LicenseFilter);
+public virtual extern License CurrentLicense { [return: MarshalAs(UnmanagedType.Interface)] get; }
+public virtual extern void LoadPredefinedProfile([In, MarshalAs(UnmanagedType.BStr)] string ProfileName);
+[return: MarshalAs(UnmanagedType.Interface)]
+public virtual extern DocumentProcessingParams CreateDocumentProcessingParams();
 }
 }

@@ -750,6 +750,12 @@ namespace FREngine
 		[DispIdAttribute(152)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		ImageDocument LoadImageDocFromMemory([In] int HGlobal);
+		[return: MarshalAs(UnmanagedType.Interface)]
+		LicenseCollection GetAvailableLicenses([In, MarshalAs(UnmanagedType.BStr)] string ProjectId, [In, MarshalAs(UnmanagedType.BStr)] string LicenseFilter);
+		License CurrentLicense { [return: MarshalAs(UnmanagedType.Interface)] get; }
+		void LoadPredefinedProfile([In, MarshalAs(UnmanagedType.BStr)] string ProfileName);
+		[return: MarshalAs(UnmanagedType.Interface)]
+		DocumentProcessingParams CreateDocumentProcessingParams();
 	}
 }
 #pragma warning restore CS1591

@@ -306,6 +306,7 @@ namespace FREngine {
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(23)]
         void LoadFromMemory([System.Runtime.InteropServices.In()] int HGlobal);
+        bool CorrectSkew { get; set; }
     }
 
     /// <summary>

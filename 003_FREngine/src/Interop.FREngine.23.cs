@@ -15,7 +15,7 @@ namespace FREngine
     [ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("FREngine.DIImageDocumentEvents\0FREngine.IImageDocumentEvents\0\0")]
     [ComImport()]
-    public class ImageDocumentClass : IImageDocument, ImageDocument, DIImageDocumentEvents_Event, IImageDocumentEvents_Event
+    public class ImageDocumentClass : IImageDocument, ImageDocument, DIImageDocumentEvents_Event
     {
         
         // Methods:
@@ -74,6 +74,7 @@ namespace FREngine
         [DispId(33)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int SaveImageDocToMemory();
+        public virtual extern event DIImageDocumentEvents_TransformationMadeEventHandler TransformationMade;
     }
     
     /// <summary>

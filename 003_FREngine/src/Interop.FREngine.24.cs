@@ -1552,6 +1552,9 @@ namespace FREngine
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(6)]
 		public virtual extern void Move([In] int deltaX, [In] int deltaY);
+		public virtual extern BlockTypeEnum Type { get; }
+		[return: MarshalAs(UnmanagedType.Interface)]
+		public virtual extern IBarcodeBlock GetAsBarcodeBlock();
 	}
 
 	/// <summary>

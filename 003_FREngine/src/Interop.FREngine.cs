@@ -433,13 +433,8 @@ namespace FREngine
             m_ConnectionPointContainer = (global::System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)(RCW);
         }
 
-        /// <summary>
-        /// SuppressFinalize after the Finalize call keeps the garbage collector from running the
-        /// same cleanup a second time.
-        /// </summary>
         public void Dispose() 
         {
-            Finalize();
             global::System.GC.SuppressFinalize(this);
         }
 
@@ -655,7 +650,6 @@ namespace FREngine
 
         public void Dispose() 
         {
-            Finalize();
             global::System.GC.SuppressFinalize(this);
         }
 
@@ -789,7 +783,6 @@ namespace FREngine
 
         public void Dispose() 
         {
-            Finalize();
             global::System.GC.SuppressFinalize(this);
         }
 
@@ -1088,7 +1081,6 @@ namespace FREngine
 
         public void Dispose() 
         {
-            Finalize();
             global::System.GC.SuppressFinalize(this);
         }
 

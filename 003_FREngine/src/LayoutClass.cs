@@ -34,5 +34,6 @@ namespace FREngine
 		/// </summary>
 		[DispId(13)]
 		public virtual extern void LoadBlocks([MarshalAs(UnmanagedType.BStr)] [In] string templateFileName, [MarshalAs(UnmanagedType.Interface)] [In] PageProcessingParams processingParams = null);
+		public virtual extern ILayoutBlocks Blocks { [return: MarshalAs(UnmanagedType.Interface)] get; }
 	}
 }

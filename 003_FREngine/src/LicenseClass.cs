@@ -11,5 +11,8 @@ namespace FREngine
 		/// </summary>
 		[DispId(13)]
 		public virtual extern bool ExpirationDate(out int Year, out int Month, out int Day);
+		public virtual extern string SerialNumber { [return: MarshalAs(UnmanagedType.BStr)] get; }
+		public virtual extern System.Collections.Generic.IReadOnlyDictionary<LicenseCounterMeasuringUnitEnum, int> Volume { get; }
+		public virtual extern System.Collections.Generic.IReadOnlyDictionary<LicenseCounterMeasuringUnitEnum, int> VolumeRemaining { get; }
 	}
 }

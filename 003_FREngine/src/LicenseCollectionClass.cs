@@ -12,5 +12,8 @@ namespace FREngine
 		[DispId(3)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		public virtual extern License Item([In] int index);
+		public virtual extern int Count { get; }
+		[DispId(-4)]
+		public virtual extern System.Collections.IEnumerator GetEnumerator();
 	}
 }

@@ -26,5 +26,7 @@ namespace FREngine
 
 		[DispId(20)]
 		public virtual extern void LoadFromMemory([In] int HGlobal);
+		public virtual extern PDFResolutionTypeEnum ResolutionType { get; set; }
+		public virtual extern PDFAComplianceModeEnum PDFAComplianceMode { get; set; }
 	}
 }

@@ -26,5 +26,9 @@ namespace FREngine
 
 		[DispId(15)]
 		public virtual extern void LoadFromMemory([In] int HGlobal);
+		public virtual extern bool DetectPictures { get; set; }
+		public virtual extern bool DetectTables { get; set; }
+		public virtual extern bool DetectText { get; set; }
+		public virtual extern bool ProhibitModelAnalysis { get; set; }
 	}
 }

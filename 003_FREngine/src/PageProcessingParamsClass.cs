@@ -27,5 +27,7 @@ namespace FREngine
 
 		[DispId(11)]
 		public virtual extern void LoadFromMemory([In] int HGlobal);
+		public virtual extern PageAnalysisParams PageAnalysisParams { [return: MarshalAs(UnmanagedType.Interface)] get; }
+		public virtual extern RecognizerParams RecognizerParams { [return: MarshalAs(UnmanagedType.Interface)] get; }
 	}
 }

@@ -14,12 +14,12 @@ namespace Dalmevel.Core
         {
             this.DefaultEmailFormat = EmailFormats.Text;
             Converters = GetAvailableConverters();
-            this.OutputFolder = Dalmevel.FileSystem.ZDFileInfo.GetLocalFolder();
+            this.OutputFolder = ZDFileInfo.GetLocalFolder();
         }
 
         private List <IConverter> GetAvailableConverters()
         {
-            return new  List<IConverter>(){ new BlackIceXMLConverter(), new ScanConverter()};
+            return new  List<IConverter>(){ new DocumentCreator(), new ScanConverter()};
             
         }
 

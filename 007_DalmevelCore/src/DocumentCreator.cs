@@ -8,23 +8,21 @@ using System.Linq;
 using System.Net;
 using System.Xml.XPath;
 using Dalmevel.Core.EmbeddedCommands;
-using Dalmevel.Core.Extensions;
 using Dalmevel.DataModel;
 using Dalmevel.DataModel.Data;
 using Dalmevel.DataModel.Enums;
 using Dalmevel.DataModel.Events;
 using Dalmevel.DataModel.Interfaces;
-using Dalmevel.DataModel.Interfaces.Status;
 using Dalmevel.Exceptions;
 using Dalmevel.Utilities;
 
 namespace Dalmevel.Core
 {
-    public class DocumentCreator : IDocumentCreator, IMessageEvents
+    public partial class DocumentCreator : IDocumentCreator, IMessageEvents
     {
         public event EventHandler<FileCreatedEventArgs> DocumentCreated;
         public event EventHandler<FileCreatedEventArgs> BatchCreated;
-        public event EventHandler<MessageEventArgs> Message;
+        public event EventHandler<Dalmevel.DataModel.Events.MessageEventArgs> Message;
 
         private bool batchLicenced;
         private string outputFolder = string.Empty;
@@ -35,6 +33,7 @@ namespace Dalmevel.Core
             this.outputFolder = outputFolder;
             this.batchLicenced = batchLicenced;
             this.clientSettingsProvider = clientSettingsProvider;
+            EmbeddedCommand.BatchLicensed = batchLicenced;
         }
 
         public void ProcessGroupFile(GroupFile groupFile)
@@ -333,7 +332,7 @@ namespace Dalmevel.Core
                             doc.ArchiveFolder = string.Empty;
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.errorinautocmdarchivefolder"), EmbeddedCommand.Storage["ArchiveFolderEmbeddedCommand"].Value.ToString());
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -360,7 +359,7 @@ namespace Dalmevel.Core
                         {
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharinemailautocmd"), address);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -378,7 +377,7 @@ namespace Dalmevel.Core
                         {
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharinemailautocmd"), ccAddress);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -396,7 +395,7 @@ namespace Dalmevel.Core
                         {
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharinemailautocmd"), bccAddress);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -416,7 +415,7 @@ namespace Dalmevel.Core
                         {
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharinfaxautocmd"), number);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -446,7 +445,7 @@ namespace Dalmevel.Core
                             {
                                 string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidstationeryfile"), stationery);
                                 if (Message != null)
-                                    Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                    Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                                 doc.HoldState = BatchDocumentStateType.Hold;
                                 currentBatchHold = true;
                             }
@@ -455,7 +454,7 @@ namespace Dalmevel.Core
                         {
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharinstationeryautocmd"), stationery);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -498,7 +497,7 @@ namespace Dalmevel.Core
                                     {
                                         string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidattachmentfile"), attachment);
                                         if (Message != null)
-                                            Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                            Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                                         doc.HoldState = BatchDocumentStateType.Hold;
                                         currentBatchHold = true;
                                         break;
@@ -509,7 +508,7 @@ namespace Dalmevel.Core
                         {
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharinattachmentautocmd"), attachment);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -529,7 +528,7 @@ namespace Dalmevel.Core
                             LoadLog.Add(sError);
                             Logger.Log(LogLevels.ERROR, "Invalid character in fileattachment: " + s);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sError));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sError));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                             continue;
@@ -543,7 +542,7 @@ namespace Dalmevel.Core
                             LoadLog.Add(sError);
                             Logger.Log(LogLevels.ERROR, "Cannot find local file to attach: " + attachment);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sError));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sError));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                             continue;
@@ -571,7 +570,7 @@ namespace Dalmevel.Core
                         {
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharinpdfautocmd"), pdf);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -597,7 +596,7 @@ namespace Dalmevel.Core
                         {
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharintemplateautocmd"), template);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -641,7 +640,7 @@ namespace Dalmevel.Core
                             Logger.Log(LogLevels.DEBUG, "Exception is: " + ex.Message);
                             string sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidcharinprinterautocmd"), printer);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -692,7 +691,7 @@ namespace Dalmevel.Core
                         else
                         {
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -727,7 +726,7 @@ namespace Dalmevel.Core
                             Logger.Log(LogLevels.ERROR, String.Format("Failed to apply EmailFormat '{0}'", emailFormat));
                             sMessage = String.Format(Translator.GetTranslatedString("errormsg.invalidemailformatcommand"), emailFormat);
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -751,7 +750,7 @@ namespace Dalmevel.Core
                             // Body text with no end marker is discarded and holds the document.
                             string sMessage = Translator.GetTranslatedString("errormsg.endbodytextnotfound");
                             if (Message != null)
-                                Message(this, new MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
+                                Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (currentBatch == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (currentBatch == null ? string.Empty : currentBatch.Name), string.Empty, sMessage));
                             doc.HoldState = BatchDocumentStateType.Hold;
                             currentBatchHold = true;
                         }
@@ -921,7 +920,7 @@ namespace Dalmevel.Core
                     {
                         file = accessoryFile.FileName;
                         Logger.Log(LogLevels.DEBUG, "About to apply accessory");
-                        document.ApplyAccessory(accessoryFile);
+                        document.ApplyAccessory(accessoryFile, null);
                         Logger.Log(LogLevels.DEBUG, "Finished applying accessory");
                     }
                 }
@@ -930,7 +929,7 @@ namespace Dalmevel.Core
                     Logger.Log(LogLevels.ERROR, ex, "Error Applying accessory");
                     ret = false;
                     if (Message != null)
-                        Message(this, new MessageEventArgs(LogMessageType.ERROR, (batchDocument == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (batchDocument == null ? string.Empty : batchDocument.Name), document.Name, Translator.GetTranslatedString("errormsg.applyingaccessory"), file, ex.Message));
+                        Message(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.ERROR, (batchDocument == null ? LogMessageOwnerType.DOCUMENT : LogMessageOwnerType.BATCH), (batchDocument == null ? string.Empty : batchDocument.Name), document.Name, Translator.GetTranslatedString("errormsg.applyingaccessory"), file, ex.Message));
                     //Keep going for expected errors so that as many accessories as possible are applied
                     if (!(ex is InvalidCastException || ex is DataException || ex is ArgumentException ||
                         ex is NullReferenceException ||

@@ -11,13 +11,10 @@ using Dalmevel.SupportClasses;
 using Dalmevel.Utilities;
 using System.Runtime.InteropServices;
 using Dalmevel.DataModel;
-using Dalmevel.PerfMon;
 
 
 namespace Dalmevel.Core
 {
-    public delegate void ClearTagsHandler(object sender, EventClearTagsEventArgs e);
-
 	/// <summary>
 	/// DocumentLoader is responsible for loading the '.zd' files into the
 	/// program.

@@ -44,14 +44,14 @@ namespace Dalmevel.Core
     [ComVisible(false)]
     public enum LogLevel { Debug, Info, Warning, Error }
     [ComVisible(false)]
-    public enum RenderOrderEnum { Default, Top, Bottom }
+    public enum RenderOrderEnum { Default, Top, Bottom, StationeryOnTop = Top, AttachmentOnTop = Bottom }
     public enum PrintStatus { InProgress, OK, Cancelled }
     /// <summary>
     /// DocumentType members after Normal take consecutive values from 0, so inserting a member in
     /// the middle shifts every later value.
     /// </summary>
     [ComVisible(false)]
-    public enum DocumentType { Normal = 0, Attachment, Stationery, Scan, GroupFile, Template, PDF, Metadata, FaxDoc, Unknown }
+    public enum DocumentType { Normal = 0, Attachment, Stationery, Scan, GroupFile, Template, PDF, Metadata, FaxDoc, Unknown, Zdd = Normal }
     [ComVisible(false)]
     public enum ViewMode { FitWidth, WholePage, Zoom }
 
@@ -60,12 +60,12 @@ namespace Dalmevel.Core
     /// Stamp follow as 2, 3 and 4.
     /// </summary>
     [ComVisible(false)]
-    public enum GraphicType { All = 0, Stationery = 1, FaxStationery, EmailStationery, Stamp }
+    public enum GraphicType { All = 0, Stationery = 1, FaxStationery, EmailStationery, Stamp, None = All, Watermark = Stationery }
     /// <summary>
     /// ImageType numbers are explicit, with None at 0 as the value for no image.
     /// </summary>
     [ComVisible(false)]
-    public enum ImageType { None = 0, Emf = 1, CompressedEmf = 2, Pdf = 3, Tiff = 4, Bmp = 5 }
+    public enum ImageType { None = 0, Emf = 1, CompressedEmf = 2, Pdf = 3, Tiff = 4, Bmp = 5, SNF = Tiff, XAF = Bmp, Compressed = CompressedEmf }
 
     [ComVisible(false)]
     public enum EmailFormat { Text, HTML }
@@ -76,10 +76,10 @@ namespace Dalmevel.Core
     /// </summary>
     [ComVisible(false)]
     public enum FeatureType { None = -1, Default = 0, Batch = 1294, Publish = 1356, Combine = 1357, Scan = 1358, Save = 1359,
-        BatesNumbering = 1360, Act = 1361, Archive = 1362, Crm = 1363 }
+        BatesNumbering = 1360, Act = 1361, Archive = 1362, Crm = 1363, BatchDelivery = Batch }
 
     [ComVisible(false)]
-    public enum SectionType { Root = 0, Attachment, PDF }
+    public enum SectionType { Root = 0, Attachment, PDF, PDFExtraction, Header = Root }
 
     /// <summary>
     /// DynamicsFieldType values are explicit and non-contiguous, so new members need their own
@@ -91,7 +91,8 @@ namespace Dalmevel.Core
         NUMBER = 1,
         STRING = 2,
         DATE = 4,
-        HYPERLINK = 7
+        HYPERLINK = 7,
+        ADDITIONAL = 8
     }
 
     public enum MessageBoxType { Info, Warning, Error, Question }

@@ -13,6 +13,7 @@ namespace Dalmevel.Core
         /// </summary>
         Hold = 0,
         Unhold = 1,
+        None = 2,
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Dalmevel.Common;
 using System.Data;
 
 namespace Dalmevel.Core

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using Dalmevel.Utilities;
 using Dalmevel.DataModel;
 using Dalmevel.DataModel.Enums;
-using Dalmevel.DataModel.Extensions;
 
 
 namespace Dalmevel.Core

@@ -56,11 +56,10 @@ namespace Dalmevel.Core
 			try
             {
                 // Layout expected: the print ID is the 3 characters starting two after the first
-                // colon, and the record ID the 5 characters three further on, overlapping from an
-                // offset of 5.
+                // colon, and the record ID the 5 characters after the space that follows it.
                 PrintID = Reference.Substring(Reference.IndexOf(':') + 2, 3);
                 // Example: for "X: 123 45678 - 2" this gives print ID "123" and record ID "45678".
-                RecordID = Reference.Substring(Reference.IndexOf(':') + 5, 5);
+                RecordID = Reference.Substring(Reference.IndexOf(':') + 6, 5);
 				// With no dash, IndexOf returns -1 and the whole reference becomes the right side.
 				string rightSide = Reference.Substring(Reference.IndexOf('-') + 1).Trim();
                 int numDigits = 0;

@@ -7,13 +7,12 @@ namespace Dalmevel.Core
     using Dalmevel.DataModel.Data;
     using Dalmevel.DataModel.Enums;
     using Dalmevel.DataModel.Events;
-    using Dalmevel.DataModel.Exceptions;
-    using Dalmevel.DataModel.Interfaces;
+        using Dalmevel.DataModel.Interfaces;
     using Dalmevel.Utilities;
 
     public class PrintJobManager : IPrintJobManager, IMessageEvents
     {
-        public event EventHandler<MessageEventArgs> Message;
+        public event EventHandler<Dalmevel.DataModel.Events.MessageEventArgs> Message;
 
         private const string SUB_FILE_EXTENSION = ".sub";
 
@@ -51,7 +50,7 @@ namespace Dalmevel.Core
 
                 if (!File.Exists(embImportFilename) && groupFile.Status == GroupFileStatus.Ready)
                 {
-                    this.Message?.Invoke(this, new MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.readprintcontrolfile")));
+                    this.Message?.Invoke(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.readprintcontrolfile")));
                     groupFile.Status = GroupFileStatus.Corrupt;
                     return groupFile;
                 }
@@ -238,7 +237,7 @@ namespace Dalmevel.Core
 
             if (controlFile == null)
             {
-                this.Message?.Invoke(this, new MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.readprintcontrolfile")));
+                this.Message?.Invoke(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.readprintcontrolfile")));
                 groupFile.Status = GroupFileStatus.Corrupt;
                 return;
             }
@@ -291,7 +290,7 @@ namespace Dalmevel.Core
                         if (page.Number == 1)
                         {
                             Logger.Log(LogLevels.Error, "Page 1 did not have a reference on it");
-                            this.Message?.Invoke(this, new MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.referencenotfound")));
+                            this.Message?.Invoke(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.referencenotfound")));
                             groupFile.Status = GroupFileStatus.Corrupt;
                             return;
                         }
@@ -372,7 +371,7 @@ namespace Dalmevel.Core
                 // Make sure the file has all the correct number of pages
                 if (subFile.TotalPages != groupFile.TotalNumberOfPages)
                 {
-                    this.Message?.Invoke(this, new MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.corruptbatch"), groupFile.DocumentName));
+                    this.Message?.Invoke(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.corruptbatch"), groupFile.DocumentName));
                     
                     string logMessage = string.Format("Page count not equal between sub and group file. Aborting processing of print job: {0}",
                         groupFile.FileName);
@@ -393,7 +392,7 @@ namespace Dalmevel.Core
             catch (ZDBatchLoadFailedException ex)
             {
                 Logger.Log(LogLevels.Error, ex);
-                this.Message?.Invoke(this, new MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.corruptbatch"), groupFile.DocumentName));
+                this.Message?.Invoke(this, new Dalmevel.DataModel.Events.MessageEventArgs(LogMessageType.Error, Translator.GetTranslatedString("errormsg.corruptbatch"), groupFile.DocumentName));
                 groupFile.Status = GroupFileStatus.Corrupt;
             }
         }

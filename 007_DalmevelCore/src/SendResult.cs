@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Dalmevel.DataModel;
-using Dalmevel.Document;
-using Dalmevel.Email;
 using Dalmevel.Exceptions;
 using Dalmevel.FileSystem;
-using Dalmevel.Fax.XmediusZFAX;
 using Dalmevel.Utilities;
 
 namespace Dalmevel.Core
@@ -116,7 +113,7 @@ namespace Dalmevel.Core
         /// Derives the success and failure recipient counts, and the successful printer names, from
         /// the lists filled in after sending. Publications are not counted here.
         /// </summary>
-        public void ProcessResult(Dalmevel.DataModel.Document document)
+        public void ProcessResult(Document document)
         {
             // Only the channels enabled by Type are counted, so Type must be set before this is
             // called. Counts are added to the current totals, so calling this twice doubles them.

@@ -18,6 +18,7 @@ namespace Dalmevel.Core
         /// Indicates that the call to function completed successfully. 
         /// </summary>
         public const int NO_ERROR = 0x000;
+        public const int ERROR_SUCCESS = 0;
         /// <summary>
         /// Indicates that there is more information to return, and the call needs to be called again.
         /// </summary>

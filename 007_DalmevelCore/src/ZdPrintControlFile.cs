@@ -208,7 +208,7 @@ namespace Dalmevel.Core
         public string Create(string refPrefix)
         {
             Logger.Log(LogLevels.logTRACE,"ZdPrintControlFile.Create() - Function entered");
-            string rootRegKey = String.Format(@"SOFTWARE\{0}\{1}", "Pribevel", "ZenvoVel");
+            string rootRegKey = String.Format(@"SOFTWARE\{0}\{1}", "Pribevel", "Dalmevel PDF");
             CommonFunctions.WriteHKCURegistryValue(rootRegKey, "ReferencePrefix", refPrefix);
 
             string printerOutputFolder = ZDFileInfo.GetPrinterOutputFolder();

@@ -13,7 +13,8 @@ namespace Dalmevel.Utilities
         TopRight,
         BottomLeft,
         BottomCenter,
-        BottomRight
+        BottomRight,
+        LowerLeft = BottomLeft
     }
 
 }

@@ -84,7 +84,8 @@ namespace Dalmevel.Utilities
         Unknown,
         ActiveDirectory,
         NetworkFile,
-        Evaluation
+        Evaluation,
+        None = Unknown
     };
 
     [ComVisibleAttribute(false)]

@@ -4,7 +4,6 @@ using Dalmevel.Core;
 using Dalmevel.DataModel;
 using Dalmevel.DataModel.Enums;
 using Dalmevel.Controllers;
-using Dalmevel.Core.Services.PropertyHandling;
 
 using Microsoft.Office.Interop.Outlook;    // PIA required References
 // Redemption wrapper

@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
 
-using Dalmevel.Core.Services.PropertyHandling;
 using Dalmevel.Core;
 using Dalmevel.DataModel;
 using Dalmevel.Controllers;

@@ -284,7 +284,7 @@ namespace Dalmevel.Utilities
             // embedded at all.
             if (zdSettings.EmbedFonts == true)
             {
-                string[] excludedFonts = zdSettings.ExcludedFonts;
+                string[] excludedFonts = (string[])zdSettings.ExcludedFonts.ToArray(typeof(string));
                 foreach (String excludedFont in excludedFonts)
                 {
                     res = PDFXC_Funcs.iPXC_SetFontEmbeddW(newPdf,

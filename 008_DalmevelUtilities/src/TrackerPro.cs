@@ -120,12 +120,13 @@ namespace Dalmevel.Utilities
                 if (rootBookMark == 0)
                     return ret;
 
-                int nextBookMark = rootBookMark;
+                int nextBookMark = 0;
+                XCPro35_Defs.iPXCp_BMGetItem(pdfHandle, rootBookMark, XCPro35_Defs.PXCp_OutlinePos.opxLastChild, out nextBookMark);
                 int prevBookMark = 0;
                 do
                 {
-                    // Walking uses the opxPrev link from the root; each non-zero result counts one
-                    // more outline item on top of the starting count of 1.
+                    // Walking goes back from the root's last item by opxPrev; each non-zero result
+                    // counts one more outline item on top of the starting count of 1.
                     prevBookMark = 0;
 
                     XCPro35_Defs.iPXCp_BMGetItem(pdfHandle, nextBookMark, XCPro35_Defs.PXCp_OutlinePos.opxPrev, out prevBookMark );

@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Formatters.Soap;
 using System.Security.Permissions;
 
 using Dalmevel.Core;
-using Dalmevel.Licensing;
 using Dalmevel.DataModel.Enums;
 using System.Runtime.InteropServices;
 using Dalmevel.Outlook;
@@ -19,7 +18,6 @@ using System;
 
 using Dalmevel.DataModel;
 
-using ZdCore;
 
 namespace Dalmevel.Utilities
 {

@@ -9,7 +9,7 @@ using Dalmevel.Controllers;
 using Dalmevel.Core;
 using Dalmevel.DataModel.Data;
 using Dalmevel.DataModel.Enums;
-using Dalmevel.SharePointUtilities;
+using DalmevelSharePointService = Dalmevel.SharePointUtilities.DalmevelSharePointService;
 using Dalmevel.Utilities;
 
 namespace Dalmevel.Utilities

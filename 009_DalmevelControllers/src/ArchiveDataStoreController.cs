@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalmevel.DataModel.Data;
 using Dalmevel.DataModel.Enums;
 using Dalmevel.DataModel.Interfaces;
 using Dalmevel.Exceptions;
 using Dalmevel.Exceptions.ExceptionTypes;
 using Dalmevel.Utilities;
+using Resources = Dalmevel.Controllers.Dalmevel_Controllers_Resources;
 
 namespace Dalmevel.Controllers
 {

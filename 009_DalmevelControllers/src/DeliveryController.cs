@@ -6,7 +6,7 @@ using Dalmevel.DataModel.Interfaces;
 using Dalmevel.Exceptions;
 using Dalmevel.Exceptions.ExceptionTypes;
 using Dalmevel.Utilities;
-using UnityContainerExtensions = Microsoft.Practices.Unity.UnityContainerExtensions;
+using UnityContainerExtensions = Unity.UnityContainerExtensions;
 
 
 namespace Dalmevel.Controllers

@@ -12,7 +12,7 @@ namespace Dalmevel.Controllers
     using Dalmevel.Exceptions.ExceptionTypes;
     using Dalmevel.Utilities;
     using System.IO;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     [SuppressMessage("StyleCopPlus.StyleCopPlusRules", "SP0100:AdvancedNamingRules", Justification = "Reviewed.")]
     public class ScanController : Controller

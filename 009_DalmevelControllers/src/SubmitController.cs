@@ -10,12 +10,11 @@ using System.Globalization;
 using Dalmevel.DataModel.Data;
 using Dalmevel.DataModel.Enums;
 using Dalmevel.DataModel.Events;
-using Dalmevel.DataModel.Exceptions;
 using Dalmevel.DataModel.Interfaces;
-using Dalmevel.DataModel.Interfaces.Connectors;
 using Dalmevel.Exceptions;
 using Dalmevel.Exceptions.ExceptionTypes;
 using Dalmevel.Utilities;
+using Resources = Dalmevel.Controllers.Dalmevel_Controllers_Resources;
 
 namespace Dalmevel.Controllers
 {
@@ -273,7 +272,7 @@ namespace Dalmevel.Controllers
                             Logger.Log(LogLevels.Debug, "Firing events using Message event handler");
                             if (Message != null)
                             {
-                                Message(this, new MessageEventArgs(LogMessageType.Progress));
+                                Message(this, new MessageEventArgs(LogMessageType.Progress, string.Empty));
                                 Message(this, new MessageEventArgs(LogMessageType.Info, Resources.infomsg_loadingprintjob));
                             }
                             else
@@ -351,7 +350,7 @@ namespace Dalmevel.Controllers
                     }
 
                     Logger.Log(LogLevels.Debug, "Submission queue processing thread terminating");
-                }, handler: exception =>
+                }, exceptionFilterDelegate: exception =>
                 {
                     Logger.Log(LogLevels.Error, "Unable to process submission queue.");
                     Logger.Log(LogLevels.Error, exception);
@@ -510,7 +509,7 @@ namespace Dalmevel.Controllers
                 // counts as invalid.
                 directoryPathValid = !((Path.GetDirectoryName(path)).Equals(string.Empty));
             }
-            , handler: (ex) => // just eat the exception and prevent it getting thrown so that we can quit gracefully
+            , exceptionFilterDelegate: (ex) => // just eat the exception and prevent it getting thrown so that we can quit gracefully
             {
                 return true;
             });

@@ -234,7 +234,7 @@ namespace Dalmevel.FileSystem
             groupFile.BitsPerPixel = Int32.Parse(iniSection.Values[BITS_PER_PIXEL]);
             // Invalid folder characters are replaced with spaces, and the Crystal Reports check
             // below runs on this cleaned name.
-            groupFile.DocumentName = InvalidCharacters.ReplaceChar(iniSection.Values[DOCUMENT_NAME], InvalidCharacters.InvalidFolderChars, ' ');
+            groupFile.DocumentName = Core.ZdConst.ReplaceChar(iniSection.Values[DOCUMENT_NAME], Core.ZdConst.InvalidFolderChars, ' ');
             groupFile.TotalNumberOfPages = Int32.Parse(iniSection.Values[TOTAL_NUMBER_OF_PAGES]);
             groupFile.PrintStatus = iniSection.Values[PRINT_STATUS];
 

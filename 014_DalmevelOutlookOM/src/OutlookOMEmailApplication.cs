@@ -12,7 +12,7 @@ using Dalmevel.Exceptions;
 using Dalmevel.Exceptions.ExceptionTypes;
 using Dalmevel.Utilities;
 using Dalmevel.Outlook.Exceptions;
-using Microsoft.Practices.Unity;
+using Unity;
 using STA = System.Threading;
 
 namespace Dalmevel.Outlook.OM

@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Outlook;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalmevel.DataModel.Data;
 using Dalmevel.DataModel.Enums;
 using Dalmevel.DataModel.Interfaces;
@@ -96,8 +96,8 @@ namespace Dalmevel.Outlook.OM
 						metadata.Add("DalmevelDateReceived", mailItem.ReceivedTime);
 					}
 				},
-				exceptionContextProvider: null,
-				exceptionFilter: exception => true);
+				exceptionProcessedDelegate: null,
+				exceptionFilterDelegate: exception => true);
 
 			// Prefix match, so subclasses of the received-fax class also count as faxes. Runs
 			// outside any handler, so a failed open above would surface here if the first Execute
@@ -142,8 +142,8 @@ namespace Dalmevel.Outlook.OM
 							smtpAddress = mailItem.SenderEmailAddress;
 						}
 					},
-					exceptionContextProvider: null,
-					exceptionFilter: ex =>
+					exceptionProcessedDelegate: null,
+					exceptionFilterDelegate: ex =>
 					{
 						// Check for internal error: failed to get SMTP.
 						// Return true to indicate exception has been handled so Execute should ignore it.
@@ -176,8 +176,8 @@ namespace Dalmevel.Outlook.OM
 						mailItem.Close(OlInspectorClose.olDiscard);
 					}
 				},
-				exceptionContextProvider: null,
-				exceptionFilter: ex =>
+				exceptionProcessedDelegate: null,
+				exceptionFilterDelegate: ex =>
 				{
 					Logger.Log(LogLevels.Warning, ex, "There was an error closing the mailItem.");
 					return true;

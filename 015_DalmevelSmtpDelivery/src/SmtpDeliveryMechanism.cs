@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Dalmevel.DataModel.Constants;
 using Dalmevel.DataModel.Data;
 using Dalmevel.DataModel.Interfaces;

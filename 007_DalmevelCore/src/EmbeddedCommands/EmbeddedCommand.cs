@@ -1677,11 +1677,11 @@ namespace Dalmevel.Core.EmbeddedCommands
             get 
             {
                 string valueForLog = string.Empty;
-                foreach (FieldItem field in fields)
+                foreach (FieldItem @field in fields)
                 {
                     // Each entry adds "key - value;" to the log text.
                     object obj = valueForLog;
-                    valueForLog = string.Concat(new object[] { obj, field.Key, " - ", field.Value, ';' });
+                    valueForLog = string.Concat(new object[] { obj, @field.Key, " - ", @field.Value, ';' });
                 }
                 return valueForLog;
             }

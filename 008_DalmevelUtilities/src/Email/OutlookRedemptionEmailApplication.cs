@@ -10,18 +10,15 @@ namespace Dalmevel.Utilities.Email
     using Microsoft.Win32;
 
     using Dalmevel.Core;
-    using Dalmevel.DataModel.Controllers;
     using Dalmevel.DataModel.Data;
     using Dalmevel.DataModel.Enums;
     using Dalmevel.DataModel.Interfaces;
     using Dalmevel.Exceptions.ExceptionTypes;
-    using Dalmevel.FileSystem.Exceptions;
     using Dalmevel.Outlook;
     using Dalmevel.Outlook.Exceptions;
     using Dalmevel.Outlook.OM;
     using Dalmevel.Utilities;
     using Dalmevel.Utilities.Email;
-    using Dalmevel.Utilities.Enums;
     using Redemption = ZenvoVel.Redemption;
 
     using OutlookApplication = Microsoft.Office.Interop.Outlook.Application;
@@ -382,7 +379,7 @@ namespace Dalmevel.Utilities.Email
                     // and the result stays true.
                     switch (outlookSyncMode)
                     {
-                        case 1:
+                        case OutlookSyncModes.DeliverNow:
                             try
                             {
                                 Redemption.MAPIUtils mapiUtils = null;
@@ -405,7 +402,7 @@ namespace Dalmevel.Utilities.Email
                                 Logger.Log(LogLevels.LOG_ERROR, ex, "Failure attempting to call DeliverNow() with MapiUtils");
                             }
                             break;
-                        case 2:
+                        case OutlookSyncModes.SyncSendReceive:
                             try
                             {
                                 var mapi = this.outlookApplication.GetNamespace("MAPI");

@@ -9,6 +9,7 @@ namespace Dalmevel.Controllers.Utilities
     using Dalmevel.Exceptions;
     using Dalmevel.Exceptions.ExceptionTypes;
     using Dalmevel.Utilities;
+    using Resources = Dalmevel.Controllers.Dalmevel_Controllers_Resources;
 
     public class ClientDownloadHelper
     {
@@ -60,7 +61,7 @@ namespace Dalmevel.Controllers.Utilities
                         return;       //note return only acts as a 'continue' clause within this loop.
                     }
                 },
-                handler: ex =>
+                exceptionFilterDelegate: ex =>
                 {
                     Logger.Log(LogLevels.Warning, string.Format("Fail to download file {0}. Exception:{1}", stringUri,  ex.Message));
                     return true;

@@ -26,12 +26,12 @@ namespace Dalmevel.DataModel.Data
         /// Gets the query condition
         /// </summary>
         [DataMember]
-        public EqualityCondition Condition { get; private set; }
+        public QueryConditionStatementTypes Condition { get; private set; }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="QueryConditionStatement"/> class
         /// </summary>
-        public QueryConditionStatement(string fieldName, object value, EqualityCondition condition)
+        public QueryConditionStatement(string fieldName, object value, QueryConditionStatementTypes condition)
             : this(fieldName, value, condition, false)
         {
         }
@@ -39,7 +39,7 @@ namespace Dalmevel.DataModel.Data
         /// <summary>
         /// Initializes a new instance of the <see cref="QueryConditionStatement"/> class
         /// </summary>
-        public QueryConditionStatement(string fieldName, object value, EqualityCondition condition, bool negate)
+        public QueryConditionStatement(string fieldName, object value, QueryConditionStatementTypes condition, bool negate)
         {
             // The setters are private, so values change only here or during deserialization.
             this.FieldName = fieldName;

@@ -6,6 +6,7 @@ namespace Dalmevel.DataModel.Enums
     public enum CaptureDataStoreAccessorType
     {
         None,
-        NetworkFolder
+        NetworkFolder,
+        File
     }
 }

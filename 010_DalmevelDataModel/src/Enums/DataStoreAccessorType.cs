@@ -13,6 +13,9 @@ namespace Dalmevel.DataModel.Enums
         SharePoint2007,
         SharePoint,
         DalmevelArchive,
-        SharePointOnline
+        SharePointOnline,
+        FileSystem,
+        SharePoint2010,
+        SharePoint2010Online
     }
 }

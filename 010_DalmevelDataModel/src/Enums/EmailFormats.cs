@@ -9,6 +9,9 @@ namespace Dalmevel.DataModel.Enums
         /// Text is 0 and the default; HTML is 1.
         /// </summary>
         Text,
-        HTML
+        HTML,
+        Html = HTML,
+        PDF,
+        Any
     }
 }

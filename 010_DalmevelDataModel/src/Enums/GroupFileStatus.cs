@@ -9,6 +9,10 @@ namespace Dalmevel.DataModel.Enums
         Complete,
         Cancelled,
         InValid,
-        Missing
+        Missing,
+
+        // The names the reader, the print job manager and the submit controller use, as aliases.
+        Ready = Complete, Created = Complete, Corrupt = InValid, Invalid = InValid, NotFound = Missing, MissingGroupFile = Missing,
+        LicensingError
     }
 }

@@ -13,6 +13,7 @@ namespace Dalmevel.DataModel.Enums
         InvalidLicence = 2,
         LicenceNotForZD = 3,
         TrialHasExpired = 4,
-        UserNotLicenced = 5
+        UserNotLicenced = 5,
+        NoError = None, NotZdLicence = LicenceNotForZD, TrialExpired = TrialHasExpired
     }
 }

@@ -11,6 +11,7 @@ namespace Dalmevel.DataModel.Enums
         None = 0,
         Document,
         DocumentInBatch,
-        Batch
+        Batch,
+        Unknown = None, DOCUMENT = Document, BatchDocument = DocumentInBatch, BATCH = Batch
     }
 }

@@ -12,6 +12,7 @@ namespace Dalmevel.DataModel.Enums
         Information,
         Warning,
         Error,
-        Separator
+        Separator,
+        Info = Information, Progress = Information, ERROR = Error, warning = Warning, System = Separator
     }
 }

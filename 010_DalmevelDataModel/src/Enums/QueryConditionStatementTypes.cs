@@ -13,6 +13,7 @@ namespace Dalmevel.DataModel.Enums
         /// </summary>
         Equals = 0,
         BeginsWith = 1,
-        EndsWith = 2
+        EndsWith = 2,
+        IsMatch = Equals
     }
 }

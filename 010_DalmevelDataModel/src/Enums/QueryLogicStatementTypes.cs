@@ -12,6 +12,7 @@ namespace Dalmevel.DataModel.Enums
         /// And is 0 and the default logic.
         /// </summary>
         And = 0,
-        Or = 1
+        Or = 1,
+        LogicalAnd = And
     }
 }

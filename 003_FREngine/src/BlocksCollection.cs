@@ -1,0 +1,6 @@
+using System.Runtime.InteropServices;
+namespace FREngine {
+    [ComImport, Guid("90001002-0000-1056-976E-008048D53AE3"), CoClass(typeof(BlocksCollectionClass))]
+    public interface BlocksCollection : IBlocksCollection {
+    }
+}

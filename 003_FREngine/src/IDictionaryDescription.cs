@@ -1,0 +1,7 @@
+namespace FREngine {
+    /// <summary>
+    /// Members and IID are not known.
+    /// </summary>
+    public interface IDictionaryDescription {
+    }
+}

@@ -1,0 +1,6 @@
+using System.Runtime.InteropServices;
+namespace FREngine {
+    [ComImport, Guid("9000102A-0000-1056-976E-008048D53AE3"), CoClass(typeof(TextExportParamsClass))]
+    public interface TextExportParams : ITextExportParams {
+    }
+}

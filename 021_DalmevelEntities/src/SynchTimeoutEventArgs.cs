@@ -1,0 +1,11 @@
+using System;
+
+namespace Dalmevel.Entities
+{
+    /// <summary>
+    /// Raised when a synchronisation with the archive did not finish in time.
+    /// </summary>
+    public class SynchTimeoutEventArgs : EventArgs
+    {
+    }
+}
