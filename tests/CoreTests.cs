@@ -19,15 +19,6 @@ namespace Dalmevel.Tests
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "coretests-" + Guid.NewGuid().ToString("N"));
 
-        private class DebugLog : ILogger
-        {
-            public void Log(LogLevels l, string m) { if (l >= LogLevels.Warning) Console.WriteLine("LOG " + l + ": " + m); }
-            public void ChangeLogMode(LogModes m) { }
-            public void ChangeLogLevel(LogLevels l) { }
-            public void Dispose() { }
-        }
-        static CoreTests() { Dalmevel.Utilities.Logger.AddLogger(new DebugLog()); }
-
         public CoreTests()
         {
             Directory.CreateDirectory(dir);
@@ -90,9 +81,19 @@ namespace Dalmevel.Tests
             using (var controller = new SubmitController(new DocumentCreator(output, false, new ClientSettings()), new PrintJobManager(new GroupFileReader(3))))
             {
                 controller.DocumentCreated += (s, e) => { created.Add(e.FileName); done.Set(); };
-                controller.Message += (s, e) => messages.Add(e.ToString());
+                controller.Message += (s, e) => { if (e.Message.Type == LogMessageType.Error) messages.Add(e.Message.Message); };
                 controller.SubmitFile(grp);
                 Assert.True(done.WaitOne(30000), "no document created");
+
+                // A group file that cannot be read ends the queue processor with an error message.
+                string broken = Path.Combine(dir, "broken.grp");
+                File.WriteAllText(broken, "not a group file");
+                messages.Clear();
+                controller.SubmitFile(broken);
+                for (int i = 0; i < 100 && messages.Count == 0; i++)
+                    Thread.Sleep(100);
+                Assert.Single(messages);
+                File.Delete(broken);
             }
             Assert.Equal(Path.Combine(output, "Invoice 42.zdd"), created.Single());
             for (int i = 0; i < 50 && File.Exists(grp); i++)
@@ -108,6 +109,279 @@ namespace Dalmevel.Tests
             Assert.Equal("Please find the invoice attached.", doc.DeliveryInfo.BodyText);
             Assert.Equal(EmailFormats.HTML, doc.DeliveryInfo.EmailFormat);
             Assert.Equal("ACME Ltd", doc.Fields.GetField("Customer").Value);
+        }
+
+        [Fact]
+        public void PrintJobWithBatchCommands_GivesBatchItemsAndBatchFile()
+        {
+            string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
+            string grp = PrintJob("Statements",
+                new[] { "%%[batch: Month End]", "%%[email: one@example.com]" },
+                new[] { "%%[batch: Month End]", "%%[startdocument]", "%%[fax: 0123 456, Accounts]" });
+            var manager = new PrintJobManager(new GroupFileReader(3));
+            var creator = new DocumentCreator(output, true, new ClientSettings());
+            var documents = new List<string>();
+            var batches = new List<string>();
+            creator.DocumentCreated += (s, e) => documents.Add(e.FileName);
+            creator.BatchCreated += (s, e) => batches.Add(e.FileName);
+
+            var job = manager.LoadPrintJob(grp);
+            Assert.Equal(GroupFileStatus.Ready, job.Status);
+            creator.ProcessGroupFile(job);
+            manager.CleanupFiles(job);
+
+            Assert.Equal(2, documents.Count);
+            Assert.All(documents, d => Assert.Equal(".zdi", Path.GetExtension(d)));
+            string zdb = batches.Single();
+            Assert.Equal(output, Path.GetDirectoryName(zdb));
+            var batch = new BatchDocument(zdb);
+            Assert.StartsWith("Month End", batch.Name);
+            var first = new DocumentOriginal(documents[0]);
+            var second = new DocumentOriginal(documents[1]);
+            Assert.Equal(batch.Id, first.BatchId);
+            Assert.Equal(batch.Id, second.BatchId);
+            Assert.Equal(new[] { "one@example.com" }, first.DeliveryInfo.GetEmailTo());
+            Assert.Equal("0123 456@Accounts; ", second.DeliveryInfo.FaxNumber);
+            Assert.Empty(Directory.GetFiles(dir));
+
+            string renamed = Path.Combine(output, "Renamed.zdb");
+            batch.Rename(renamed);
+            Assert.Equal("Renamed", new BatchDocument(renamed).Name);
+            foreach (string item in documents)
+                batch.Documents.Add(DocumentInfo.GetMetadata(item));
+            batch.DeleteDocuments();
+            Assert.Equal(new[] { renamed }, Directory.GetFiles(output));
+        }
+
+        [Fact]
+        public void Document_EditedSavedAndReopened_KeepsItsChanges()
+        {
+            string file = Path.Combine(dir, "Report.zdd");
+            var doc = new DocumentOriginal("Report", DocumentType.Normal);
+            doc.FileName = file;
+            doc.RootSection.AddPage(Bitmap("a.bmp", 40, 60, Color.Red), ImageType.Bmp);
+            doc.RootSection.AddPage(Bitmap("b.bmp", 40, 60, Color.Green), ImageType.Bmp);
+            doc.RootSection.AddPage(Bitmap("c.bmp", 40, 60, Color.Blue), ImageType.Bmp);
+            doc.RootSection.MovePage(2, 1);
+            doc.RootSection.DeletePage(doc.GetPage(2));
+            doc.AddRawPDF(Pdf("appendix.pdf", 2), null, false, false, "", RenderOrderEnum.Default);
+            Assert.True(doc.GetSection(1).GetPage(0).RotatePage(90));
+            doc.Save();
+
+            var loader = new DocumentLoader();
+            Document reopened = loader.LoadDocument(file);
+            Assert.Equal(2, reopened.SectionCount);
+            Assert.Equal(new[] { Color.Red.ToArgb(), Color.Blue.ToArgb() }, new[] { PixelOf(reopened.GetPage(0)), PixelOf(reopened.GetPage(1)) });
+            using (var pdf = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(reopened.GetSection(1).GetPage(0).PageRow.ImageRow.ImageData), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                Assert.Equal(new[] { 90, 0 }, pdf.Pages.Cast<PdfSharp.Pdf.PdfPage>().Select(p => p.Rotate));
+            reopened.DeleteSection(reopened.GetSection(1));
+            reopened.Save();
+            Assert.Equal(1, new DocumentOriginal(file).SectionCount);
+
+            string template = Path.Combine(dir, "Report.zdt");
+            Assert.True(reopened.SaveAs(template, DocumentType.Template));
+            Assert.Equal(DocumentType.Template, new DocumentOriginal(template).Type);
+
+            string renamed = Path.Combine(dir, "Renamed.zdd");
+            reopened.Rename(renamed);
+            Assert.False(File.Exists(file));
+            Assert.Equal("Renamed", new DocumentOriginal(renamed).Name);
+        }
+
+        private string Pdf(string name, int pages)
+        {
+            string file = Path.Combine(dir, name);
+            using (var pdf = new PdfSharp.Pdf.PdfDocument())
+            {
+                for (int i = 0; i < pages; i++)
+                    pdf.AddPage();
+                pdf.Save(file);
+            }
+            return file;
+        }
+
+        private static int PixelOf(Page page)
+        {
+            page.GetImage();
+            using (Bitmap b = new Bitmap(page.CloneImage()))
+                return b.GetPixel(b.Width / 2, b.Height / 2).ToArgb();
+        }
+
+        [Fact]
+        public void PrintJob_TakesCommandsFromControlFileOrSubFile()
+        {
+            var manager = new PrintJobManager(new GroupFileReader(3));
+
+            var control = new ZdPrintControlFile();
+            string printId = control.Create("ZDREF");
+            File.Delete(Path.Combine(ZDFileInfo.GetPrinterOutputFolder(), printId + ".xml"));
+            string record = Path.Combine(dir, printId + "00007.txt");
+            File.WriteAllLines(record, new[] { "%%[subject: From the control file]" });
+            control.AddRecord(record);
+            control.SetPrintStatus((int)PrintStatus.OK);
+            control.Write(Path.Combine(dir, printId + ".xml"));
+            var read = ZdPrintControlFile.Read(Path.Combine(dir, printId + ".xml"));
+            Assert.Equal(PrintStatus.OK, read.Status);
+            Assert.Equal(new[] { record }, read.Records);
+
+            var reference = new PageReference("ZDREF: " + printId + " 00007 - 2");
+            Assert.Equal(new object[] { printId, "00007", 2 }, new object[] { reference.PrintID, reference.RecordID, reference.CopyNumber });
+
+            var job = manager.LoadPrintJob(PrintJob("Letters", new[] { "Page one ZDREF: " + printId + " 00007 - 1" }));
+            Assert.Equal(GroupFileStatus.Ready, job.Status);
+            Assert.Equal(new[] { "%%[subject: From the control file]" }, job.Pages[0].Text);
+            manager.CleanupFiles(job);
+            Assert.Empty(Directory.GetFiles(dir));
+
+            string grp = PrintJob("Orders", new[] { "no commands" }, new[] { "none either" });
+            File.WriteAllLines(Path.ChangeExtension(grp, ".sub"), new[] { "[StartHeader]", "TotalPages:2", "[EndHeader]",
+                "[Page 2]", "%%[email: orders@example.com]", "[EndPage]" });
+            job = manager.LoadPrintJob(grp);
+            Assert.Equal(new[] { "no commands" }, job.Pages[0].Text);
+            Assert.Equal(new[] { "%%[email: orders@example.com]" }, job.Pages[1].Text);
+
+            File.WriteAllLines(Path.ChangeExtension(grp, ".sub"), new[] { "TotalPages:2", "[Page 1]", "%%[email: x@example.com]" });
+            Assert.Equal(GroupFileStatus.Corrupt, manager.LoadPrintJob(grp).Status);
+        }
+
+        [Fact]
+        public void Accessories_TemplateAndStationery_AreApplied()
+        {
+            var stationery = new DocumentOriginal("Letterhead", DocumentType.Stationery);
+            stationery.RootSection.AddPage(Bitmap("logo.bmp", 40, 60, Color.Black), ImageType.Bmp);
+            stationery.FileName = Path.Combine(dir, "Letterhead.zds");
+            stationery.Save(true);
+            Assert.True(File.Exists(stationery.FileName));
+
+            var template = new DocumentOriginal("Standard", DocumentType.Template);
+            template.DeliveryInfo.AppendEmailCc("archive@example.com");
+            template.AccessoryFiles.AddFile(stationery.FileName, DocumentType.Stationery, false);
+            template.FileName = Path.Combine(dir, "Standard.zdt");
+            template.Save(true);
+
+            var doc = new DocumentOriginal("Letter", DocumentType.Normal);
+            doc.RootSection.AddPage(Bitmap("page.bmp", 40, 60, Color.White), ImageType.Bmp);
+            doc.ApplyAccessory(template.FileName, null, false, true, RenderOrderEnum.Default);
+            Assert.Equal(new[] { "archive@example.com" }, doc.DeliveryInfo.GetEmailCc());
+            Assert.Single(doc.GetPage(0).GetPageGraphics(GraphicType.Stationery));
+            doc.RemoveStationery(doc.RootSection);
+            Assert.False(doc.HasStationery());
+            doc.ApplyAccessory(stationery.FileName, doc.RootSection, false, true, RenderOrderEnum.Default);
+            Assert.True(doc.HasStationery());
+        }
+
+        [Fact]
+        public void FieldsAndDeliveryInfo_FillDynamicText()
+        {
+            var doc = new Document(new DocumentOriginal("Quote", DocumentType.Normal));
+            doc.Fields.AddField("Customer", "ACME", true, DynamicsFieldType.STRING, false);
+            doc.Fields.AddField("#Date#", "1 May", false, DynamicsFieldType.DATE, false);
+            string text = "Quote for #customer# dated #Date# (#Unknown#)";
+            Document.ReplaceDynamicFields(ref text, doc.Fields);
+            Assert.Equal("Quote for ACME dated 1 May (#Unknown#)", text);
+            doc.Fields.RemoveFieldWithKey("Customer");
+            Assert.Null(doc.Fields.GetField("Customer"));
+
+            DeliveryInfo info = doc.DocumentOriginal.DeliveryInfo;
+            info.AppendEmailTo("jane@example.com");
+            info.AppendEmailTo("joe@example.org");
+            info.AppendFaxNumber("555 1234");
+            Assert.Equal(new[] { "jane@example.com", "joe@example.org" }, info.GetEmailTo());
+            Assert.True(info.ContainsEmailRecipients && info.ContainsFaxRecipients);
+            doc.DocumentOriginal.SetDefaultRecipientNameAndOrganisation();
+            Assert.Equal("jane", doc.Fields.GetField(Field.RecipientName).Value);
+            Assert.Equal("example", doc.Fields.GetField(Field.RecipientOrganization).Value);
+        }
+
+        [Fact]
+        public void ImagePage_RendersIntoGraphics()
+        {
+            var doc = new DocumentOriginal("Picture", DocumentType.Normal);
+            Page page = doc.RootSection.AddPage(Bitmap("pic.bmp", 50, 70, Color.Yellow), ImageType.Bmp, 96, 96);
+            Assert.Equal(new Size(50, 70), page.GetSize());
+            using (var target = new Bitmap(100, 140))
+            {
+                using (Graphics g = Graphics.FromImage(target))
+                {
+                    g.Clear(Color.Black);
+                    page.RenderImage(g, new RectangleF(0, 0, 100, 140));
+                }
+                Assert.Equal(Color.Yellow.ToArgb(), target.GetPixel(50, 70).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void SendResult_CountsRecipientsAndWritesLogText()
+        {
+            var doc = new Document(new DocumentOriginal("Invoice 7", DocumentType.Normal));
+            doc.DocumentOriginal.DeliveryInfo.AppendPrinter("Office;Hall");
+            var result = new SendResult { Type = DeliveryType.emailandprint, SuccessEmailsTo = "a@example.com;", UnsuccessEmailsCc = "b@example.com;" };
+            result.Print.AddRange(new[] { true, false });
+            result.ProcessResult(doc);
+            Assert.Equal(2, result.SuccessRecipients);
+            Assert.Equal(2, result.UnsuccessRecipients);
+            Assert.Equal("Office;", result.SuccessPrinters);
+            Assert.False(result.AllResult);
+
+            string zdd = Path.Combine(dir, "Invoice 7.zdd");
+            doc.DocumentOriginal.FileName = zdd;
+            doc.DocumentOriginal.Save(true);
+            var sent = new DocumentSentEventArgs(new DocumentSendData(Path.Combine(dir, "x.pdf"), DocumentInfo.GetMetadata(zdd)) { Result = result }, string.Empty);
+            Assert.Equal("'Invoice 7': 2 recipient(s) failed, 2 succeeded.", sent.ToString());
+            Assert.Equal(LogMessageOwnerType.Document, sent.OwnerType);
+        }
+
+        [Fact]
+        public void Translator_GivesTextsAndTranslatesAForm()
+        {
+            Assert.Equal("Pages of this type cannot be rotated.", Translator.GetTranslatedString("InfoMsg.RotateNotSupported"));
+            Assert.Equal(string.Empty, Translator.GetTranslatedString("no.such.key"));
+
+            using (var form = new System.Windows.Forms.Form { Name = "BatchPreviewControl" })
+            {
+                var panel = new System.Windows.Forms.Panel { Name = "AddressToolTipText" };
+                var to = new System.Windows.Forms.Label { Name = "AddressTypeTo", Text = "?" };
+                var typed = new System.Windows.Forms.TextBox { Name = "AddressTypeCc", Text = "typed" };
+                panel.Controls.AddRange(new System.Windows.Forms.Control[] { to, typed });
+                var bar = new Xceed.SmartUI.Controls.ToolBar.SmartToolBar { Name = "AddressField" };
+                var fax = new Xceed.SmartUI.Controls.ToolBar.LabelTool("AddressTypeFax", "?");
+                bar.Items.Add(fax);
+                form.Controls.AddRange(new System.Windows.Forms.Control[] { panel, bar });
+
+                Translator.Translate(form);
+
+                Assert.Equal(new[] { "To", "typed", "Fax" }, new[] { to.Text, typed.Text, fax.Text });
+            }
+        }
+
+        [Fact]
+        public void GroupFileImport_ThroughDocumentLoader_CreatesTheDocument()
+        {
+            string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
+            string grp = PrintJob("Legacy", new[] { "%%[outputfilename: Imported]", "%%[emailformat: text]" });
+            var loader = new DocumentLoader();
+            Assert.Equal(1, loader.FromGroupFile(grp, true, false, true, EmailFormats.HTML, output));
+            string zdd = Path.Combine(output, "Imported.zdd");
+            Assert.True(loader.IsDocumentPresent(zdd));
+            Assert.Equal(EmailFormats.Text, new DocumentOriginal(zdd).DeliveryInfo.EmailFormat);
+            Assert.Empty(Directory.GetFiles(dir));
+        }
+
+        [Fact]
+        public void PrintJob_WithInvalidAddress_IsHeldWithAMessage()
+        {
+            string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
+            var manager = new PrintJobManager(new GroupFileReader(3));
+            var creator = new DocumentCreator(output, false, new ClientSettings());
+            var messages = new List<string>();
+            string created = null;
+            creator.Message += (s, e) => messages.Add(e.Message.Message);
+            creator.DocumentCreated += (s, e) => created = e.FileName;
+            creator.ProcessGroupFile(manager.LoadPrintJob(PrintJob("Held", new[] { "%%[email: bad|address@example.com]", "%%[emailformat: fancy]" })));
+            Assert.Equal(new[] { "Invalid character in the e-mail command: bad|address@example.com", "'fancy' is not an e-mail format." }, messages);
+            var doc = new DocumentOriginal(created);
+            Assert.Equal(BatchDocumentStateType.Hold, doc.HoldState);
+            Assert.Empty(doc.DeliveryInfo.GetEmailTo());
         }
     }
 }

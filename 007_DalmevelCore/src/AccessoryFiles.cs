@@ -11,7 +11,7 @@ namespace Dalmevel.Core {
 		}
 
 		public int Count {
-			get { return fileTable.Rows.Count; }
+			get { return fileTable.Select().Length; }
 		}
 
 		public AccessoryFiles( DocumentOriginal _document, ZDDocument.FileDataTable _fileTable ) {

@@ -614,7 +614,7 @@ namespace Dalmevel.Core
 
         public void Save(bool clearPageCache)
         {
-            this.DocumentOriginal.Save(true);
+            this.DocumentOriginal.Save(clearPageCache);
         }
 
         public bool LicenceToSaveAsTemplate()
@@ -634,7 +634,7 @@ namespace Dalmevel.Core
 
         public void SetDefaultRecipientNameAndOrganisation()
         {
-            this.documentOriginal.SetDefaultRecipientNameAndOrganisation();
+            this.DocumentOriginal.SetDefaultRecipientNameAndOrganisation();
         }
 
         #region Private methods

@@ -121,7 +121,7 @@ namespace Dalmevel.Core
                             {
                                 // The new batch starts with the client's hold-for-preview setting;
                                 // a later preview command on a page can overwrite it.
-                                currentBatch = new BatchDocument(String.Empty, batchName, clientSettingsProvider.GetHoldBatchForPreview(), defaultBatchName);
+                                currentBatch = new BatchDocument(outputFolder, batchName, clientSettingsProvider.GetHoldBatchForPreview(), defaultBatchName);
                                 currentBatch.Id = Guid.NewGuid();
                                 currentBatch.PreviewBatch = clientSettingsProvider.GetHoldBatchForPreview();
                                 currentBatchName = batchName;
@@ -942,7 +942,7 @@ namespace Dalmevel.Core
             }
 
             //Check to see if there is an empty section when we have finished apply accessories and if there is then delete it
-            if (document.RootSection == null || document.RootSection.PageCount == 0)
+            if (document.RootSection != null && document.RootSection.PageCount == 0)
             {
                 document.DeleteSection(document.RootSection);
             }
