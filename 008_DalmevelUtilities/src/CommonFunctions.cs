@@ -9,7 +9,7 @@ namespace Dalmevel.Utilities
     public static class CommonFunctions
     {
         /// <summary>
-        /// The value, or a KeyNotFoundException when the key or value is absent.
+        /// The value, or null when the key or value is absent.
         /// </summary>
         public static object ReadHKCURegistryValue(string key, string name)
         {
@@ -77,12 +77,7 @@ namespace Dalmevel.Utilities
         {
             using (RegistryKey regKey = root.OpenSubKey(key))
             {
-                object value = regKey == null ? null : regKey.GetValue(name);
-                if (value == null)
-                {
-                    throw new System.Collections.Generic.KeyNotFoundException(string.Format("Registry value '{0}' not found under '{1}'.", name, key));
-                }
-                return value;
+                return regKey == null ? null : regKey.GetValue(name);
             }
         }
     }
