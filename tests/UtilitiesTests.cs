@@ -240,6 +240,9 @@ namespace Dalmevel.Tests
             config.ArchiveFolder = "Invoices";
             config.SingleFolder = true;
             config.CompanyName = "ACME";
+            config.Starter = "12345678-10050000-12345678";
+            Assert.True(config.AddUpgrade("U2345678-10050000-12345678"));
+            Assert.False(config.AddUpgrade("U2345678-10050000-12345678"));
 
             var copy = new ZdConfig();
             copy.SetSettingsXml(config.CreateSettingsXml());
@@ -247,7 +250,10 @@ namespace Dalmevel.Tests
             Assert.Equal(@"\\server\invoices", copy.GetFolders()["Invoices"]);
             Assert.True(copy.SingleFolder);
             Assert.Equal("ACME", copy.CompanyName);
+            Assert.Equal(config.Starter, copy.Starter);
+            Assert.Equal(new[] { "U2345678-10050000-12345678" }, copy.GetUpgrades().Cast<string>().ToArray());
             Assert.False(copy.IsRegistered());
+            Assert.Throws<ApplicationException>(() => copy.GetLicence());
 
             string cache = ZdFileConfig.ConfigCacheFilepath;
             string saved = File.Exists(cache) ? File.ReadAllText(cache) : null;
