@@ -5,6 +5,7 @@ namespace Dalmevel.Exceptions
     /// <summary>
     /// Runs an action; on an exception it fills the exception's context through the provider, hands it to
     /// exceptionProcessedDelegate, then asks exceptionFilterDelegate: true swallows the exception, false or no filter rethrows it.
+    /// A thread abort passes through untouched.
     /// </summary>
     public static class ExceptionHandler
     {
@@ -20,7 +21,7 @@ namespace Dalmevel.Exceptions
             {
                 action();
             }
-            catch (Exception exception)
+            catch (Exception exception) when (!(exception is System.Threading.ThreadAbortException))
             {
                 var baseException = exception as BaseException;
                 var context = baseException != null ? baseException.Context : new ExceptionContext();
