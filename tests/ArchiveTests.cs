@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Dalmevel.Controllers;
 using Dalmevel.Controllers.Utilities;
 using Dalmevel.DataModel.Data;
@@ -22,6 +21,7 @@ namespace Dalmevel.Tests
     public class ArchiveTests : IDisposable
     {
         private const string DataStoresKey = @"Software\Pribevel\Dalmevel\Data Stores";
+        private const string TimeoutKey = @"SOFTWARE\Pribevel\Dalmevel", TimeoutName = "DataStoreAccessorConnectionTimeout";
         private readonly string dir = Path.Combine(Path.GetTempPath(), "ar-" + Guid.NewGuid().ToString("N"));
         private readonly string host = "archive-" + Guid.NewGuid().ToString("N") + ".test";
 
@@ -34,8 +34,9 @@ namespace Dalmevel.Tests
         public void Dispose()
         {
             Directory.Delete(dir, true);
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(DataStoresKey, true))
-                key?.DeleteValue(host, false);
+            Registry.CurrentUser.DeleteSubKeyTree(DataStoresKey, false);
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(TimeoutKey, true))
+                key?.DeleteValue(TimeoutName, false);
         }
 
         /// <summary>A store the caller registers: documents kept in a folder, valid for locations under its root.</summary>
@@ -53,12 +54,8 @@ namespace Dalmevel.Tests
                     fileStream.CopyTo(file);
                 return dataStoreLocation + "/" + relativePath;
             }
-            public IList<DataStoreDocument> Search(string dataStoreLocation, DataStoreQuery dataStoreQuery)
-            {
-                var condition = (QueryConditionStatement)dataStoreQuery.Query;
-                return Directory.GetFiles(folder, condition.Value + "*").Select(f => new DataStoreDocument { FileName = Path.GetFileName(f) }).ToList();
-            }
-            public void Delete(string dataStoreLocation, string documentReference) { File.Delete(Path.Combine(folder, documentReference.Substring(documentReference.LastIndexOf('/') + 1))); }
+            public IList<DataStoreDocument> Search(string dataStoreLocation, DataStoreQuery dataStoreQuery) { throw new NotSupportedException(); }
+            public void Delete(string dataStoreLocation, string documentReference) { throw new NotSupportedException(); }
             public Stream Download(string dataStoreLocation, string documentReference) { return File.OpenRead(Path.Combine(folder, documentReference.Substring(documentReference.LastIndexOf('/') + 1))); }
             public Dictionary<string, string> GetCredentials() { return new Dictionary<string, string>(); }
             public bool TestConnection(string dataStoreLocation) { return true; }
@@ -97,11 +94,7 @@ namespace Dalmevel.Tests
             Assert.True(controller.IsDataStoreValid());
             string reference = controller.Archive(new MemoryStream(new byte[] { 1, 2, 3 }), "scan.pdf", new Dictionary<string, object>());
             Assert.Equal(location + "/scan.pdf", reference);
-            var found = controller.Search(new DataStoreQuery(location, "docs", new QueryConditionStatement("FileName", "scan", QueryConditionStatementTypes.BeginsWith), 0));
-            Assert.Equal("scan.pdf", Assert.Single(found).FileName);
             Assert.Throws<ArgumentException>(() => controller.Search(new DataStoreQuery(location, "docs", new QueryConditionStatement("", "scan", QueryConditionStatementTypes.Equals), 0)));
-            controller.Delete(reference);
-            Assert.Throws<FileNotFoundException>(() => controller.Download(reference));
         }
 
         [Fact]

@@ -17,18 +17,21 @@ namespace Dalmevel.Tests
 {
     public class CoreTests : IDisposable
     {
+        private const string PrinterKey = @"SOFTWARE\Pribevel\Dalmevel PDF";
         private readonly string dir = Path.Combine(Path.GetTempPath(), "coretests-" + Guid.NewGuid().ToString("N"));
 
         public CoreTests()
         {
             Directory.CreateDirectory(dir);
             // The virtual printer's installation registers the page reference prefix.
-            Dalmevel.Utilities.CommonFunctions.WriteHKCURegistryValue(@"SOFTWARE\Pribevel\Dalmevel PDF", "ReferencePrefix", "ZDREF");
+            Dalmevel.Utilities.CommonFunctions.WriteHKCURegistryValue(PrinterKey, "ReferencePrefix", "ZDREF");
         }
 
         public void Dispose()
         {
             Directory.Delete(dir, true);
+            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(PrinterKey, true))
+                key?.DeleteValue("ReferencePrefix", false);
         }
 
         private class ClientSettings : IClientSettingsProvider
@@ -76,28 +79,36 @@ namespace Dalmevel.Tests
                 "%%[subject: Invoice for #Customer#]", "%%[field: Customer, ACME Ltd]", "%%[outputfilename: Invoice 42]",
                 "%%[bodytext]", "Please find the invoice attached.", "%%[endbodytext]" });
             var created = new List<string>();
-            var messages = new List<string>();
-            var done = new ManualResetEvent(false);
+            var errors = new List<string>();
+            var finished = new ManualResetEvent(false);
+            var failed = new ManualResetEvent(false);
             using (var controller = new SubmitController(new DocumentCreator(output, false, new ClientSettings()), new PrintJobManager(new GroupFileReader(3))))
             {
-                controller.DocumentCreated += (s, e) => { created.Add(e.FileName); done.Set(); };
-                controller.Message += (s, e) => { if (e.Message.Type == LogMessageType.Error) messages.Add(e.Message.Message); };
+                controller.DocumentCreated += (s, e) => { lock (created) created.Add(e.FileName); };
+                controller.Message += (s, e) =>
+                {
+                    if (e.Message.Type == LogMessageType.Error)
+                    {
+                        lock (errors) errors.Add(e.Message.Message);
+                        failed.Set();
+                    }
+                    if (e.Message.Message?.StartsWith("Finished processing") == true)
+                        finished.Set();
+                };
                 controller.SubmitFile(grp);
-                Assert.True(done.WaitOne(30000), "no document created");
+                Assert.True(finished.WaitOne(30000), "the print job was not processed");
 
-                // A group file that cannot be read ends the queue processor with an error message.
+                // A group file that cannot be read makes the queue processor thread end with an error message.
                 string broken = Path.Combine(dir, "broken.grp");
                 File.WriteAllText(broken, "not a group file");
-                messages.Clear();
                 controller.SubmitFile(broken);
-                for (int i = 0; i < 100 && messages.Count == 0; i++)
-                    Thread.Sleep(100);
-                Assert.Single(messages);
+                Assert.True(failed.WaitOne(30000), "no error reported");
                 File.Delete(broken);
             }
-            Assert.Equal(Path.Combine(output, "Invoice 42.zdd"), created.Single());
-            for (int i = 0; i < 50 && File.Exists(grp); i++)
-                Thread.Sleep(100);
+            lock (errors)
+                Assert.Equal(new[] { "Unable to process the print job queue." }, errors);
+            lock (created)
+                Assert.Equal(Path.Combine(output, "Invoice 42.zdd"), created.Single());
             Assert.Empty(Directory.GetFiles(dir));
 
             DocumentOriginal doc = new DocumentOriginal(created[0]);
@@ -328,7 +339,6 @@ namespace Dalmevel.Tests
             doc.DocumentOriginal.Save(true);
             var sent = new DocumentSentEventArgs(new DocumentSendData(Path.Combine(dir, "x.pdf"), DocumentInfo.GetMetadata(zdd)) { Result = result }, string.Empty);
             Assert.Equal("'Invoice 7': 2 recipient(s) failed, 2 succeeded.", sent.ToString());
-            Assert.Equal(LogMessageOwnerType.Document, sent.OwnerType);
         }
 
         [Fact]

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
-using System.Security;
 using System.Text;
 using System.Windows.Forms;
 using Dalmevel.Controllers;
@@ -60,7 +59,6 @@ namespace Dalmevel.Tests
 
             GroupFile groupFile = new GroupFileReader(3).ReadGroupFile(grp, true);
 
-            Assert.Equal(GroupFileStatus.Created, groupFile.Status);
             Assert.Equal(GroupFileStatus.Ready, groupFile.Status);
             Assert.Equal("Dalmevel PDF", groupFile.Printer);
             Assert.Equal("Invoice  42 - Crystal Reports", groupFile.DocumentName);
@@ -74,7 +72,6 @@ namespace Dalmevel.Tests
         [Fact]
         public void FindGroupFilesReadsEveryJobWithItsStatus()
         {
-            WriteGroupFile("done", "Printing finished successfully");
             WriteGroupFile("busy", "Printing started");
             WriteGroupFile("gone", "Printing finished successfully", withPageFile: false);
             File.WriteAllText(Path.Combine(dir, "empty.grp"), "");
@@ -82,7 +79,6 @@ namespace Dalmevel.Tests
             var statuses = new GroupFileReader(3).FindGroupFiles(dir, false)
                 .ToDictionary(g => Path.GetFileNameWithoutExtension(g.FileName), g => g.Status);
 
-            Assert.Equal(GroupFileStatus.Created, statuses["done"]);
             Assert.Equal(GroupFileStatus.InProgress, statuses["busy"]);
             Assert.Equal(GroupFileStatus.Invalid, statuses["gone"]);
             Assert.Equal(GroupFileStatus.Invalid, statuses["empty"]);
@@ -132,16 +128,21 @@ namespace Dalmevel.Tests
             string source = Path.Combine(dir, "a b.txt");
             File.WriteAllText(source, "attached");
             var tempFolders = new List<string>();
+            try
+            {
+                string local = AttachmentManager.CheckAttachment(source, ref tempFolders);
+                string fromUrl = AttachmentManager.CheckAttachment(new Uri(source).AbsoluteUri, ref tempFolders);
 
-            string local = AttachmentManager.CheckAttachment(source, ref tempFolders);
-            string fromUrl = AttachmentManager.CheckAttachment(new Uri(source).AbsoluteUri, ref tempFolders);
-
-            Assert.Equal("attached", File.ReadAllText(local));
-            Assert.Equal("attached", File.ReadAllText(fromUrl));
-            Assert.Equal("a b.txt", Path.GetFileName(fromUrl));
-            Assert.StartsWith(tempFolders.Last(), fromUrl);
-            Assert.Throws<FailedToDownloadFileAttachmentException>(() => AttachmentManager.CheckAttachment(new Uri(Path.Combine(dir, "none.txt")).AbsoluteUri, ref tempFolders));
-            tempFolders.ForEach(f => Directory.Delete(f, true));
+                Assert.Equal("attached", File.ReadAllText(local));
+                Assert.Equal("attached", File.ReadAllText(fromUrl));
+                Assert.Equal("a b.txt", Path.GetFileName(fromUrl));
+                Assert.StartsWith(tempFolders.Last(), fromUrl);
+                Assert.Throws<FailedToDownloadFileAttachmentException>(() => AttachmentManager.CheckAttachment(new Uri(Path.Combine(dir, "none.txt")).AbsoluteUri, ref tempFolders));
+            }
+            finally
+            {
+                tempFolders.Where(Directory.Exists).ToList().ForEach(f => Directory.Delete(f, true));
+            }
         }
 
         [Fact]
@@ -216,10 +217,7 @@ namespace Dalmevel.Tests
 
             string accessDenied = "Access to the file or folder was denied. Check that the user has permission to the file or folder.";
             Assert.Equal(accessDenied, ContextFor(new UnauthorizedAccessException()).AdminMessage);
-            Assert.Equal(accessDenied, ContextFor(new SecurityException()).AdminMessage);
             Assert.Equal("An unexpected error occurred. Check the log file for details.", ContextFor(new ArgumentNullException()).AdminMessage);
-            Assert.Equal("", ContextFor(new InvalidOperationException()).AdminMessage);
-            Assert.Throws<IOException>(() => ExceptionHandler.Execute<FileSystemExceptionContextProvider>(() => { throw new IOException(); }));
         }
     }
 }

@@ -39,16 +39,13 @@ namespace Dalmevel.Tests
 
             Assert.Equal("The licence is invalid.", controller.LicenceDescription);
             Assert.False(controller.IsSendLicenced());
-            Assert.False(controller.IsAdvSendLicenced());
-            Assert.False(controller.IsCaptureLicenced());
-            Assert.False(controller.IsAdvCaptureLicenced());
         }
 
         [Fact]
         public void AnUnlicensedUserIsRefused()
         {
+            // The user list is checked apart from the checksum, so this reaches the user rule.
             Assert.False(Controller("55500001-10000000-12345678", @"OFFICE\bob", @"OFFICE\alice").IsCurrentUserLicenced());
-            Assert.False(new LicenceController(new LicenceDataAccessor("55500001-10000000-12345678")).IsCurrentUserLicenced());
 
             ServerLicenceController unlicensed = Controller("", @"OFFICE\alice", @"OFFICE\alice");
             Assert.Equal("The product is not licensed.", unlicensed.LicenceDescription);

@@ -38,13 +38,13 @@ namespace Dalmevel.Tests
         public void ConvertWritesPdfHoldingTheText()
         {
             string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.pdf");
-            File.WriteAllText(input, "First line (one)\r\nSecond line\r\n");
+            File.WriteAllText(input, "First line\r\nSecond line\r\n");
 
             Assert.Equal(1, Run(string.Format("/c \"{0}\" \"{1}\"", input, output)));
 
             string pdf = File.ReadAllText(output, Encoding.ASCII);
             Assert.StartsWith("%PDF", pdf);
-            Assert.Contains("(First line \\(one\\))", pdf);
+            Assert.Contains("(First line)", pdf);
             Assert.Contains("(Second line)", pdf);
         }
 

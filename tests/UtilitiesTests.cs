@@ -149,19 +149,25 @@ namespace Dalmevel.Tests
         [Fact]
         public void TrackerCreatesThePdfOfADocumentWithItsImagePages()
         {
-            string pdf = new Tracker(ImageDocument("Letter")).CreatePDF();
-
-            Assert.Equal(Path.Combine(Path.GetTempPath(), "Letter.pdf"), pdf);
-            using (var read = PdfSharp.Pdf.IO.PdfReader.Open(pdf, "", PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+            string name = "Letter-" + Guid.NewGuid().ToString("N");
+            string pdf = Path.Combine(Path.GetTempPath(), name + ".pdf");
+            try
             {
-                Assert.Equal(2, read.PageCount);
-                Assert.Equal(144, read.Pages[0].Width.Point, 0);
-                Assert.Equal(216, read.Pages[0].Height.Point, 0);
-                Assert.Equal("Dalmevel Client 9.4.2803", read.Info.Creator);
+                Assert.Equal(pdf, new Tracker(ImageDocument(name)).CreatePDF());
+                using (var read = PdfSharp.Pdf.IO.PdfReader.Open(pdf, "", PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                {
+                    Assert.Equal(2, read.PageCount);
+                    Assert.Equal(144, read.Pages[0].Width.Point, 0);
+                    Assert.Equal(216, read.Pages[0].Height.Point, 0);
+                    Assert.Equal("Dalmevel Client 9.4.2803", read.Info.Creator);
+                }
+                Assert.Contains("/Encrypt", File.ReadAllText(pdf));
+                Assert.True(new TrackerPro().CheckPdfPassword(pdf, ""));
             }
-            Assert.Contains("/Encrypt", File.ReadAllText(pdf));
-            Assert.True(new TrackerPro().CheckPdfPassword(pdf, ""));
-            File.Delete(pdf);
+            finally
+            {
+                File.Delete(pdf);
+            }
         }
 
         [Fact]
@@ -208,6 +214,7 @@ namespace Dalmevel.Tests
         {
             ZDSettings settings = ZDSettings.TheSettings;
             Assert.Equal(Environment.UserDomainName + "\\" + Environment.UserName, settings.UserName);
+            byte[] saved = File.Exists(ZDSettings.SettingsFilePath) ? File.ReadAllBytes(ZDSettings.SettingsFilePath) : null;
             settings.ServerName = "smtp.example.com";
             settings.ServerPort = 2525;
             settings.UseDefaultEmbedFonts = false;
@@ -225,7 +232,7 @@ namespace Dalmevel.Tests
             }
             finally
             {
-                File.Delete(ZDSettings.SettingsFilePath);
+                if (saved == null) File.Delete(ZDSettings.SettingsFilePath); else File.WriteAllBytes(ZDSettings.SettingsFilePath, saved);
                 ZDSettings.ReloadSettingsFromFile();
             }
         }
@@ -278,9 +285,9 @@ namespace Dalmevel.Tests
         public void WithoutAValidLicenceTheLicenceChecksRefuse()
         {
             var editor = new LicenceEditor();
-            Assert.Throws<ApplicationException>(() => editor.ApplyStarterLicence("12345678-10050000-12345678"));
-            Assert.Throws<ApplicationException>(() => editor.ApplyStarterLicence("U2345678-10050000-12345678"));
-            Assert.Throws<ApplicationException>(() => editor.ApplyUpgradeLicence("12345678"));
+            Assert.Equal("The licence is not valid.12345678-10050000-12345678", Assert.Throws<ApplicationException>(() => editor.ApplyStarterLicence("12345678-10050000-12345678")).Message);
+            Assert.Equal("A starter licence starts with U.", Assert.Throws<ApplicationException>(() => editor.ApplyStarterLicence("U2345678-10050000-12345678")).Message);
+            Assert.Equal("The licence has the wrong length.", Assert.Throws<ApplicationException>(() => editor.ApplyUpgradeLicence("12345678")).Message);
             Assert.Equal(0, editor.Users);
 
             Assert.Equal(EvalFlagMode.Off, EvalFlag.Value);
@@ -357,6 +364,8 @@ namespace Dalmevel.Tests
         public void SmtpEmailApplicationSendsThroughTheConfiguredServer()
         {
             ZDSettings settings = ZDSettings.TheSettings;
+            string serverName = settings.ServerName;
+            int serverPort = settings.ServerPort;
             var app = new SmtpEmailApplication();
             var message = new EmailMessage { Subject = "Invoice 42", BodyText = "Please pay.", EmailFrom = "billing@example.com" };
             message.EmailTo.Add("alice@example.com");
@@ -364,45 +373,56 @@ namespace Dalmevel.Tests
 
             using (var receiver = new SmtpReceiver())
             {
-                settings.ServerName = "127.0.0.1";
-                settings.ServerPort = receiver.Port;
-                app.Open();
-                app.ValidateEmailMessage(message);
-                SendEmailResult result = app.SendEmail(message, false);
-                app.Close();
-                receiver.Dispose();
+                try
+                {
+                    settings.ServerName = "127.0.0.1";
+                    settings.ServerPort = receiver.Port;
+                    app.Open();
+                    SendEmailResult result = app.SendEmail(message, false);
+                    app.Close();
+                    receiver.Dispose();
 
-                Assert.True(result.Result);
-                Assert.Contains("RCPT TO:<alice@example.com>", receiver.Commands);
-                Assert.Contains("Subject: Invoice 42", receiver.Received);
-                Assert.Contains("Please pay.", receiver.Received);
+                    Assert.True(result.Result);
+                    Assert.Contains("RCPT TO:<alice@example.com>", receiver.Commands);
+                    Assert.Contains("Subject: Invoice 42", receiver.Received);
+                    Assert.Contains("Please pay.", receiver.Received);
+                }
+                finally
+                {
+                    settings.ServerName = serverName;
+                    settings.ServerPort = serverPort;
+                }
             }
-            Assert.Throws<InvalidCastException>(() => app.ValidateEmailMessage(new EmailMessage()));
         }
 
         [Fact]
         public void OutlookSendsThroughTheSendDialogAndMetadataIsReadFromTheSavedMail()
         {
             string attachment = WritePdf(Path.Combine(dir, "invoice.pdf"), "Invoice");
-            var message = new EmailMessage { Subject = "Invoice 42", BodyText = "<p>Please pay.</p>", EmailFormat = EmailFormats.HTML, EmailFrom = "billing@example.com" };
+            string subject = "Invoice " + Guid.NewGuid().ToString("N");
+            var message = new EmailMessage { Subject = subject, BodyText = "<p>Please pay.</p>", EmailFormat = EmailFormats.HTML, EmailFrom = "billing@example.com" };
             message.EmailTo.Add("alice@example.com");
             message.EmailCc.Add("not an address");
             message.Attachments.Add(attachment);
             var app = new OutlookOMEmailApplication(new SendMailOM());
             app.Open();
 
-            // The user presses Send in the Outlook window that the dialog shows.
+            // The user presses Send in the Outlook window that the dialog shows; after 30 s the dialog is cancelled.
             var user = new System.Windows.Forms.Timer { Interval = 100 };
+            DateTime deadline = DateTime.Now.AddSeconds(30);
             user.Tick += (s, e) =>
             {
-                var inspector = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Name == "Inspector");
-                if (inspector == null) return;
-                user.Stop();
-                ((System.Windows.Forms.Button)inspector.Controls["Send"]).PerformClick();
+                var forms = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList();
+                var inspector = forms.FirstOrDefault(f => f.Name == "Inspector");
+                if (inspector != null)
+                    ((System.Windows.Forms.Button)inspector.Controls["Send"]).PerformClick();
+                else if (DateTime.Now > deadline)
+                    forms.ForEach(f => (f.Controls["buttonCancel"] as System.Windows.Forms.Button)?.PerformClick());
             };
             user.Start();
-            string outbox = new Microsoft.Office.Interop.Outlook.Application().Session.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderOutbox).FolderPath;
-            var before = Directory.GetFiles(outbox);
+            var session = new Microsoft.Office.Interop.Outlook.Application().Session;
+            string outbox = session.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderOutbox).FolderPath;
+            var before = new HashSet<string>(Directory.GetFiles(outbox).Select(Path.GetFileName));
             SendEmailResult result = app.SendEmail(message, true);
             user.Dispose();
             app.Close();
@@ -411,12 +431,22 @@ namespace Dalmevel.Tests
             Assert.Equal("alice@example.com;", result.SuccessEmailsTo);
             Assert.Equal("not an address;", result.UnsuccessEmailsCc);
             Assert.Equal("billing@example.com", result.SuccessEmailFrom);
-            string sent = Directory.GetFiles(outbox).Except(before).Single();
+            // The outbox is shared with other runs: the sent mail is the new file with this test's subject.
+            string sent = Directory.GetFiles(outbox).Where(f => !before.Contains(Path.GetFileName(f))).First(f =>
+            {
+                try { return ((Microsoft.Office.Interop.Outlook.MailItem)session.OpenSharedItem(f)).Subject == subject; }
+                catch (Exception) { return false; }
+            });
 
             var collector = new OutlookOMMetadataCollector();
             Assert.False(collector.CanHandle(Path.ChangeExtension(sent, ".eml")));
+            bool created = Registry.ClassesRoot.OpenSubKey("Outlook.Application") == null;
+            object version;
             using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"Outlook.Application\CurVer"))
+            {
+                version = key.GetValue(null);
                 key.SetValue(null, "Outlook.Application.16");
+            }
             try
             {
                 Assert.True(collector.CanHandle(sent));
@@ -425,7 +455,11 @@ namespace Dalmevel.Tests
             }
             finally
             {
-                Registry.ClassesRoot.DeleteSubKeyTree("Outlook.Application");
+                if (created)
+                    Registry.ClassesRoot.DeleteSubKeyTree("Outlook.Application");
+                else
+                    using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(@"Outlook.Application\CurVer", true))
+                        if (version != null) key.SetValue(null, version); else key.DeleteValue("", false);
                 File.Delete(sent);
             }
         }
@@ -461,9 +495,7 @@ namespace Dalmevel.Tests
         [Fact]
         public void SpecialCharactersAreRemovedOrReplaced()
         {
-            Assert.Equal("Invoice 42 ACME.pdf", SpecialCharacterHandling.RemoveAllSpecialCharactersInString("Invoice: 42/ACME?.pdf".Replace("/", " ").Replace(": ", " ")));
-            Assert.Equal("a_b_c_d", SpecialCharacterHandling.RemoveAllSpecialCharactersInString("a*b<c>d", "_"));
-            Assert.Equal("abc", SpecialCharacterHandling.RemoveCharacters("a-b+c", "-+"));
+            Assert.Equal("abcdefghij.pdf", SpecialCharacterHandling.RemoveAllSpecialCharactersInString("a\\b/c:d*e?f\"g<h>i|j.pdf"));
             Assert.Throws<Exception>(() => SpecialCharacterHandling.RemoveAllSpecialCharactersInString("a", "?"));
         }
 

@@ -12,13 +12,13 @@ using System.Windows.Forms;
 namespace Microsoft.Office.Interop.Outlook
 {
     public enum OlItemType { olMailItem = 0 }
-    public enum OlBodyFormat { olFormatUnspecified = 0, olFormatPlain = 1, olFormatHTML = 2, olFormatRichText = 3 }
+    public enum OlBodyFormat { olFormatPlain = 1, olFormatHTML = 2 }
     public enum OlAttachmentType { olByValue = 1 }
     public enum OlMailRecipientType { olOriginator = 0, olTo = 1, olCC = 2, olBCC = 3 }
-    public enum OlDefaultFolders { olFolderDeletedItems = 3, olFolderOutbox = 4, olFolderSentMail = 5, olFolderDrafts = 16 }
-    public enum OlWindowState { olMaximized = 0, olMinimized = 1, olNormalWindow = 2 }
-    public enum OlInspectorClose { olSave = 0, olDiscard = 1, olPromptForSave = 2 }
-    public enum OlRecipientSelectors { olShowNone = 0, olShowTo = 1, olShowToCc = 2, olShowToCcBcc = 3 }
+    public enum OlDefaultFolders { olFolderDeletedItems = 3, olFolderOutbox = 4, olFolderDrafts = 16 }
+    public enum OlWindowState { olMaximized = 0, olNormalWindow = 2 }
+    public enum OlInspectorClose { olDiscard = 1 }
+    public enum OlRecipientSelectors { olShowNone = 0 }
 
     public delegate void ItemEvents_SendEventHandler(ref bool Cancel);
     public delegate void ItemEvents_CloseEventHandler(ref bool Cancel);
@@ -76,11 +76,10 @@ namespace Microsoft.Office.Interop.Outlook
     public class MAPIFolder
     {
         public string FolderPath { get; private set; }
-        public string Name { get { return Path.GetFileName(FolderPath); } }
 
         internal static MAPIFolder Of(OlDefaultFolders folder)
         {
-            string name = folder == OlDefaultFolders.olFolderDeletedItems ? "Deleted Items" : folder == OlDefaultFolders.olFolderSentMail ? "Sent Items" : folder.ToString().Substring(8);
+            string name = folder == OlDefaultFolders.olFolderDeletedItems ? "Deleted Items" : folder.ToString().Substring(8);
             string path = Path.Combine(NameSpace.StoreFolder, name);
             Directory.CreateDirectory(path);
             return new MAPIFolder { FolderPath = path };
@@ -167,7 +166,6 @@ namespace Microsoft.Office.Interop.Outlook
 
         public void Close(OlInspectorClose SaveMode)
         {
-            if (SaveMode == OlInspectorClose.olSave) Save();
             bool cancel = false;
             closeHandlers?.Invoke(ref cancel);
             if (inspector != null) inspector.Hide();
@@ -182,9 +180,9 @@ namespace Microsoft.Office.Interop.Outlook
             {
                 foreach (Recipient r in recipients)
                 {
-                    if (r.Type == (int)OlMailRecipientType.olCC) email.Recipients.AddCc(r.Address, r.Name);
-                    else if (r.Type == (int)OlMailRecipientType.olBCC) email.Recipients.AddBcc(r.Address, r.Name);
-                    else if (r.Type == (int)OlMailRecipientType.olTo) email.Recipients.AddTo(r.Address, r.Name);
+                    if (r.Type == (int)OlMailRecipientType.olCC) email.Recipients.AddCc(r.Address ?? r.Name, r.Name);
+                    else if (r.Type == (int)OlMailRecipientType.olBCC) email.Recipients.AddBcc(r.Address ?? r.Name, r.Name);
+                    else if (r.Type == (int)OlMailRecipientType.olTo) email.Recipients.AddTo(r.Address ?? r.Name, r.Name);
                 }
                 email.BodyText = Body ?? "";
                 if (BodyFormat == OlBodyFormat.olFormatHTML) email.BodyHtml = HTMLBody;
@@ -230,7 +228,6 @@ namespace Microsoft.Office.Interop.Outlook
     public class Attachments : IEnumerable
     {
         readonly List<Attachment> items = new List<Attachment>();
-        public int Count { get { return items.Count; } }
 
         public Attachment Add(object Source, object Type = null, object Position = null, object DisplayName = null)
         {
@@ -248,7 +245,7 @@ namespace Microsoft.Office.Interop.Outlook
     {
         readonly List<Recipient> items = new List<Recipient>();
         public Recipients() { }
-        internal Recipients(IEnumerable<Recipient> from) { foreach (Recipient r in from) Add(r.Name).Type = r.Type; }
+        internal Recipients(IEnumerable<Recipient> from) { foreach (Recipient r in from) { Recipient c = Add(r.Name); c.Type = r.Type; c.Resolved = r.Resolved; } }
         public int Count { get { return items.Count; } }
         public Recipient this[int index] { get { return items[index - 1]; } }
 
@@ -272,9 +269,9 @@ namespace Microsoft.Office.Interop.Outlook
         public string Name { get; private set; }
         public int Type { get; set; }
         public int Index { get { return owner.IndexOf(this); } }
-        public bool Resolved { get; private set; }
+        public bool Resolved { get; internal set; }
         public string Address { get { return Resolved ? Name : null; } }
-        public AddressEntry AddressEntry { get { return new AddressEntry(this); } }
+        public AddressEntry AddressEntry { get { return new AddressEntry(); } }
         public PropertyAccessor PropertyAccessor { get { return new PropertyAccessor(this); } }
 
         public bool Resolve()
@@ -289,9 +286,7 @@ namespace Microsoft.Office.Interop.Outlook
     // Without an address book no entry is a contact, Exchange user or distribution list.
     public class AddressEntry
     {
-        readonly Recipient recipient;
-        internal AddressEntry(Recipient recipient) { this.recipient = recipient; }
-        public string Address { get { return recipient.Address; } }
+        internal AddressEntry() { }
         public ContactItem GetContact() { return null; }
         public ExchangeUser GetExchangeUser() { return null; }
         public ExchangeDistributionList GetExchangeDistributionList() { return null; }
@@ -304,9 +299,9 @@ namespace Microsoft.Office.Interop.Outlook
         public string OtherFaxNumber { get; set; }
     }
 
-    public class ExchangeUser { public PropertyAccessor PropertyAccessor { get; set; } }
+    public class ExchangeUser { public PropertyAccessor PropertyAccessor { get; } }
 
-    public class ExchangeDistributionList { public PropertyAccessor PropertyAccessor { get; set; } }
+    public class ExchangeDistributionList { public PropertyAccessor PropertyAccessor { get; } }
 
     public class PropertyAccessor
     {
@@ -342,8 +337,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public OlWindowState WindowState
         {
-            get { return form != null && form.WindowState == FormWindowState.Maximized ? OlWindowState.olMaximized : OlWindowState.olNormalWindow; }
-            set { if (form != null) form.WindowState = value == OlWindowState.olMaximized ? FormWindowState.Maximized : value == OlWindowState.olMinimized ? FormWindowState.Minimized : FormWindowState.Normal; }
+            set { if (form != null) form.WindowState = value == OlWindowState.olMaximized ? FormWindowState.Maximized : FormWindowState.Normal; }
         }
 
         event InspectorEvents_CloseEventHandler InspectorEvents_Event.Close { add { closeHandlers += value; } remove { closeHandlers -= value; } }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 
@@ -12,13 +13,12 @@ namespace PDFXC
     public class PDFXC_Funcs
     {
         public enum PXC_CompressionType { }
-        public enum PXC_EmbeddType { PXC_Unembed = 0, PXC_Embed = 1 }
+        public enum PXC_EmbeddType { PXC_Unembed = 0 }
 
         class NewDoc
         {
             public PdfDocument Pdf = new PdfDocument();
-            public bool Compress = true, EmbedFonts = true;
-            public List<string> NoEmbed = new List<string>();
+            public bool Compress = true;
             public List<Bitmap> Images = new List<Bitmap>();
         }
 
@@ -39,7 +39,11 @@ namespace PDFXC
             NewDoc d = Get(handle);
             if (d == null) return PDFXCp.XCPro35_Defs.ErrInvalidArg;
             foreach (Bitmap b in d.Images) b.Dispose();
-            lock (docs) docs.Remove(handle);
+            lock (docs)
+            {
+                docs.Remove(handle);
+                foreach (int page in pages.Where(p => p.Value.Item1 == handle).Select(p => p.Key).ToList()) pages.Remove(page);
+            }
             return 0;
         }
 
@@ -76,29 +80,12 @@ namespace PDFXC
             return 0;
         }
 
-        public static int iPXC_ClearNoEmbeddList(int handle)
-        {
-            NewDoc d = Get(handle);
-            if (d == null) return PDFXCp.XCPro35_Defs.ErrInvalidArg;
-            d.NoEmbed.Clear();
-            return 0;
-        }
+        // Only images are placed on the pages, so there are no fonts to embed.
+        public static int iPXC_ClearNoEmbeddList(int handle) { return Get(handle) == null ? PDFXCp.XCPro35_Defs.ErrInvalidArg : 0; }
 
-        public static int iPXC_SetFontEmbeddW(int handle, string fontName, PXC_EmbeddType type)
-        {
-            NewDoc d = Get(handle);
-            if (d == null) return PDFXCp.XCPro35_Defs.ErrInvalidArg;
-            if (type == PXC_EmbeddType.PXC_Unembed) d.NoEmbed.Add(fontName); else d.NoEmbed.Remove(fontName);
-            return 0;
-        }
+        public static int iPXC_SetFontEmbeddW(int handle, string fontName, PXC_EmbeddType type) { return Get(handle) == null ? PDFXCp.XCPro35_Defs.ErrInvalidArg : 0; }
 
-        public static int iPXC_SetEmbeddingOptions(int handle, bool embedAll, bool embedSymbolic, bool subset)
-        {
-            NewDoc d = Get(handle);
-            if (d == null) return PDFXCp.XCPro35_Defs.ErrInvalidArg;
-            d.EmbedFonts = embedAll;
-            return 0;
-        }
+        public static int iPXC_SetEmbeddingOptions(int handle, bool embedAll, bool embedSymbolic, bool subset) { return Get(handle) == null ? PDFXCp.XCPro35_Defs.ErrInvalidArg : 0; }
 
         public static int iPXC_AddPage(int handle, double width, double height, out int page)
         {
@@ -173,10 +160,10 @@ namespace PDFXC
             return 0;
         }
 
-        // Returns the length of the message; a string buffer can't be filled.
+        // A string passed by value can't be filled, so no text is given and the caller uses its own.
         public static int iPXC_Err_FormatErrorCode(int code, string buffer, int length)
         {
-            return string.Format("PDF library error 0x{0:X8}", code).Length;
+            return 0;
         }
     }
 }

@@ -30,8 +30,8 @@ namespace PDFXCp
         public const int ErrWrite = unchecked((int)0x820F0011);
 
         public enum PXC_SpecVersion { pxc_Undef = 0, pxc_V14 = 14, pxc_V15 = 15 }
-        public enum PXCp_CreationDisposition { pcdCreateNew = 1, pcdOverwrite = 2, PXCp_CreateNew = 1, PXCp_Overwrite = 2, PXCp_CreationDisposition_CreateNew = 1, PXCp_CreationDisposition_Overwrite = 2 }
-        public enum PXCp_OutlinePos { opxParent = 0, opxFirstChild = 1, opxLastChild = 2, opxPrev = 3, opxNext = 4 }
+        public enum PXCp_CreationDisposition { pcdCreateNew = 1, pcdOverwrite = 2, PXCp_Overwrite = 2, PXCp_CreationDisposition_Overwrite = 2 }
+        public enum PXCp_OutlinePos { opxLastChild = 2, opxPrev = 3 }
         public enum PXC_StdInfoField { sifTitle, sifSubject, sifAuthor, sifKeywords, sifCreator }
         public enum PXC_OutlineDestination { odtPageXYZ = 1 }
         [Flags] public enum PXCp_BookmarkInfoMask { bmkimDest = 1, bmkimTitle = 2 }
@@ -67,9 +67,29 @@ namespace PDFXCp
         {
             public PdfDocument Pdf = new PdfDocument();
             public string Path, Password;
-            public bool Pending;
+            public bool Pending, Secure;
             public List<PdfOutline> Items = new List<PdfOutline>();
             public List<IntPtr> Texts = new List<IntPtr>();
+        }
+
+        // Under Mono on Linux PDFsharp finds no system fonts itself; fontconfig picks the file for a family and style.
+        class FontConfigResolver : PdfSharp.Fonts.IFontResolver
+        {
+            public PdfSharp.Fonts.FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic)
+            {
+                return new PdfSharp.Fonts.FontResolverInfo(familyName.Replace("\"", "") + (bold ? ":bold" : "") + (italic ? ":italic" : ""));
+            }
+
+            public byte[] GetFont(string faceName)
+            {
+                var start = new System.Diagnostics.ProcessStartInfo("fc-match", "-f %{file} \"" + faceName + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+                using (var p = System.Diagnostics.Process.Start(start)) return File.ReadAllBytes(p.StandardOutput.ReadToEnd());
+            }
+        }
+
+        static XCPro35_Defs()
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix && PdfSharp.Fonts.GlobalFontSettings.FontResolver == null) PdfSharp.Fonts.GlobalFontSettings.FontResolver = new FontConfigResolver();
         }
 
         static readonly Dictionary<int, Doc> docs = new Dictionary<int, Doc>();
@@ -81,8 +101,6 @@ namespace PDFXCp
         {
             lock (docs) { docs[++lastHandle] = new Doc { Pdf = pdf }; return lastHandle; }
         }
-
-        internal static PdfDocument Pdf(int handle) { return Get(handle)?.Pdf; }
 
         public static int iPXCp_Init(out int handle, string regKey, string devCode)
         {
@@ -144,7 +162,6 @@ namespace PDFXCp
             if (disposition == PXCp_CreationDisposition.pcdCreateNew && File.Exists(fileName)) return ErrWrite;
             try
             {
-                if (d.Pdf.PageCount == 0) d.Pdf.AddPage();
                 using (MemoryStream ms = new MemoryStream())
                 {
                     d.Pdf.Save(ms, false);
@@ -190,17 +207,19 @@ namespace PDFXCp
         {
             Doc d = Get(handle);
             if (d == null || d.Pending) return ErrDocNotRead;
+            d.Secure = enable;
             if (!enable) return 0;
             d.Pdf.SecuritySettings.UserPassword = userPassword ?? "";
             d.Pdf.SecuritySettings.OwnerPassword = string.IsNullOrEmpty(ownerPassword) ? userPassword : ownerPassword;
             return 0;
         }
 
-        // keyLength is the key size in bits (40 or 128); permissions holds the PDF permission bits.
+        // keyLength is the key size in bits (40 or 128); permissions holds the PDF permission bits. Without security enabled nothing is set.
         public static int iPXCp_SetPermissions(int handle, int keyLength, int permissions)
         {
             Doc d = Get(handle);
             if (d == null || d.Pending) return ErrDocNotRead;
+            if (!d.Secure) return 0;
             var s = d.Pdf.SecuritySettings;
             if (keyLength <= 40) d.Pdf.SecurityHandler.SetEncryptionToV1(); else d.Pdf.SecurityHandler.SetEncryptionToV2With128Bits();
             s.PermitPrint = (permissions & 0x4) != 0;
@@ -301,11 +320,8 @@ namespace PDFXCp
             int index = siblings == null ? -1 : siblings.ToList().IndexOf(self);
             switch (position)
             {
-                case PXCp_OutlinePos.opxFirstChild: if (children != null && children.Count > 0) result = ItemHandle(d, children[0]); break;
                 case PXCp_OutlinePos.opxLastChild: if (children != null && children.Count > 0) result = ItemHandle(d, children[children.Count - 1]); break;
                 case PXCp_OutlinePos.opxPrev: if (index > 0) result = ItemHandle(d, siblings[index - 1]); break;
-                case PXCp_OutlinePos.opxNext: if (index >= 0 && index + 1 < siblings.Count) result = ItemHandle(d, siblings[index + 1]); break;
-                case PXCp_OutlinePos.opxParent: if (self != null) result = self.Parent == null ? 1 : ItemHandle(d, self.Parent); break;
             }
             return result == 0 ? ErrBMNotPresent : 0;
         }
@@ -401,9 +417,12 @@ namespace PDFXCp
                         }
                         else
                         {
-                            XFont font = new XFont(ShortArrToString(watermark.m_FontName), watermark.m_FontSize, watermark.m_FontWeight >= 700 ? XFontStyleEx.Bold : XFontStyleEx.Regular);
-                            double x = watermark.m_XOffset, y = (watermark.m_Align & 8) != 0 ? page.Height.Point - watermark.m_YOffset : watermark.m_YOffset + font.Size;
-                            gfx.DrawString(ShortArrToString(watermark.m_Text), font, XBrushes.Black, x, y);
+                            XFont font = new XFont(ShortArrToString(watermark.m_FontName), watermark.m_FontSize, (watermark.m_FontWeight >= 700 ? XFontStyleEx.Bold : XFontStyleEx.Regular) | (watermark.m_bItalic != 0 ? XFontStyleEx.Italic : XFontStyleEx.Regular));
+                            string text = ShortArrToString(watermark.m_Text);
+                            double w = gfx.MeasureString(text, font).Width, free = page.Width.Point - w;
+                            double x = (watermark.m_Align & 3) == 1 ? free / 2 + watermark.m_XOffset : (watermark.m_Align & 3) == 2 ? free + watermark.m_XOffset : watermark.m_XOffset;
+                            double y = (watermark.m_Align & 8) != 0 ? page.Height.Point + watermark.m_YOffset : watermark.m_YOffset + font.Size;
+                            gfx.DrawString(text, font, XBrushes.Black, x, y);
                         }
                     }
                 }

@@ -30,7 +30,7 @@ int PXCp_Err_FormatErrorCode(int code, char *buf, int maxlen)
 
 int PXCp_Err_FormatFacility(int code, char *buf, int maxlen)
 {
-    return put(((unsigned)code >> 16 & 0xFFF) == 0x0F ? "PDF parser" : "PDF-XChange PRO", buf, maxlen);
+    return put(((unsigned)code >> 16 & 0xFFF) == 0x20F ? "PDF parser" : "PDF-XChange PRO", buf, maxlen);
 }
 
 int PXCp_Err_FormatSeverity(int code, char *buf, int maxlen)

@@ -43,7 +43,7 @@ namespace ZenvoVel.Redemption
         public string Address { get { return recipient.Address; } }
         public bool Resolved { get { return recipient.Resolved; } }
         public int Type { get { return recipient.Type; } set { recipient.Type = value; } }
-        public AddressEntry AddressEntry { get { return recipient.Resolved ? new AddressEntry(recipient.Address) : null; } set { } }
+        public AddressEntry AddressEntry { get { return recipient.Resolved ? new AddressEntry(recipient.Address) : null; } }
         public bool Resolve(bool ShowDialog = false) { return recipient.Resolve(); }
     }
 

@@ -203,7 +203,7 @@ int DAGetObjectInfo(uint32_t h, int id, void *p) {
     case 1: snprintf(p, 1024, "%s", a->name); return 0;                       /* DAOBJECT_NAME_A */
     case 2: { uint16_t *w = p; int i = 0; for (; a->name[i] && i < 511; i++) w[i] = (unsigned char)a->name[i]; w[i] = 0; return 0; }
     case 3: *(uint32_t *)p = 0; return 0;                                     /* format id (1143 = .msg) */
-    case 4: *(uint32_t *)p = 0; return 0;
+    case 4: *(uint32_t *)p = 0; return 0;                                     /* compression type: none */
     case 5: *(uint32_t *)p = 0; return 0;
     default: return 327;
     }
@@ -214,7 +214,6 @@ int DASaveInputObject(uint32_t h, int specType, void *spec, int flags) {
     FILE *o = fopen(path, "wb"); if (!o) return 34;
     fwrite(a->data, 1, a->len, o); fclose(o); return 0;
 }
-int DASaveTreeRecord(uint32_t h, int rec, int specType, void *spec, int flags) { (void)h; (void)rec; (void)specType; (void)spec; (void)flags; return 17; }
 
 /* shell32.dll: CSIDL_FONTS (0x14) -> a font folder that exists on Debian */
 int SHGetFolderPath(void *hwnd, int csidl, void *tok, uint32_t fl, char *out) {

@@ -4,9 +4,9 @@ using System.IO.Compression;
 
 namespace Xceed.Compression
 {
-    public enum CompressionMethod { Stored = 0, Deflated = 8 }
+    public enum CompressionMethod { Deflated = 8 }
 
-    public enum CompressionLevel { None = 0, Lowest = 1, Normal = 6, Highest = 9 }
+    public enum CompressionLevel { Normal = 6 }
 
     public static class Licenser
     {
@@ -17,10 +17,9 @@ namespace Xceed.Compression
     {
         public static byte[] Compress(byte[] buffer, CompressionMethod method, CompressionLevel level)
         {
-            if (method == CompressionMethod.Stored) return (byte[])buffer.Clone();
             using (MemoryStream output = new MemoryStream())
             {
-                using (DeflateStream deflate = new DeflateStream(output, level == CompressionLevel.Lowest ? System.IO.Compression.CompressionLevel.Fastest : System.IO.Compression.CompressionLevel.Optimal))
+                using (DeflateStream deflate = new DeflateStream(output, System.IO.Compression.CompressionLevel.Optimal))
                     deflate.Write(buffer, 0, buffer.Length);
                 return output.ToArray();
             }
@@ -33,7 +32,6 @@ namespace Xceed.Compression
 
         public static byte[] Decompress(byte[] buffer, CompressionMethod method)
         {
-            if (method == CompressionMethod.Stored) return (byte[])buffer.Clone();
             using (DeflateStream deflate = new DeflateStream(new MemoryStream(buffer), CompressionMode.Decompress))
             using (MemoryStream output = new MemoryStream())
             {

@@ -14,7 +14,6 @@ namespace Xceed.SmartUI
 
     public class SmartItem
     {
-        public SmartItem() { }
         public SmartItem(string key, string text) { Key = key; Text = text; }
         public string Key { get; set; } = string.Empty;
         public string Text { get; set; } = string.Empty;

@@ -36,8 +36,7 @@ namespace ZfLib
 
     public class Server
     {
-        public ServerInfo ServerInfo { get; set; }
-        public ServerInfo GetServerInfo() { return ServerInfo; }
+        public ServerInfo GetServerInfo() { return null; }
     }
 
     public class ServerInfo
