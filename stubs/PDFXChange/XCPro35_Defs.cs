@@ -1,4 +1,4 @@
-// Stand-in for the PDF-XChange PRO SDK functions (PDFXCp.XCPro35_Defs) that the code calls, doing the work with PDFsharp (and PdfPig for text).
+// Stand-in for the PDF-XChange PRO SDK functions (PDFXCp.XCPro35_Defs) that the code calls, doing the work with PDFsharp (PdfPig for text, BouncyCastle for signature time stamps).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -68,6 +68,8 @@ namespace PDFXCp
             public PdfDocument Pdf = new PdfDocument();
             public string Path, Password;
             public bool Pending, Secure;
+            public Uri Tsa;
+            public string TsaUser, TsaPassword;
             public List<PdfOutline> Items = new List<PdfOutline>();
             public List<IntPtr> Texts = new List<IntPtr>();
         }
@@ -229,9 +231,62 @@ namespace PDFXCp
             return 0;
         }
 
-        public static int iPXCp_SetTSAServerW(int handle, string server, string user, string password) { return ErrNotImpl; }
+        // PDFsharp's signer takes no time-stamp server under .NET Framework, so the token is fetched here (RFC 3161) and added to the signature.
+        class TimeStampSigner : PdfSharp.Pdf.Signatures.IDigitalSigner
+        {
+            public PdfSharp.Pdf.Signatures.IDigitalSigner Inner;
+            public Doc Doc;
 
-        public static int iPXCp_SignDocumentUsingPFXW(int handle, string pfxFile, string password, int flags, ref PXC_RectF rect, string name, string location, string reason, string contact, int page) { return ErrNotImpl; }
+            public string CertificateName => Inner.CertificateName;
+
+            public async System.Threading.Tasks.Task<int> GetSignatureSizeAsync() => (await GetSignatureAsync(new MemoryStream(new byte[1]))).Length + 10;
+
+            public async System.Threading.Tasks.Task<byte[]> GetSignatureAsync(Stream stream)
+            {
+                var cms = new Org.BouncyCastle.Cms.CmsSignedData(await Inner.GetSignatureAsync(stream));
+                var signer = cms.GetSignerInfos().GetSigners().First();
+                var request = new Org.BouncyCastle.Tsp.TimeStampRequestGenerator();
+                request.SetCertReq(true);
+                var query = request.Generate(Org.BouncyCastle.Tsp.TspAlgorithms.Sha256, System.Security.Cryptography.SHA256.Create().ComputeHash(signer.GetSignature()), Org.BouncyCastle.Math.BigInteger.ValueOf(DateTime.Now.Ticks));
+                byte[] reply;
+                using (var web = new System.Net.WebClient())
+                {
+                    web.Headers[System.Net.HttpRequestHeader.ContentType] = "application/timestamp-query";
+                    if (!string.IsNullOrEmpty(Doc.TsaUser)) web.Credentials = new System.Net.NetworkCredential(Doc.TsaUser, Doc.TsaPassword);
+                    reply = await web.UploadDataTaskAsync(Doc.Tsa, query.GetEncoded());
+                }
+                var response = new Org.BouncyCastle.Tsp.TimeStampResponse(reply);
+                response.Validate(query);
+                if (response.TimeStampToken == null) throw new InvalidOperationException(response.GetStatusString());
+                var token = new Org.BouncyCastle.Asn1.Cms.Attribute(Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.IdAASignatureTimeStampToken, new Org.BouncyCastle.Asn1.DerSet(Org.BouncyCastle.Asn1.Asn1Object.FromByteArray(response.TimeStampToken.GetEncoded())));
+                signer = Org.BouncyCastle.Cms.SignerInformation.ReplaceUnsignedAttributes(signer, new Org.BouncyCastle.Asn1.Cms.AttributeTable(new Org.BouncyCastle.Asn1.Asn1EncodableVector(token)));
+                return Org.BouncyCastle.Cms.CmsSignedData.ReplaceSigners(cms, new Org.BouncyCastle.Cms.SignerInformationStore(signer)).GetEncoded();
+            }
+        }
+
+        public static int iPXCp_SetTSAServerW(int handle, string server, string user, string password)
+        {
+            Doc d = Get(handle);
+            if (d == null || !Uri.TryCreate(server, UriKind.Absolute, out Uri uri)) return ErrInvalidArg;
+            d.Tsa = uri; d.TsaUser = user; d.TsaPassword = password;
+            return 0;
+        }
+
+        // The signature is made when the document is next written; an empty rectangle gives an invisible signature.
+        public static int iPXCp_SignDocumentUsingPFXW(int handle, string pfxFile, string password, int flags, ref PXC_RectF rect, string name, string location, string reason, string contact, int page)
+        {
+            Doc d = Get(handle);
+            if (d == null || d.Pending) return ErrDocNotRead;
+            if (page < 0 || page >= d.Pdf.PageCount) return ErrWrongPage;
+            System.Security.Cryptography.X509Certificates.X509Certificate2 cert;
+            try { cert = new System.Security.Cryptography.X509Certificates.X509Certificate2(pfxFile, password); }
+            catch (Exception) { return ErrInvalidArg; }
+            if (!cert.HasPrivateKey) return ErrInvalidArg;
+            PdfSharp.Pdf.Signatures.IDigitalSigner signer = new PdfSharp.Pdf.Signatures.PdfSharpDefaultSigner(cert, PdfSharp.Pdf.Signatures.PdfMessageDigestType.SHA256);
+            PdfSharp.Pdf.Signatures.DigitalSignatureHandler.ForDocument(d.Pdf, d.Tsa == null ? signer : new TimeStampSigner { Inner = signer, Doc = d },
+                new PdfSharp.Pdf.Signatures.DigitalSignatureOptions { ContactInfo = contact, Location = location, Reason = reason, PageIndex = page, Rectangle = new XRect(rect.left, rect.bottom, rect.right - rect.left, rect.top - rect.bottom) });
+            return 0;
+        }
 
         public static int iPXCp_InsertPagesTo(int source, int destination, PXCp_CopyPageRange[] ranges, int count, int flags)
         {
