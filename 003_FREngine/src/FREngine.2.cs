@@ -571,7 +571,7 @@ namespace FREngine
         EPF_JBIG2
     }
 
-    public enum _FREngineModuleEnum
+    public enum FREngineModuleEnum
     {
         FREM_ImageSupport,
         FREM_Export,
@@ -597,7 +597,7 @@ namespace FREngine
     /// <summary>
     /// Positional values: FEF_RTF is 0 and FEF_PPTX is 11. Persisted numbers depend on this order.
     /// </summary>
-    public enum _FileExportFormatEnum
+    public enum FileExportFormatEnum
     {
         FEF_RTF,
         FEF_HTML,
@@ -622,7 +622,7 @@ namespace FREngine
         FM_UseFontsFromIText,
     }
 
-    public enum _FontTypeEnum
+    public enum FontTypeEnum
     {
         FT_Serif,
         FT_SansSerif,
