@@ -1,56 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
-
 namespace Dalmevel.Core.EmbeddedCommands
 {
     /// <summary>
     /// Collects the files attached to the e-mail as they are, one per "%%[fileattachment: value]" line.
     /// </summary>
-    public class FileAttachmentEmbeddedCommand : SingleValueParser, IEmbeddedCommand
+    public class FileAttachmentEmbeddedCommand : MultiValueParser, IEmbeddedCommand
     {
-        List<string> items = new List<string>();
-
-        public bool ProcessLine(string line, bool fromCrystalReports)
-        {
-            string value;
-            bool parsedOK = ParseSingleValue(line, CommandStart, out value, fromCrystalReports);
-            if (parsedOK && value != string.Empty)
-            {
-                items.Add(value);
-            }
-            return parsedOK;
-        }
-
-        public void Reset()
-        {
-            items.Clear();
-        }
-
-        public string CommandStart
+        public override string CommandStart
         {
             get { return "fileattachment"; }
         }
 
-        public string Name
-        {
-            get { return "FileAttachmentEmbeddedCommand"; }
-        }
-
         public object Value
         {
-            get { return items; }
-        }
-
-        public bool Exist
-        {
-            get { return items.Count > 0; }
-        }
-
-        public string ValueForLog
-        {
-            get { return string.Join(";", ((IEnumerable)items).Cast<object>()); }
+            get { return Items; }
         }
     }
 }

@@ -1,56 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
-
 namespace Dalmevel.Core.EmbeddedCommands
 {
     /// <summary>
     /// Collects the template files, one per "%%[template: value]" line.
     /// </summary>
-    public class TemplateEmbeddedCommand : SingleValueParser, IEmbeddedCommand
+    public class TemplateEmbeddedCommand : MultiValueParser, IEmbeddedCommand
     {
-        List<string> items = new List<string>();
-
-        public bool ProcessLine(string line, bool fromCrystalReports)
-        {
-            string value;
-            bool parsedOK = ParseSingleValue(line, CommandStart, out value, fromCrystalReports);
-            if (parsedOK && value != string.Empty)
-            {
-                items.Add(value);
-            }
-            return parsedOK;
-        }
-
-        public void Reset()
-        {
-            items.Clear();
-        }
-
-        public string CommandStart
+        public override string CommandStart
         {
             get { return "template"; }
         }
 
-        public string Name
-        {
-            get { return "TemplateEmbeddedCommand"; }
-        }
-
         public object Value
         {
-            get { return items.ToArray(); }
-        }
-
-        public bool Exist
-        {
-            get { return items.Count > 0; }
-        }
-
-        public string ValueForLog
-        {
-            get { return string.Join(";", ((IEnumerable)items).Cast<object>()); }
+            get { return Items.ToArray(); }
         }
     }
 }
