@@ -40,10 +40,10 @@ namespace Dalmevel.Tests
             public bool GetHoldBatchForPreview() { return false; }
         }
 
-        private string Bitmap(string name, int width, int height, Color color)
+        internal static string Bitmap(string dir, string name, int width, int height, Color color)
         {
             string file = Path.Combine(dir, name);
-            using (Bitmap b = new Bitmap(width, height))
+            using (Bitmap b = new Bitmap(dir, width, height))
             {
                 using (Graphics g = Graphics.FromImage(b))
                     g.Clear(color);
@@ -59,7 +59,7 @@ namespace Dalmevel.Tests
                 "Document name=" + name, "Total number of pages=" + pageTexts.Length, "Print status=printing finished successfully" };
             for (int i = 0; i < pageTexts.Length; i++)
             {
-                string image = Bitmap(name + "-p" + (i + 1) + ".bmp", 80, 110, i % 2 == 0 ? Color.White : Color.Gray);
+                string image = Bitmap(dir, name + "-p" + (i + 1) + ".bmp", 80, 110, i % 2 == 0 ? Color.White : Color.Gray);
                 string text = Path.Combine(dir, name + "-p" + (i + 1) + ".txt");
                 File.WriteAllLines(text, pageTexts[i]);
                 grp.AddRange(new[] { "[Page " + (i + 1) + "]", "FileName=" + image, "TextFileName=" + text, "Orientation=Portrait",
@@ -170,9 +170,9 @@ namespace Dalmevel.Tests
             string file = Path.Combine(dir, "Report.zdd");
             var doc = new DocumentOriginal("Report", DocumentType.Normal);
             doc.FileName = file;
-            doc.RootSection.AddPage(Bitmap("a.bmp", 40, 60, Color.Red), ImageType.Bmp);
-            doc.RootSection.AddPage(Bitmap("b.bmp", 40, 60, Color.Green), ImageType.Bmp);
-            doc.RootSection.AddPage(Bitmap("c.bmp", 40, 60, Color.Blue), ImageType.Bmp);
+            doc.RootSection.AddPage(Bitmap(dir, "a.bmp", 40, 60, Color.Red), ImageType.Bmp);
+            doc.RootSection.AddPage(Bitmap(dir, "b.bmp", 40, 60, Color.Green), ImageType.Bmp);
+            doc.RootSection.AddPage(Bitmap(dir, "c.bmp", 40, 60, Color.Blue), ImageType.Bmp);
             doc.RootSection.MovePage(2, 1);
             doc.RootSection.DeletePage(doc.GetPage(2));
             doc.AddRawPDF(Pdf("appendix.pdf", 2), null, false, false, "", RenderOrderEnum.Default);
@@ -214,7 +214,7 @@ namespace Dalmevel.Tests
         private static int PixelOf(Page page)
         {
             page.GetImage();
-            using (Bitmap b = new Bitmap(page.CloneImage()))
+            using (Bitmap b = new Bitmap(dir, page.CloneImage()))
                 return b.GetPixel(b.Width / 2, b.Height / 2).ToArgb();
         }
 
@@ -259,7 +259,7 @@ namespace Dalmevel.Tests
         public void Accessories_TemplateAndStationery_AreApplied()
         {
             var stationery = new DocumentOriginal("Letterhead", DocumentType.Stationery);
-            stationery.RootSection.AddPage(Bitmap("logo.bmp", 40, 60, Color.Black), ImageType.Bmp);
+            stationery.RootSection.AddPage(Bitmap(dir, "logo.bmp", 40, 60, Color.Black), ImageType.Bmp);
             stationery.FileName = Path.Combine(dir, "Letterhead.zds");
             stationery.Save(true);
             Assert.True(File.Exists(stationery.FileName));
@@ -271,7 +271,7 @@ namespace Dalmevel.Tests
             template.Save(true);
 
             var doc = new DocumentOriginal("Letter", DocumentType.Normal);
-            doc.RootSection.AddPage(Bitmap("page.bmp", 40, 60, Color.White), ImageType.Bmp);
+            doc.RootSection.AddPage(Bitmap(dir, "page.bmp", 40, 60, Color.White), ImageType.Bmp);
             doc.ApplyAccessory(template.FileName, null, false, true, RenderOrderEnum.Default);
             Assert.Equal(new[] { "archive@example.com" }, doc.DeliveryInfo.GetEmailCc());
             Assert.Single(doc.GetPage(0).GetPageGraphics(GraphicType.Stationery));
@@ -308,9 +308,9 @@ namespace Dalmevel.Tests
         public void ImagePage_RendersIntoGraphics()
         {
             var doc = new DocumentOriginal("Picture", DocumentType.Normal);
-            Page page = doc.RootSection.AddPage(Bitmap("pic.bmp", 50, 70, Color.Yellow), ImageType.Bmp, 96, 96);
+            Page page = doc.RootSection.AddPage(Bitmap(dir, "pic.bmp", 50, 70, Color.Yellow), ImageType.Bmp, 96, 96);
             Assert.Equal(new Size(50, 70), page.GetSize());
-            using (var target = new Bitmap(100, 140))
+            using (var target = new Bitmap(dir, 100, 140))
             {
                 using (Graphics g = Graphics.FromImage(target))
                 {

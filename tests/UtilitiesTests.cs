@@ -126,23 +126,12 @@ namespace Dalmevel.Tests
             Assert.Throws<ZDTrackerException>(() => tracker.ExtractTextToFile(notPdf));
             Assert.Equal(-2113404927, tracker.Merge(new System.Collections.ArrayList(), Path.Combine(dir, "none.pdf"), ""));
         }
-        private string Bitmap(string name, int width, int height, Color color)
-        {
-            string file = Path.Combine(dir, name);
-            using (Bitmap b = new Bitmap(width, height))
-            {
-                using (Graphics g = Graphics.FromImage(b))
-                    g.Clear(color);
-                b.Save(file, ImageFormat.Bmp);
-            }
-            return file;
-        }
 
         private Document ImageDocument(string name)
         {
             var original = new DocumentOriginal(name, DocumentType.Normal);
-            original.RootSection.AddPage(Bitmap("p1.bmp", 200, 300, Color.White), ImageType.Bmp, 100, 100);
-            original.RootSection.AddPage(Bitmap("p2.bmp", 200, 300, Color.Gray), ImageType.Bmp, 100, 100);
+            original.RootSection.AddPage(CoreTests.Bitmap(dir, "p1.bmp", 200, 300, Color.White), ImageType.Bmp, 100, 100);
+            original.RootSection.AddPage(CoreTests.Bitmap(dir, "p2.bmp", 200, 300, Color.Gray), ImageType.Bmp, 100, 100);
             return new Document(original);
         }
 
@@ -502,7 +491,7 @@ namespace Dalmevel.Tests
         [Fact]
         public void ImageDownloaderSavesTheImageFromAFileUrl()
         {
-            string source = Bitmap("logo.bmp", 20, 10, Color.Red);
+            string source = CoreTests.Bitmap(dir, "logo.bmp", 20, 10, Color.Red);
             string target = Path.Combine(dir, "logo.png");
             var done = new ManualResetEvent(false);
             using (var downloader = new ImageDownloader())
