@@ -43,7 +43,7 @@ namespace Dalmevel.Tests
         internal static string Bitmap(string dir, string name, int width, int height, Color color)
         {
             string file = Path.Combine(dir, name);
-            using (Bitmap b = new Bitmap(dir, width, height))
+            using (Bitmap b = new Bitmap(width, height))
             {
                 using (Graphics g = Graphics.FromImage(b))
                     g.Clear(color);
@@ -214,7 +214,7 @@ namespace Dalmevel.Tests
         private static int PixelOf(Page page)
         {
             page.GetImage();
-            using (Bitmap b = new Bitmap(dir, page.CloneImage()))
+            using (Bitmap b = new Bitmap(page.CloneImage()))
                 return b.GetPixel(b.Width / 2, b.Height / 2).ToArgb();
         }
 
@@ -310,7 +310,7 @@ namespace Dalmevel.Tests
             var doc = new DocumentOriginal("Picture", DocumentType.Normal);
             Page page = doc.RootSection.AddPage(Bitmap(dir, "pic.bmp", 50, 70, Color.Yellow), ImageType.Bmp, 96, 96);
             Assert.Equal(new Size(50, 70), page.GetSize());
-            using (var target = new Bitmap(dir, 100, 140))
+            using (var target = new Bitmap(100, 140))
             {
                 using (Graphics g = Graphics.FromImage(target))
                 {
