@@ -123,6 +123,24 @@ namespace Dalmevel.Tests
         }
 
         [Fact]
+        public void EachCreatorReadsItsPagesUnderItsOwnBatchLicence()
+        {
+            string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
+            var manager = new PrintJobManager(new GroupFileReader(3));
+            var licensed = new DocumentCreator(output, true, new ClientSettings());
+            var unlicensed = new DocumentCreator(output, false, new ClientSettings());
+            var documents = new List<string>();
+            licensed.DocumentCreated += (s, e) => documents.Add(e.FileName);
+            unlicensed.DocumentCreated += (s, e) => documents.Add(e.FileName);
+
+            licensed.ProcessGroupFile(manager.LoadPrintJob(PrintJob("Licensed", new[] { "%%[deliveryoption: email, fax]" })));
+            unlicensed.ProcessGroupFile(manager.LoadPrintJob(PrintJob("Unlicensed", new[] { "%%[deliveryoption: email, fax]" })));
+
+            Assert.Equal("email, fax", string.Join(", ", new DocumentOriginal(documents[0]).DeliveryOption));
+            Assert.Equal("email", string.Join(", ", new DocumentOriginal(documents[1]).DeliveryOption));
+        }
+
+        [Fact]
         public void PrintJobWithBatchCommands_GivesBatchItemsAndBatchFile()
         {
             string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
@@ -318,6 +336,25 @@ namespace Dalmevel.Tests
                     page.RenderImage(g, new RectangleF(0, 0, 100, 140));
                 }
                 Assert.Equal(Color.Yellow.ToArgb(), target.GetPixel(50, 70).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void BitmapPage_RotatedBy90_SwapsWidthAndHeightAndLeavesNoTempFile()
+        {
+            string temp = Environment.GetEnvironmentVariable("TEMP");
+            Environment.SetEnvironmentVariable("TEMP", dir);
+            try
+            {
+                var doc = new DocumentOriginal("Turned", DocumentType.Normal);
+                Page page = doc.RootSection.AddPage(Bitmap(dir, "turn.bmp", 50, 70, Color.Yellow), ImageType.Bmp, 96, 96);
+                Assert.True(page.RotatePage(90));
+                Assert.Equal(new Size(70, 50), page.GetSize());
+                Assert.Equal(new[] { "turn.bmp" }, Directory.GetFiles(dir).Select(Path.GetFileName));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TEMP", temp);
             }
         }
 

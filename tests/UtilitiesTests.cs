@@ -160,6 +160,34 @@ namespace Dalmevel.Tests
         }
 
         [Fact]
+        public void TrackerCreatesThePdfOfADocumentWithAPdfSection()
+        {
+            var original = new DocumentOriginal("Appendix-" + Guid.NewGuid().ToString("N"), DocumentType.Normal);
+            original.RootSection.AddPage(CoreTests.Bitmap(dir, "p1.bmp", 200, 300, Color.White), ImageType.Bmp, 100, 100);
+            var doc = new Document(original);
+            doc.AddRawPDF(WritePdf(Path.Combine(dir, "appendix.pdf"), "One", "Two", "Three"), null, false);
+
+            string pdf = new Tracker(doc).CreatePDF();
+            try
+            {
+                using (var read = PdfSharp.Pdf.IO.PdfReader.Open(pdf, "", PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                    Assert.Equal(4, read.PageCount);
+            }
+            finally
+            {
+                File.Delete(pdf);
+            }
+        }
+
+        [Fact]
+        public void OpeningAMissingPdfSaysWhichFileIsMissing()
+        {
+            string missing = Path.Combine(dir, "missing.pdf");
+            var error = Assert.Throws<ApplicationException>(() => ZdClientHelper.OpenSelectedPDFFile(missing));
+            Assert.Equal("Document " + missing + " does not exist.", error.Message);
+        }
+
+        [Fact]
         public void ArchiveCopiesThePdfWithMetadataThatReadsBack()
         {
             ZDSettings settings = ZDSettings.TheSettings;

@@ -36,7 +36,6 @@ namespace Dalmevel.Core
             this.groupFileName = filename;
             this.defaultEmailFormat = defaultEmailFormat;
             this.batchLicenced = batchLicensed;
-            EmbeddedCommand.BatchLicensed = batchLicensed;
             this.batchHoldForPreview = batchHoldForPreview;
             this.processEmbeddedCommands = processEmbeddedCommands;
             this.outputFolder = outputFolder;

@@ -33,7 +33,6 @@ namespace Dalmevel.Core
             this.outputFolder = outputFolder;
             this.batchLicenced = batchLicenced;
             this.clientSettingsProvider = clientSettingsProvider;
-            EmbeddedCommand.BatchLicensed = batchLicenced;
         }
 
         public void ProcessGroupFile(GroupFile groupFile)
@@ -42,6 +41,7 @@ namespace Dalmevel.Core
                 throw new ArgumentNullException("groupFile");
 
             Logger.Log(LogLevels.DEBUG, "Processing group gile: {0} Document: {1}", groupFile.FileName, groupFile.DocumentName);
+            EmbeddedCommand.BatchLicensed = batchLicenced;
             ExceptionHandler.Execute(() =>
             {
                 int batchCount = 0;

@@ -18,7 +18,7 @@ namespace Dalmevel.Core
         /// <summary>The commands by name; their values hold what the last page text set.</summary>
         public static EmbeddedCommandsStorage Storage { get; } = new EmbeddedCommandsStorage();
 
-        /// <summary>Batch licence of the caller; delivery, archive folder and field commands honour it.</summary>
+        /// <summary>Batch licence of the creator whose pages are read; delivery, archive folder and field commands honour it.</summary>
         public static bool BatchLicensed { get; set; }
 
         public EmbeddedCommand(List<string> pageText, bool fromCrystalReports)

@@ -79,7 +79,7 @@ namespace Dalmevel.Core
         BatesNumbering = 1360, Act = 1361, Archive = 1362, Crm = 1363, BatchDelivery = Batch }
 
     [ComVisible(false)]
-    public enum SectionType { Root = 0, Attachment, PDF, PDFExtraction, Header = Root }
+    public enum SectionType { Root = 0, Attachment, PDF, PDFExtraction = PDF, Header = Root }
 
     /// <summary>
     /// DynamicsFieldType values are explicit and non-contiguous, so new members need their own

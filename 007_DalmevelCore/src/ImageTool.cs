@@ -518,7 +518,7 @@ namespace Dalmevel.Core
         public static byte[] GetImageDataFromBitmap( Bitmap bmp )
         {
             // This fixed name is shared with every call and is deleted after reading.
-            string filename = ZDFileInfo.GetPrinterOutputFolder() + "\\ZdTemp.bmp";
+            string filename = Path.Combine(ZDFileInfo.GetPrinterOutputFolder(), "ZdTemp.bmp");
 
             // Save(string) picks the encoder from the image's own format, not from the .bmp
             // extension.

@@ -531,7 +531,7 @@ namespace Dalmevel.Core
 				b.MakeTransparent(Color.White);
 				MemoryStream cio = new MemoryStream();
 
-				string output = ZDFileInfo.GetPrinterOutputFolder() + "\\ZdTemp.tiff";
+				string output = Path.Combine(ZDFileInfo.GetPrinterOutputFolder(), "ZdTemp.tiff");
 				b.Save(output);
 				using (FileStream fs = new FileStream(output, FileMode.Open))
 				{
@@ -577,7 +577,7 @@ namespace Dalmevel.Core
 				b.MakeTransparent(Color.White);
 				MemoryStream cio = new MemoryStream();
 
-				string output = ZDFileInfo.GetPrinterOutputFolder() + "\\ZdTemp.tiff";
+				string output = Path.Combine(ZDFileInfo.GetPrinterOutputFolder(), "ZdTemp.tiff");
 				b.Save(output);
 				using (FileStream fs = new FileStream(output, FileMode.Open))
 				{

@@ -562,7 +562,7 @@ namespace Dalmevel.Utilities
 
             // The same fixed file name is reused for every image. The file is overwritten each
             // time and removed once placement succeeds.
-            string fileName = ZDFileInfo.GetPrinterOutputFolder() + @"\ZdTemp.jpg";
+            string fileName = Path.Combine(ZDFileInfo.GetPrinterOutputFolder(), "ZdTemp.jpg");
 
             image.Save(fileName);
 
