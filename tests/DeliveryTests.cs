@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Mail;
 using System.Net.Sockets;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading.Tasks;
 using Dalmevel.Controllers;
@@ -13,6 +14,7 @@ using Dalmevel.DataModel.Interfaces;
 using Dalmevel.Exceptions.ExceptionTypes;
 using Dalmevel.SmtpDelivery;
 using Dalmevel.Utilities;
+using Dalmevel.Utilities.Email;
 using Unity;
 using Xunit;
 
@@ -158,6 +160,36 @@ namespace Dalmevel.Tests
             Assert.Contains("<p>Please find the invoice attached.</p>", mail);
             message.Attachments.Add("/nonexistent/scan.pdf");
             Assert.Throws<MissingEmailAttachmentException>(() => client.SendEmail(message));
+        }
+
+        [Fact]
+        public async Task SmtpEmailApplicationSendsWithAStoredPasswordThatSurvivesSavingTheSettings()
+        {
+            var stored = new SerializationInfo(typeof(ActDatabaseEntry), new FormatterConverter());
+            new ActDatabaseEntry("act.pad", "alice", "s3cret", "Example").GetObjectData(stored, new StreamingContext());
+            ZDSettings settings = ZDSettings.TheSettings;
+            byte[] saved = File.Exists(ZDSettings.SettingsFilePath) ? File.ReadAllBytes(ZDSettings.SettingsFilePath) : null;
+            settings.ServerName = "127.0.0.1";
+            settings.ServerPort = Port;
+            settings.ServerFrom = "server@example.com";
+            settings.ServerPassword = stored.GetString("Password");
+            try
+            {
+                ZDSettings.Save();
+                ZDSettings.ReloadSettingsFromFile();
+                Assert.Equal("s3cret", ZDSettings.TheSettings.RealPassword);
+
+                var application = new SmtpEmailApplication();
+                application.Open();
+                Assert.True(application.SendEmail(Message(), false).Result);
+                Assert.Contains("Invoice 42", await Received());
+                Assert.Throws<FormatException>(() => Crypt.Instance.Decrypt("s3cret"));
+            }
+            finally
+            {
+                if (saved == null) File.Delete(ZDSettings.SettingsFilePath); else File.WriteAllBytes(ZDSettings.SettingsFilePath, saved);
+                ZDSettings.ReloadSettingsFromFile();
+            }
         }
     }
 }

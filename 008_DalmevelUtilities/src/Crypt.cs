@@ -1,14 +1,21 @@
 using System;
+using System.IO;
+using System.Security.Cryptography;
 
 namespace Dalmevel.Utilities
 {
     /// <summary>
-    /// Decrypts the passwords stored in the settings. The cipher the product stored them with is not
-    /// part of this code, so only an empty (unset) password can be read back.
+    /// Decrypts the passwords stored in the settings. A stored password is written as ActDatabaseEntry writes
+    /// its own: a BinaryWriter string, encrypted with TripleDES under the key and IV below, as Base64.
     /// </summary>
     public sealed class Crypt
     {
         private static readonly Crypt instance = new Crypt();
+
+        private static readonly Byte[] tripleDESKey = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12,
+                                                        13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24 };
+
+        private static readonly Byte[] tripleDESIV = { 236, 149, 48, 73, 254, 203, 194, 235 };
 
         private Crypt()
         {
@@ -19,12 +26,20 @@ namespace Dalmevel.Utilities
             get { return instance; }
         }
 
-        /// <exception cref="NotSupportedException">A stored (encrypted) password was given.</exception>
+        /// <exception cref="FormatException">The value is not Base64.</exception>
+        /// <exception cref="CryptographicException">The value is not a cipher text of this key.</exception>
+        /// <exception cref="EndOfStreamException">The cipher text holds no whole string.</exception>
         public string Decrypt(string encrypted)
         {
             if (string.IsNullOrEmpty(encrypted))
                 return string.Empty;
-            throw new NotSupportedException("The stored password cannot be decrypted here: its cipher is not part of this code.");
+
+            var des = new TripleDESCryptoServiceProvider();
+            var ms = new MemoryStream(Convert.FromBase64String(encrypted));
+            var cs = new CryptoStream(ms, des.CreateDecryptor(tripleDESKey, tripleDESIV), CryptoStreamMode.Read);
+            var reader = new BinaryReader(cs);
+
+            return reader.ReadString();
         }
     }
 }
