@@ -1,10 +1,15 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Xml;
 using Dalmevel.DocumentConverter;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
 using Xunit;
 
 namespace Dalmevel.Tests
@@ -49,6 +54,65 @@ namespace Dalmevel.Tests
         }
 
         [Fact]
+        public void ConvertShowsAMailsHeadersAndBodyButNotItsAttachments()
+        {
+            string mail = Path.Combine(dir, "mail.mht"), output = Path.Combine(dir, "out.pdf");
+            string attachment = Convert.ToBase64String(Encoding.ASCII.GetBytes("attached data, handed over by /e"));
+            File.WriteAllText(mail,
+                "MIME-Version: 1.0\r\nFrom: ann@example.com\r\nSubject: Quarterly figures\r\n" +
+                "Content-Type: multipart/mixed; boundary=\"XX\"\r\n\r\n" +
+                "--XX\r\nContent-Type: text/plain\r\nContent-Transfer-Encoding: quoted-printable\r\n\r\nBody =\r\ntext\r\n" +
+                "--XX\r\nContent-Type: application/octet-stream; name=\"data.bin\"\r\nContent-Transfer-Encoding: base64\r\n" +
+                "Content-Disposition: attachment; filename=\"data.bin\"\r\n\r\n" + attachment + "\r\n--XX--\r\n");
+
+            Assert.Equal(1, Run(string.Format("/c \"{0}\" \"{1}\"", mail, output)));
+
+            string pdf = File.ReadAllText(output, Encoding.ASCII);
+            Assert.Contains("(From: ann@example.com)", pdf);
+            Assert.Contains("(Subject: Quarterly figures)", pdf);
+            Assert.Contains("(Body text)", pdf);
+            Assert.DoesNotContain(attachment, pdf);
+        }
+
+        [Fact]
+        public void ConvertPutsAJpegOrBmpImageOnAPageOfItsSize()
+        {
+            foreach (var format in new[] { ImageFormat.Jpeg, ImageFormat.Bmp })
+            {
+                string input = Path.Combine(dir, "in." + format), output = Path.Combine(dir, format + ".pdf");
+                using (var bitmap = new Bitmap(40, 30, PixelFormat.Format24bppRgb))
+                    bitmap.Save(input, format);
+
+                Assert.Equal(1, Run(string.Format("/c \"{0}\" \"{1}\"", input, output)));
+
+                using (var document = PdfReader.Open(output, PdfDocumentOpenMode.Import))
+                {
+                    PdfPage page = Assert.Single(document.Pages.Cast<PdfPage>());
+                    Assert.Equal(new[] { 40, 30 }, new[] { (int)page.Width.Point, (int)page.Height.Point });
+                    PdfDictionary images = page.Resources.Elements.GetDictionary("/XObject");
+                    PdfDictionary image = images.Elements.GetDictionary(images.Elements.Keys.Single());
+                    Assert.Equal(new[] { 40, 30 }, new[] { image.Elements.GetInteger("/Width"), image.Elements.GetInteger("/Height") });
+                }
+            }
+        }
+
+        [Fact]
+        public void ConvertHandsOnAPdfUnchanged()
+        {
+            string input = Path.Combine(dir, "in.pdf"), output = Path.Combine(dir, "out.pdf");
+            var document = new PdfDocument();
+            for (int i = 0; i < 3; i++)
+                document.AddPage();
+            document.Save(input);
+
+            Assert.Equal(1, Run(string.Format("/c \"{0}\" \"{1}\"", input, output)));
+
+            Assert.Equal(File.ReadAllBytes(input), File.ReadAllBytes(output));
+            using (var copy = PdfReader.Open(output, PdfDocumentOpenMode.Import))
+                Assert.Equal(3, copy.PageCount);
+        }
+
+        [Fact]
         public void ExtractSavesEachAttachmentAndTheirNames()
         {
             string mail = Path.Combine(dir, "mail.mht"), output = Path.Combine(dir, "out");
@@ -75,12 +139,14 @@ namespace Dalmevel.Tests
         [Fact]
         public void WrongArgumentsAndFileTypesAreRefused()
         {
-            string text = Path.Combine(dir, "in.txt");
+            string text = Path.Combine(dir, "in.txt"), docx = Path.Combine(dir, "in.docx");
             File.WriteAllText(text, "x");
+            File.WriteAllBytes(docx, new byte[] { 0x50, 0x4B, 3, 4, 20, 0, 0, 0 });
 
             Assert.Equal(2, Run("/c \"" + text + "\""));                                   // InvalidArguments
             Assert.Equal(2, Run(string.Format("/x \"{0}\" \"{1}\"", text, dir)));           // InvalidArguments
             Assert.Equal(6, Run(string.Format("/e \"{0}\" \"{1}\"", text, Path.Combine(dir, "o")))); // FileNotSupported
+            Assert.Equal(5, Run(string.Format("/c \"{0}\" \"{1}\"", docx, Path.Combine(dir, "o.pdf")))); // Conversion
         }
     }
 }
