@@ -400,28 +400,17 @@ int EXCloseExport(uint32_t hx) { if (hx >= MAXH || !exps[hx].used) return 257; e
 static void parse_mime(Doc *d) {
     d->parsed = 1;
     size_t sz; char *b = (char *)slurp(d->path, &sz); if (!b) return;
-    char *hend = strstr(b, "\r\n\r\n"); if (!hend) hend = strstr(b, "\n\n"); if (!hend) { free(b); return; }
-    char *bnd = param(b, hend - b, "boundary="); if (!bnd) { free(b); return; }
-    char delim[300]; snprintf(delim, sizeof delim, "--%s", bnd); free(bnd);
-    char *p = strstr(hend, delim);
-    while (p && d->natt < MAXATT) {
-        p += strlen(delim); if (!strncmp(p, "--", 2)) break;
-        char *next = strstr(p, delim); if (!next) break;
-        char *ph = p; char *pe = strstr(ph, "\r\n\r\n"); int skip = 4;
-        char *pe2 = strstr(ph, "\n\n"); if (!pe || (pe2 && pe2 < pe)) { pe = pe2; skip = 2; }
-        if (pe && pe < next) {
-            size_t hn = pe - ph;
-            char *fn = param(ph, hn, "filename="); if (!fn) fn = param(ph, hn, "name=");
-            if (fn) {
-                char *body = pe + skip; size_t bn = next - body;
-                Att *a = &d->att[d->natt++]; a->name = fn; a->data = malloc(bn + 1);
-                char *cte = param(ph, hn, "Content-Transfer-Encoding:");
-                if (cte && !strcasecmp(cte, "base64")) a->len = b64dec(body, bn, a->data);
-                else { while (bn && (body[bn - 1] == '\n' || body[bn - 1] == '\r')) bn--; memcpy(a->data, body, bn); a->len = bn; }
-                free(cte);
-            }
-        }
-        p = next;
+    const char *body; size_t hn = split(b, b + sz, &body);
+    char *bnd = param(b, hn, "boundary="); if (!bnd) { free(b); return; }
+    Part pt[MAXATT]; int np = parts(body, b + sz - body, bnd, pt, MAXATT); free(bnd);
+    for (int i = 0; i < np; i++) {
+        char *fn = param(pt[i].h, pt[i].hn, "filename="); if (!fn) fn = param(pt[i].h, pt[i].hn, "name=");
+        if (!fn) continue;
+        size_t bn = pt[i].bn; Att *a = &d->att[d->natt++]; a->name = fn; a->data = malloc(bn + 1);
+        char *cte = param(pt[i].h, pt[i].hn, "Content-Transfer-Encoding:");
+        if (cte && !strcasecmp(cte, "base64")) a->len = b64dec(pt[i].b, bn, a->data);
+        else { while (bn && (pt[i].b[bn - 1] == '\n' || pt[i].b[bn - 1] == '\r')) bn--; memcpy(a->data, pt[i].b, bn); a->len = bn; }
+        free(cte);
     }
     free(b);
 }
