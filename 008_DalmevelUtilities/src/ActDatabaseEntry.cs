@@ -14,10 +14,10 @@ namespace Dalmevel.Utilities
     [SerializableAttribute()]
     public class ActDatabaseEntry : ISerializable
     {
-        private Byte[] tripleDESKey = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12,
+        internal static readonly Byte[] tripleDESKey = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12,
                                         13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24 };
 
-        private Byte[] tripleDESIV = { 236, 149, 48, 73, 254, 203, 194, 235 };
+        internal static readonly Byte[] tripleDESIV = { 236, 149, 48, 73, 254, 203, 194, 235 };
 
         private string _xmlPADFile = string.Empty;
         private string _userName = string.Empty;

@@ -6,16 +6,11 @@ namespace Dalmevel.Utilities
 {
     /// <summary>
     /// Decrypts the passwords stored in the settings. A stored password is written as ActDatabaseEntry writes
-    /// its own: a BinaryWriter string, encrypted with TripleDES under the key and IV below, as Base64.
+    /// its own: a BinaryWriter string, encrypted with TripleDES under ActDatabaseEntry's key and IV, as Base64.
     /// </summary>
     public sealed class Crypt
     {
         private static readonly Crypt instance = new Crypt();
-
-        private static readonly Byte[] tripleDESKey = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12,
-                                                        13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24 };
-
-        private static readonly Byte[] tripleDESIV = { 236, 149, 48, 73, 254, 203, 194, 235 };
 
         private Crypt()
         {
@@ -36,7 +31,7 @@ namespace Dalmevel.Utilities
 
             var des = new TripleDESCryptoServiceProvider();
             var ms = new MemoryStream(Convert.FromBase64String(encrypted));
-            var cs = new CryptoStream(ms, des.CreateDecryptor(tripleDESKey, tripleDESIV), CryptoStreamMode.Read);
+            var cs = new CryptoStream(ms, des.CreateDecryptor(ActDatabaseEntry.tripleDESKey, ActDatabaseEntry.tripleDESIV), CryptoStreamMode.Read);
             var reader = new BinaryReader(cs);
 
             return reader.ReadString();
