@@ -69,13 +69,14 @@ namespace Dalmevel.DocumentConverter.Logging
                 else
                 {
                     // Throws InvalidCastException if the registry value is not a DWORD; that type
-                    // is not listed below and so is rethrown.
+                    // is caught below and the default level is used.
                     return (LogLevel)rkParameters.GetValue("ExtUtilsLogLevel", (int)LogLevel.Warning);
                 }
             }
             catch (Exception ex)
             {
                 if (ex is System.Security.SecurityException ||
+                    ex is System.InvalidCastException ||
                     ex is System.ObjectDisposedException ||
                     ex is System.IO.IOException ||
                     ex is System.UnauthorizedAccessException ||
