@@ -64,21 +64,22 @@ namespace Dalmevel.PDFAnalyser
                 throw new PDFAnalyserException("Document to split contains no pages");
             }
             // Reduced to the page count, so a short document yields no splits and stays whole.
-            // This change persists on the instance for later calls.
-            if (interval > totalPageCount)
+            // This change applies to this call only.
+            var pageInterval = interval;
+            if (pageInterval > totalPageCount)
             {
                 msg = string.Format("The PageInterval is bigger than the total number of pages of the document: {0}", fileName);
                 Logger.Log(LogLevels.logWARNING, msg);
-                interval = totalPageCount;
+                pageInterval = totalPageCount;
             }
 
             var result = new AnalyserResults();
             // Page 1 is never a split. Example: 10 pages with interval 4 give splits at 5 and 9.
-            int page = 1 + interval;
+            int page = 1 + pageInterval;
             while (page <= totalPageCount)
             {
                 result.AddSplit(page);
-                page += interval;
+                page += pageInterval;
             }
             result.SplitType = BatchScanSplitType.PageInterval;
             result.TotalPagesAnalyses = totalPageCount;
