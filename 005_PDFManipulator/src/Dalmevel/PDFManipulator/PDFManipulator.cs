@@ -56,10 +56,10 @@ namespace Dalmevel.PDFManipulator
     }
 
     /// <summary>
-    /// The class itself is not COM-visible, while IPDFManipulator is, so COM clients reach these
-    /// members through that interface.
+    /// The class is COM-visible so COM clients can create it, and they reach these
+    /// members through IPDFManipulator.
     /// </summary>
-    [ComVisible(false), ClassInterface(ClassInterfaceType.AutoDispatch), Guid("6E256161-EFEE-44a0-943E-8735A18AD93B")]
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDispatch), Guid("6E256161-EFEE-44a0-943E-8735A18AD93B")]
     public class PDFManipulator : IPDFManipulator, IDisposable
     {
 
