@@ -202,11 +202,11 @@ namespace Dalmevel.StellentConverter
 
                         try
                         {
-                            // Directory.Delete without the recursive flag fails on a non-empty
-                            // folder. That failure, like any other here, exits with
+                            // Directory.Delete with the recursive flag also removes files left in
+                            // the folder. Any failure here exits with
                             // UnauthorizedDirectoryPermissions.
                             if (Directory.Exists(outputDirectory))
-                                Directory.Delete(outputDirectory);
+                                Directory.Delete(outputDirectory, true);
 
                             Directory.CreateDirectory(outputDirectory);
                         }
