@@ -500,9 +500,11 @@ namespace Dalmevel.Core
 
         public static string AppendEmailAddress(String addressLine, String newAddress)
         {
-            // The new text is joined directly to the existing line, which is expected to end in ";
-            // " already. A non-empty result always ends with a semicolon, so "a@x" plus "b@y"
+            // A non-empty line that does not already end in a semicolon gets "; " before the new
+            // text is joined. A non-empty result always ends with a semicolon, so "a@x" plus "b@y"
             // gives "a@x; b@y" followed by "; ". An empty line plus an empty address stays empty.
+            if (addressLine.Trim() != string.Empty && !addressLine.Trim().EndsWith(";"))
+                addressLine = addressLine.Trim() + "; ";
             addressLine += newAddress;
             if (addressLine.Length > 0 && !addressLine.Trim().EndsWith(";"))
                 addressLine += "; ";
