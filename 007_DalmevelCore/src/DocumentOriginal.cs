@@ -46,8 +46,8 @@ namespace Dalmevel.Core
 		/// </summary>
 		private readonly Hashtable pageCache = new Hashtable();
 		/// <summary>
-		/// Page objects keyed by zero-based position across all sections; cleared only by
-		/// Save(true) and Dispose.
+		/// Page objects keyed by zero-based position across all sections; cleared by
+		/// Save(true), Dispose and whenever section orders are renumbered.
 		/// </summary>
 		private readonly Hashtable pageIndexCache = new Hashtable();
 		/// <summary>
@@ -908,9 +908,9 @@ namespace Dalmevel.Core
 				string unescapedURL = Uri.UnescapeDataString(modifiedURL);
 				// find filename in the full remote path
 				int filenameStart = unescapedURL.Length - 1;
-				// Scans back to the last '/' of the unescaped URI; the text after it names the
-				// temp file. E.g. ".../Docs/a%20b.pdf" becomes "a b.pdf" in the temp folder. With
-				// no '/' the index ends at -1 and the whole string is used.
+				// Scans back to the last '/' of the unescaped URI; the file name part of the text
+				// after it names the temp file. E.g. ".../Docs/a%20b.pdf" becomes "a b.pdf" in the
+				// temp folder. With no '/' the index ends at -1 and the whole string is used.
 				for (;
 					filenameStart >= 0;
 					filenameStart--)
@@ -921,7 +921,12 @@ namespace Dalmevel.Core
 					}
 				}
 				// Change insert filename for the downloaded attachment
-				insertFile = Path.Combine(System.IO.Path.GetTempPath(), unescapedURL.Substring(filenameStart + 1));
+				string tempFileName = Path.GetFileName(unescapedURL.Substring(filenameStart + 1));
+				if (tempFileName.Trim('.').Length == 0)
+				{
+					tempFileName = Path.GetRandomFileName();
+				}
+				insertFile = Path.Combine(System.IO.Path.GetTempPath(), tempFileName);
 				// Download the attachment and returns local file path
 				insertFile = ClientDownloadHelper.DownloadFile(insertFile, modifiedURL, ArchiveStoreLocation, true);
 			}
@@ -1292,6 +1297,7 @@ namespace Dalmevel.Core
 			// Renumbers sections in their current order to 0..n-1 and sets each file row linked to
 			// a section to that section's new order. E.g. orders 0, 2, 5 become 0, 1, 2, which
 			// removes the gaps left by inserts and deletes.
+			pageIndexCache.Clear();
 			ZDDocument.SectionRow[] secRows = GetSectionRowsInOrder();
 			for (int i = 0; i < secRows.Length; i++)
 			{
@@ -1313,7 +1319,7 @@ namespace Dalmevel.Core
 		///</summary>
 		public int SectionCount
 		{
-			get { return dsDocument.Section.Rows.Count; }
+			get { return GetSectionRowsInOrder().Length; }
 		}
 
 		///<summary>
@@ -1540,8 +1546,8 @@ namespace Dalmevel.Core
 			int currentPageIndex = -1;
 			try
 			{
-				// Cached by zero-based position across all sections; the cache is cleared only by
-				// Save(true) and Dispose.
+				// Cached by zero-based position across all sections; the cache is cleared by
+				// Save(true), Dispose and whenever section orders are renumbered.
 				if (pageIndexCache.ContainsKey(pageIndex))
 				{
 					return (Page) pageIndexCache[pageIndex];
