@@ -174,6 +174,7 @@ namespace Dalmevel.Core
     {
       fieldTable.Clear();
       fieldTable.AcceptChanges();
+      existFieldsKeys.Clear();
     }
 
 		public void RejectChanges()
@@ -205,6 +206,8 @@ namespace Dalmevel.Core
             // This also commits every other pending change in the table. The replacement keeps the
             // values of the later duplicate.
             fieldTable.AcceptChanges();
+            row_i--;
+            existFieldsKeys.Add(replace_key.ToLowerInvariant());
             AddField(replace_key, replace_value, replace_archive, replace_type, replace_publish);
             // regardless of operation result store what we have to prevent field duplication
           }
