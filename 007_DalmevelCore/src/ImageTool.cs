@@ -110,7 +110,10 @@ namespace Dalmevel.Core
             // Only the reference to the caller's DIB is dropped, so that memory stays owned by the
             // caller.
             this.m_BitmapData = IntPtr.Zero;
-            this.m_Bitmap.Dispose();
+            if (this.m_Bitmap != null)
+            {
+                this.m_Bitmap.Dispose();
+            }
             GC.SuppressFinalize(this);
         }
         [DllImport("gdi32.dll", CharSet=CharSet.Ansi)]
@@ -242,8 +245,9 @@ namespace Dalmevel.Core
                System.Runtime.InteropServices.Marshal.Copy((IntPtr)p, b2, 0, nDataSize - BufferSize * k);
                 bw.Write(b2);
 
-            m_Bitmap = new Bitmap(fs);
+            string tempBmpPath = fs.Name;
             fs.Close();
+            m_Bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(tempBmpPath)));
 
 
 
@@ -301,6 +305,8 @@ namespace Dalmevel.Core
                 lastError = Marshal.GetLastWin32Error();
 
                 m_Bitmap = System.Drawing.Image.FromHbitmap(hBitmap);
+                DeleteObject(hBitmap);
+                ms.DeletePrintHdc(ref emfDc);
 
                 if (resolution > 0)
                 {
@@ -326,8 +332,8 @@ namespace Dalmevel.Core
                 // value of 0 makes the divisions below throw DivideByZeroException, which is not
                 // in the list at 315 and is rethrown.
                 int dpi = (int)(((float)m_Bmih.biXPelsPerMeter) *0.01f*2.54f);
-                // Integer division makes the frame whole inches, so 2480 px at 299 dpi gives 8.
-                RectangleF rectF = new RectangleF(0, 0, m_Bmih.biWidth / dpi, m_Bmih.biHeight / dpi);
+                // The frame is the page size in inches, so 2480 px at 299 dpi gives about 8.29.
+                RectangleF rectF = new RectangleF(0, 0, (float)m_Bmih.biWidth / dpi, (float)m_Bmih.biHeight / dpi);
                 Metafile metaFile = new Metafile(outputFile, emfDc, rectF, MetafileFrameUnit.Inch, EmfType.EmfOnly);
                 Graphics g = Graphics.FromImage(metaFile);
 
@@ -433,15 +439,15 @@ namespace Dalmevel.Core
             Graphics g = Graphics.FromImage(metaFile);
 
             g.PageUnit = GraphicsUnit.Pixel;
+            g.Clear(System.Drawing.Color.White);
             g.DrawImage(image, rectF);
 
-            g.Clear(System.Drawing.Color.White);
             g.Dispose();
             metaFile.Dispose();
             ms.DeletePrintHdc(ref emfDc);
 
 
-            return metaFile;
+            return new Metafile(filename);
         }
 
         public static string RotateMetafile( Metafile inputEmf , int angle)
