@@ -456,10 +456,15 @@ namespace Dalmevel.Core
 
                 cloneImage = img;
             }
+            else if (ImageType == ImageType.Pdf)
+            {
+                // PDF data is not a metafile, so the placeholder page image is cloned instead.
+                GetImage();
+                cloneImage = (System.Drawing.Image)m_Image.Clone();
+            }
             else
             {
-                // Any type other than Tiff or Bmp is decoded as a metafile, including PDF data,
-                // which is not a metafile.
+                // Any other type is decoded as a metafile.
                 memStreamImage = new MemoryStream(DecompressedImageData);
                 Metafile img = new Metafile(memStreamImage);
                 cloneImage = img;
@@ -605,8 +610,17 @@ namespace Dalmevel.Core
                                     graphics.DrawImage(graph.GetImage(), rectDest);
                                 }
                             }
-                            // Returning here skips the placeholder drawing and also the stamp pass
-                            // at the end.
+                            // Stamps are drawn here, since returning skips the placeholder drawing
+                            // and the stamp pass at the end.
+                            if (stamps != null)
+                            {
+                                foreach (PageGraphic stamp in stamps)
+                                {
+                                    PointF pnt = stamp.Location;
+                                    RectangleF pRect = new RectangleF(pnt.X, stamp.Location.Y, stamp.Size.Width, stamp.Size.Height);
+                                    graphics.DrawImage(stamp.GetImage(), pRect);
+                                }
+                            }
                             return;
                         }
                     }
@@ -770,6 +784,7 @@ namespace Dalmevel.Core
 			XCPro35_Defs.iPXCp_ReadDocumentW(iDocHandle, fileName, 0);
 			XCPro35_Defs.iPXCp_RemovePage(iDocHandle, pageNumber);
 			XCPro35_Defs.iPXCp_WriteDocumentW(iDocHandle, fileName, XCPro35_Defs.PXCp_CreationDisposition.PXCp_CreationDisposition_Overwrite, 0);
+			XCPro35_Defs.iPXCp_Delete(iDocHandle);
 
 			return confirmRemovePage;
 		}
@@ -842,6 +857,7 @@ namespace Dalmevel.Core
 			XCPro35_Defs.iPXCp_PageSetRotate(iDocHandle, pageNumber, pageRotation);
 
 			XCPro35_Defs.iPXCp_WriteDocumentW(iDocHandle, fileName, XCPro35_Defs.PXCp_CreationDisposition.PXCp_CreationDisposition_Overwrite, 0);
+			XCPro35_Defs.iPXCp_Delete(iDocHandle);
 		}
 		#endregion
 
