@@ -406,10 +406,10 @@ namespace Dalmevel.Core
 				pages[0].Reserved = 0;
 				PDFXCp.XCPro35_Defs.iPXCp_InsertPagesTo(handle1, handle2, pages, 1, 0);
 
-				if (pageNumber != count)
+				if (pageNumber != count - 1)
 				{
 					pages[0].StartPage = pageNumber + 1;
-					pages[0].EndPage = count;
+					pages[0].EndPage = count - 1;
 					pages[0].InsertBefore = -1;
 					pages[0].Reserved = 0;
 					PDFXCp.XCPro35_Defs.iPXCp_InsertPagesTo(handle1, handle2, pages, 1, 0);
@@ -441,10 +441,10 @@ namespace Dalmevel.Core
 				pages[0].Reserved = 0;
 				PDFXCp.XCPro35_Defs.iPXCp_InsertPagesTo(handle1, handle2, pages, 1, 0);
 
-				if (pageNumber != count - 1)
+				if (pageNumber != count - 2)
 				{
 					pages[0].StartPage = pageNumber + 2;
-					pages[0].EndPage = count;
+					pages[0].EndPage = count - 1;
 					pages[0].InsertBefore = -1;
 					pages[0].Reserved = 0;
 					PDFXCp.XCPro35_Defs.iPXCp_InsertPagesTo(handle1, handle2, pages, 1, 0);
@@ -456,6 +456,7 @@ namespace Dalmevel.Core
 			// it was read from.
 			PDFXCp.XCPro35_Defs.iPXCp_Delete(handle1);
             PDFXCp.XCPro35_Defs.iPXCp_WriteDocumentW(handle2, fileName, PDFXCp.XCPro35_Defs.PXCp_CreationDisposition.PXCp_CreationDisposition_Overwrite, 0);
+			PDFXCp.XCPro35_Defs.iPXCp_Delete(handle2);
 		}
 
 		/// <summary>
