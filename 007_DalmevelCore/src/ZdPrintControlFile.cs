@@ -149,6 +149,7 @@ namespace Dalmevel.Core
             {
                 Logger.Log(LogLevels.logERROR, e,
                     string.Format("ZdPrintControlFile.Write() - Exception occurred while trying to serialize a print control file ('{0}')", filename));
+                throw;
             }
         }
         /// <summary>
