@@ -432,7 +432,7 @@ namespace Dalmevel.Utilities
         {
             documentProperties = new Dictionary<string, string>();
 
-            sharePointVersion = archive.GetSharePointVersion();
+            sharePointVersion = archive != null ? archive.GetSharePointVersion() : sharePointVersion;
             if (sharePointVersion == 14)
             {
                 resultPageSnippet = @"_layouts/Dalmevel/DalmevelSearchResults.aspx";
@@ -577,15 +577,15 @@ namespace Dalmevel.Utilities
             {
                 Logger.Log(Dalmevel.DataModel.Enums.LogLevels.Debug, "Custom Field Search NOT Supported!");
 
-                // Example: AllWords "report" with one property value "a b" gives " reporta+b". A
-                // leading space is added, and each URL-encoded value is appended with no
-                // separator.
+                // Example: AllWords "report" with one property value "a b" gives " report a b". A
+                // leading space is added, and each value is appended after a space; encoding
+                // happens later, when the query is built.
                 StringBuilder allWordsBuilder = new StringBuilder();
                 allWordsBuilder.AppendFormat(" {0}", AllWords);
 
                 foreach (String key in DocumentProperties.Keys)
                 {
-                    allWordsBuilder.Append(HttpUtility.UrlEncode(DocumentProperties[key]));
+                    allWordsBuilder.AppendFormat(" {0}", DocumentProperties[key]);
                 }
 
                 AllWords = allWordsBuilder.ToString();
