@@ -240,7 +240,7 @@ namespace Dalmevel.Utilities.Email
                 int bccCount = emailMessage.EmailBcc.Count;
 
                 List<int> deleteRecipients = new List<int>();
-                bool allowUnresolved = ClientCommonFunctions.CheckAllowUnresolvedEmailRecipients();
+                bool allowUnresolved = this.AllowUnresolvedRecipients || ClientCommonFunctions.CheckAllowUnresolvedEmailRecipients();
 
                 // Recipients are 1-based. With To=2 and Cc=1, i=1..2 map to EmailTo[0..1], and i=3
                 // maps to EmailCc[3-2-1]=EmailCc[0]. Any later i maps to Bcc.
