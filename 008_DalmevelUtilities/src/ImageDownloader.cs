@@ -125,10 +125,13 @@ namespace Dalmevel.Utilities
 			try
 			{
 				WebRequest webRequest = WebRequest.Create(this._URL);
-				WebResponse webResponse = webRequest.GetResponse();
-				System.Drawing.Image image = System.Drawing.Image.FromStream(webResponse.GetResponseStream());
-				image.Save(this._destinationFile);
-				image.Dispose();
+				using (WebResponse webResponse = webRequest.GetResponse())
+				using (Stream responseStream = webResponse.GetResponseStream())
+				{
+					System.Drawing.Image image = System.Drawing.Image.FromStream(responseStream);
+					image.Save(this._destinationFile);
+					image.Dispose();
+				}
 
 				if (DownloadComplete != null)
 					DownloadComplete(this._destinationFile);
