@@ -152,7 +152,7 @@ namespace Dalmevel.Utilities
                     TrackerPro trkPro = new TrackerPro();
                     // The merged file gets the open password only when a password is required,
                     // otherwise an empty one.
-                    trkPro.Merge(pdfDocs, newPDFFileName,
+                    res = trkPro.Merge(pdfDocs, newPDFFileName,
                         ZDSettings.TheSettings.ProtectPDFRequirePassword ?
                         ZDSettings.TheSettings.ProtectPDFPassword : "");
                     if (res != 0)
@@ -877,6 +877,7 @@ namespace Dalmevel.Utilities
                 {
                     bRetVal = false;
                 }
+                XCPro35_Defs.iPXCp_Delete(PDFDoc);
                 return bRetVal;
             }//if bates
             return false;
@@ -1023,7 +1024,8 @@ namespace Dalmevel.Utilities
                 bRetVal = false;
             }
 
-            FileInfo imageFileInfo = new FileInfo("stationery_image.jpeg");
+            XCPro35_Defs.iPXCp_Delete(PDFDoc);
+            FileInfo imageFileInfo = new FileInfo(tempFile);
 
             imageFileInfo.Delete();
 
