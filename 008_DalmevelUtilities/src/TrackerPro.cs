@@ -85,6 +85,10 @@ namespace Dalmevel.Utilities
                 // Any read or count failure makes this return 0 pages, and the handle is released
                 // in both cases.
                 int hr = XCPro35_Defs.iPXCp_ReadDocumentW(tempHandle, pdfFile, 0);
+                if (hr == -2112936019 && CheckPdfPassword(tempHandle, string.Empty))
+                {
+                    hr = XCPro35_Defs.iPXCp_FinishReadDocument(tempHandle, 0);
+                }
                 if (hr == 0)
                 {
                     int pageCount = 0;
@@ -171,6 +175,7 @@ namespace Dalmevel.Utilities
                     // count was found before.
                     if (rootBookMark == 0)
                     {
+                        XCPro35_Defs.iPXCp_Delete(pdfHandle);
                         sections = ret_val;
                         return 1;
                     }
@@ -194,6 +199,11 @@ namespace Dalmevel.Utilities
                 }
             }
 
+            if (pdfHandle != 0)
+            {
+                XCPro35_Defs.iPXCp_Delete(pdfHandle);
+            }
+
             sections = ret_val;
             return ret;
         }
@@ -201,6 +211,8 @@ namespace Dalmevel.Utilities
         public int SetInfo(string filename, string title, string subject, string author, string keywords, string creator)
         {           
             int pdfFile = CreatePdf();
+            try
+            {
 
             int hr = XCPro35_Defs.iPXCp_ReadDocumentW(pdfFile, filename, 0);
             if(hr != 0) {
@@ -252,6 +264,11 @@ namespace Dalmevel.Utilities
             File.Delete(tempFile);
 
             return hr;
+            }
+            finally
+            {
+                XCPro35_Defs.iPXCp_Delete(pdfFile);
+            }
         }
 
         public int SetSecurity(string filename, string userPassword, string ownerPassword, int Permissions, bool enableDigitalSigning, string certificatePath, string certificatePassword, bool enableTimeStamping, string timeStampingServer, bool enableTimeStampingLogging, string timeStampingUsername, string timeStampingPassword)
@@ -317,9 +334,6 @@ namespace Dalmevel.Utilities
                 }
 
 
-            }
-            finally
-            {
                 string tempFile = Path.GetTempFileName();
                 hr = XCPro35_Defs.iPXCp_WriteDocumentW(pdfDocument, tempFile, XCPro35_Defs.PXCp_CreationDisposition.pcdOverwrite, 0);
                 if (hr != 0)
@@ -329,6 +343,10 @@ namespace Dalmevel.Utilities
 
                 File.Copy(tempFile, filename, true);
                 File.Delete(tempFile);
+            }
+            finally
+            {
+                XCPro35_Defs.iPXCp_Delete(pdfDocument);
             }
 
             return hr;
@@ -503,7 +521,14 @@ namespace Dalmevel.Utilities
                 if (ret)
                 {
                     // A successful run overwrites the source file in place with the new outline.
-                    SavePDF(pdfFileClone, pdfFile, true);
+                    try
+                    {
+                        SavePDF(pdfFileClone, pdfFile, true);
+                    }
+                    finally
+                    {
+                        XCPro35_Defs.iPXCp_Delete(pdfFileClone);
+                    }
                 }
                 else
                 {
@@ -537,6 +562,8 @@ namespace Dalmevel.Utilities
                 throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.initpdflibrary"));
             }
 
+            try
+            {
             for(int i = 0; i < pdfFiles.Count; i++)
             {
                 int tempFile = CreatePdf();
@@ -627,6 +654,11 @@ namespace Dalmevel.Utilities
                 throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.writingpdf") + outputFilename + ": " + TrackerPro.FormatTrackerProError(res));
             }
             return res;
+            }
+            finally
+            {
+                XCPro35_Defs.iPXCp_Delete(pdfFile);
+            }
         }
 
         public bool CheckPdfPassword(string path, string password)
@@ -669,6 +701,8 @@ namespace Dalmevel.Utilities
                 throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.readingpdf") + ": " + TrackerPro.FormatTrackerProError(res));
             }
             int newPdfFile = CreatePdf();
+            try
+            {
 
             XCPro35_Defs.PXCp_CopyPageRange[] PageRange = new XCPro35_Defs.PXCp_CopyPageRange[1];
             // startPage is one-based and the library's range is zero-based and inclusive;
@@ -686,9 +720,19 @@ namespace Dalmevel.Utilities
             SavePDF(newPdfFile, outputFilename, true);
 
             res = XCPro35_Defs.iPXCp_Delete(pdfFile);
+            pdfFile = 0;
             if (res != 0)
             {
                 throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.extractingpdfdata") + TrackerPro.FormatTrackerProError(res));
+            }
+            }
+            finally
+            {
+                if (pdfFile != 0)
+                {
+                    XCPro35_Defs.iPXCp_Delete(pdfFile);
+                }
+                XCPro35_Defs.iPXCp_Delete(newPdfFile);
             }
         }
 
