@@ -79,7 +79,7 @@ namespace Dalmevel.Utilities
 
                 try
                 {
-                    // On success this is the new entry. If the add throws, this stays null and the
+                    // On success this is the new entry. If the commit throws, this is reset to null and the
                     // existing container is bound by its path below.
                     dalmevelDse = rootDse.Children.Add(DalmevelContainer, "container");
                     dalmevelDse.CommitChanges();
@@ -90,6 +90,7 @@ namespace Dalmevel.Utilities
                     {
                         throw new ApplicationException(Translator.GetTranslatedString("errormsg.cannotaccessad"), e);
                     }
+                    dalmevelDse = null;
                     newObject = false;
                 }
 
