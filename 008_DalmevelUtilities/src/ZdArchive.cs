@@ -343,7 +343,7 @@ namespace Dalmevel.Utilities
       }
 
       streamWriter.Write( doc.DeliveryInfo.Subject + "," );
-      streamWriter.Write( doc.DeliveryInfo.BodyText );
+      streamWriter.Write( doc.DeliveryInfo.BodyText + "," );
 
       foreach ( Field field in doc.Fields )
       {
@@ -593,10 +593,10 @@ namespace Dalmevel.Utilities
       }
 
       string docName = meta.SelectSingleNode( "DocumentName" ).InnerText;
-      // The name must contain ".pdf" in lowercase: "Invoice.pdf" gives "Invoice", and without it
-      // LastIndexOf returns -1 and Remove throws ArgumentOutOfRangeException.
+      // A lowercase ".pdf" is cut at its last occurrence: "Invoice.pdf" gives "Invoice"; without it
+      // the name's extension, if any, is dropped instead.
       int indexOfExt = docName.LastIndexOf( ".pdf" );
-      doc.Name = docName.Remove( indexOfExt );
+      doc.Name = indexOfExt >= 0 ? docName.Remove( indexOfExt ) : Path.GetFileNameWithoutExtension( docName );
       doc.ClassType = meta.SelectSingleNode( "ClassType" ).InnerText;
     }
     #endregion
