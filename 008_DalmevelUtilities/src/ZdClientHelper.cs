@@ -40,17 +40,14 @@ namespace Dalmevel.Utilities
                     throw (new System.ApplicationException( String.Format( Core.Translator.GetTranslatedString( "errormsg.docdontexist" ), acrobat.StartInfo.FileName ) ));
                 }
                 // Start returns false when no new process is created, for example when an existing
-                // viewer takes the file.
-                if( acrobat.Start() == false )
-                {
-                    throw (new System.ApplicationException( Core.Translator.GetTranslatedString( "errormsg.cantstartviewer" ) ));
-                }
+                // viewer takes the file; the file is still opened in that case.
+                acrobat.Start();
 
             }
             catch( Exception ex )
             {
                 // Only these three types are swallowed. Everything else is rethrown with its
-                // original stack, including both ApplicationExceptions raised above.
+                // original stack, including the ApplicationException raised above.
                 if( ex is IOException || ex is ArgumentException || ex is System.ComponentModel.Win32Exception )
                 {
                     // Ignore these error, just means there is more than one instance of 
