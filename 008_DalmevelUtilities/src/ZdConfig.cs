@@ -868,7 +868,7 @@ namespace Dalmevel.Utilities
             XmlNode archive;
             try
             {//get the archive part of the xml file
-                // Only XmlException is caught for this block.
+                // Only XmlException and NullReferenceException are caught for this block.
                 archive = config.SelectSingleNode( "archive" );
                 this.archiveOption = (archive.SelectSingleNode( "archiveOption" ).InnerText == "True");
                 this.archiveFolder = archive.SelectSingleNode( "folderName" ).InnerText;
@@ -876,6 +876,11 @@ namespace Dalmevel.Utilities
                 this.saveDataAsCsv = (archive.SelectSingleNode( "saveDataAsCsv" ).InnerText == "True");
             }
             catch( XmlException ex )
+            {
+                Logger.Log( Dalmevel.DataModel.Enums.LogLevels.Info, ex, "ZdConfig.SetSettingsXml(): Error loading archive data" );
+                //running the first time so there is no archive into the dalmevel.xml file.
+            }
+            catch( NullReferenceException ex )
             {
                 Logger.Log( Dalmevel.DataModel.Enums.LogLevels.Info, ex, "ZdConfig.SetSettingsXml(): Error loading archive data" );
                 //running the first time so there is no archive into the dalmevel.xml file.
