@@ -132,17 +132,20 @@ namespace Dalmevel.Controllers
 
                 // A stopped or aborted thread cannot be restarted, so a new one is created;
                 // IsBackground lets the process exit while it is sleeping.
-                if (queueProcessor == null || queueProcessor.ThreadState == ThreadState.Stopped || queueProcessor.ThreadState == ThreadState.Aborted)
+                lock (submissionFilesToProcess)
                 {
-                    Logger.Log(LogLevels.Debug, "Creating and starting submit queue processor thread");
-                    queueProcessor = new Thread(ProcessSubmissionQueue);
-                    queueProcessor.IsBackground = true;
-                    queueProcessor.Start();
-                }
-                else if (!queueProcessor.IsAlive)
-                {
-                    Logger.Log(LogLevels.Debug, "Starting submit queue processor thread");
-                    queueProcessor.Start();
+                    if (queueProcessor == null || queueProcessor.ThreadState == ThreadState.Stopped || queueProcessor.ThreadState == ThreadState.Aborted)
+                    {
+                        Logger.Log(LogLevels.Debug, "Creating and starting submit queue processor thread");
+                        queueProcessor = new Thread(ProcessSubmissionQueue);
+                        queueProcessor.IsBackground = true;
+                        queueProcessor.Start();
+                    }
+                    else if (!queueProcessor.IsAlive)
+                    {
+                        Logger.Log(LogLevels.Debug, "Starting submit queue processor thread");
+                        queueProcessor.Start();
+                    }
                 }
             });
         }
@@ -354,9 +357,11 @@ namespace Dalmevel.Controllers
                 {
                     Logger.Log(LogLevels.Error, "Unable to process submission queue.");
                     Logger.Log(LogLevels.Error, exception);
-                    // Raised without a null check, unlike the raises above, so with no subscriber
-                    // this line itself throws.
-                    Message(this, new MessageEventArgs(LogMessageType.Error, Resources.errormsg_unabletoprocessqueue));
+                    // Raised only when there is a subscriber, like the raises above.
+                    if (Message != null)
+                    {
+                        Message(this, new MessageEventArgs(LogMessageType.Error, Resources.errormsg_unabletoprocessqueue));
+                    }
                     lock (submissionFilesToProcess)
                     {
                         Logger.Log(LogLevels.Debug, "Removing file from queue");
