@@ -134,6 +134,10 @@ namespace Dalmevel.Controllers.Utilities
                         }
                     }
                 }
+                else
+                {
+                    insertFile = string.Empty;
+                }
             }
             catch (AggregateException aggregateException)
             {
