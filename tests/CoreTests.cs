@@ -98,7 +98,7 @@ namespace Dalmevel.Tests
                 controller.SubmitFile(grp);
                 Assert.True(finished.WaitOne(30000), "the print job was not processed");
 
-                // A group file that cannot be read makes the queue processor thread end with an error message.
+                // A group file with a line that is neither a header nor a key=value pair is invalid and deleted.
                 string broken = Path.Combine(dir, "broken.grp");
                 File.WriteAllText(broken, "not a group file");
                 controller.SubmitFile(broken);
@@ -106,7 +106,7 @@ namespace Dalmevel.Tests
                 File.Delete(broken);
             }
             lock (errors)
-                Assert.Equal(new[] { "Unable to process the print job queue." }, errors);
+                Assert.Equal(new[] { "The print job is invalid and is being deleted." }, errors);
             lock (created)
                 Assert.Equal(Path.Combine(output, "Invoice 42.zdd"), created.Single());
             Assert.Empty(Directory.GetFiles(dir));

@@ -117,9 +117,15 @@ namespace Dalmevel.FileSystem
                     else
                     {
                         // Read variable
-                        string variableName = line.Substring(0, line.IndexOf('='));
-                        // A non-header line without '=' makes Substring throw, because IndexOf
-                        // returns -1. A key repeated within one section makes the Add call throw.
+                        int equalsIndex = line.IndexOf('=');
+                        if (equalsIndex < 0)
+                        {
+                            groupFile.Status = GroupFileStatus.Corrupt;
+                            return groupFile;
+                        }
+                        string variableName = line.Substring(0, equalsIndex);
+                        // A non-header line without '=' marks the file as corrupt. A key repeated
+                        // within one section makes the Add call throw.
                         string variableValue = line.Substring(line.IndexOf('=') + 1);
                         section.Values.Add(variableName, variableValue);
                     }
