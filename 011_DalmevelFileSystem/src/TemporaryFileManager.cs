@@ -24,6 +24,7 @@ namespace Dalmevel.FileSystem
         private const int MAX_PATH = 259;
         private const string LOCKFILE = "Dalmevel.lok";
         private Stream fileStreamForLockedFile;
+        private readonly object syncRoot = new object();
 
         /// <summary>
         /// Initializes a new instance of the <see cref="TemporaryFileManager" /> class.
@@ -160,7 +161,7 @@ namespace Dalmevel.FileSystem
             Logger.LogMethodStart();
 
             var filePath = string.Empty;
-            object lockObject = new object();
+            object lockObject = this.syncRoot;
 
             if (stream == null)
             {
@@ -262,7 +263,7 @@ namespace Dalmevel.FileSystem
         {
             Logger.LogMethodStart();
 
-            object lockObject = new object();
+            object lockObject = this.syncRoot;
             var tempFileName = string.Empty;
 
             if (stream == null)
@@ -497,6 +498,11 @@ namespace Dalmevel.FileSystem
         /// </param>
         protected virtual void Dispose(bool disposing)
         {
+            if (string.IsNullOrEmpty(WorkingDirectory) || fileStreamForLockedFile == null)
+            {
+                return;
+            }
+
             // Only files are listed, and the list is taken before the lock file is closed, so the
             // lock file is included.
             var filesList = this.Directory.GetFiles(WorkingDirectory);
