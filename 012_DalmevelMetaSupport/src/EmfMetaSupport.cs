@@ -55,6 +55,7 @@ namespace Dalmevel.MetaSupport
             public float exScale;
             public float eyScale;
             public int cStrings;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 1)]
             public EMRTEXT[] aemrtext;
         }
 
