@@ -138,6 +138,10 @@ namespace Dalmevel.SmtpDelivery
                     {
                         convertedEx.ErrorCode = ErrorCodes.Generate(2, 28, 1, 3);
                     }
+                    else if (ex is FailToDeliverException)
+                    {
+                        convertedEx.ErrorCode = ((FailToDeliverException)ex).ErrorCode;
+                    }
 
                     throw convertedEx;
                 }
