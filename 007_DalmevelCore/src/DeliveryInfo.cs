@@ -469,10 +469,14 @@ namespace Dalmevel.Core
 
         public static string AppendEmailAddress(string addressLine, string newAddress)
         {
-            // The new text is concatenated with no separator, so the existing line must already
-            // end in ';' (this method's own output does). A "; " is then added unless the result,
-            // trimmed, already ends in ';'. Example: "" + "a@x" gives "a@x; ", then + "b@y" gives
-            // "a@x; b@y; ". An empty line plus an empty address stays empty.
+            // A non-empty line that does not already end in ';' gets "; " before the new text is
+            // joined. A "; " is then added unless the result, trimmed, already ends in ';'.
+            // Example: "" + "a@x" gives "a@x; ", then + "b@y" gives "a@x; b@y; ". An empty line
+            // plus an empty address stays empty.
+            if (addressLine.Trim() != string.Empty && !addressLine.Trim().EndsWith(";"))
+            {
+                addressLine = addressLine.Trim() + "; ";
+            }
             addressLine += newAddress;
             if ((addressLine.Length > 0) && !addressLine.Trim().EndsWith(";"))
             {
