@@ -123,6 +123,25 @@ namespace Dalmevel.Tests
         }
 
         [Fact]
+        public void PrintJobAfterOneThatFails_IsProcessedWithNoMessageSubscriber()
+        {
+            string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
+            // A key repeated within one section makes reading the group file throw.
+            string broken = Path.Combine(dir, "broken.grp");
+            File.WriteAllLines(broken, new[] { "[Dalmevel PDF]", "Document name=a", "Document name=b" });
+            string grp = PrintJob("Letter", new[] { "Dear customer," });
+            var created = new ManualResetEvent(false);
+            using (var controller = new SubmitController(new DocumentCreator(output, false, new ClientSettings()), new PrintJobManager(new GroupFileReader(3))))
+            {
+                controller.DocumentCreated += (s, e) => created.Set();
+                controller.SubmitFile(broken);
+                Thread.Sleep(1000);
+                controller.SubmitFile(grp);
+                Assert.True(created.WaitOne(30000), "the print job after the failing one was not processed");
+            }
+        }
+
+        [Fact]
         public void EachCreatorReadsItsPagesUnderItsOwnBatchLicence()
         {
             string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
@@ -204,6 +223,7 @@ namespace Dalmevel.Tests
             using (var pdf = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(reopened.GetSection(1).GetPage(0).PageRow.ImageRow.ImageData), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
                 Assert.Equal(new[] { 90, 0 }, pdf.Pages.Cast<PdfSharp.Pdf.PdfPage>().Select(p => p.Rotate));
             reopened.DeleteSection(reopened.GetSection(1));
+            Assert.Equal(1, reopened.SectionCount);
             reopened.Save();
             Assert.Equal(1, new DocumentOriginal(file).SectionCount);
 
@@ -215,6 +235,27 @@ namespace Dalmevel.Tests
             reopened.Rename(renamed);
             Assert.False(File.Exists(file));
             Assert.Equal("Renamed", new DocumentOriginal(renamed).Name);
+        }
+
+        [Fact]
+        public void PdfSectionPageMovedDown_KeepsTheOtherPages()
+        {
+            // With the renderer on, each page of the PDF gets its own page row.
+            PdfRenderer.Enabled = true;
+            try
+            {
+                var doc = new DocumentOriginal("Pdf", DocumentType.Normal);
+                doc.AddRawPDF(Pdf("three.pdf", 3), null, false, false, "", RenderOrderEnum.Default);
+                Section section = doc.GetSection(doc.SectionCount - 1);
+                Assert.True(section.GetPage(0).RotatePage(90));
+                section.MovePage(0, 1);
+                using (var pdf = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(section.GetPage(0).PageRow.ImageRow.ImageData), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                    Assert.Equal(new[] { 0, 90, 0 }, pdf.Pages.Cast<PdfSharp.Pdf.PdfPage>().Select(p => p.Rotate));
+            }
+            finally
+            {
+                PdfRenderer.Enabled = false;
+            }
         }
 
         private string Pdf(string name, int pages)
@@ -310,12 +351,18 @@ namespace Dalmevel.Tests
             Assert.Equal("Quote for ACME dated 1 May (#Unknown#)", text);
             doc.Fields.RemoveFieldWithKey("Customer");
             Assert.Null(doc.Fields.GetField("Customer"));
+            Fields fields = doc.Fields;
+            fields.Clear();
+            Assert.NotNull(fields.AddField("#Date#", "2 May", false, DynamicsFieldType.DATE, false));
 
             DeliveryInfo info = doc.DocumentOriginal.DeliveryInfo;
             info.AppendEmailTo("jane@example.com");
             info.AppendEmailTo("joe@example.org");
             info.AppendFaxNumber("555 1234");
             Assert.Equal(new[] { "jane@example.com", "joe@example.org" }, info.GetEmailTo());
+            info.EmailBcc = "ann@example.com";
+            info.AppendEmailBcc("bob@example.com");
+            Assert.Equal(new[] { "ann@example.com", "bob@example.com" }, info.GetEmailBcc());
             Assert.True(info.ContainsEmailRecipients && info.ContainsFaxRecipients);
             doc.DocumentOriginal.SetDefaultRecipientNameAndOrganisation();
             Assert.Equal("jane", doc.Fields.GetField(Field.RecipientName).Value);

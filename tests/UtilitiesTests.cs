@@ -83,6 +83,7 @@ namespace Dalmevel.Tests
 
             Assert.Equal(3, tracker.GetPages(combined));
             Assert.Equal(2, tracker.CountSections(combined, 0));
+            Assert.Equal(2, tracker.GetSections(combined, out _));
             var outline = PdfSharp.Pdf.IO.PdfReader.Open(combined, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).Outlines;
             Assert.Equal(new[] { "Email Body", "Attachment - invoice" }, outline.Select(o => o.Title).ToArray());
 
@@ -205,7 +206,7 @@ namespace Dalmevel.Tests
 
                 Assert.Equal(doc.ArchiveFolder, folder);
                 Assert.True(File.Exists(Path.Combine(folder, "Order 7.pdf")));
-                Assert.True(File.Exists(Path.Combine(folder, "Order 7.csv")));
+                Assert.Contains("Your order,,", File.ReadAllText(Path.Combine(folder, "Order 7.csv")));
                 var metadata = new XmlDocument();
                 metadata.Load(Path.Combine(folder, "Order 7.zdx"));
                 Assert.Equal("alice@example.com; ", ZdArchive.GetFieldFromMetadata(metadata, ZdArchive.FieldType.EmailTo));
