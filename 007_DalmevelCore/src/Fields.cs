@@ -193,7 +193,7 @@ namespace Dalmevel.Core
         if (row.RowState != System.Data.DataRowState.Detached &&
           row.RowState != System.Data.DataRowState.Deleted)      // checking whether row is valid via those conditions
         {
-          // Fix BR-189: replace duplicate field if encountered, ignore the case
+          // Replace duplicate field if encountered, ignore the case
           if (existFieldsKeys.Contains(row.Key.ToLowerInvariant()))
           {
             string replace_key = row.Key;
