@@ -393,7 +393,7 @@ namespace Dalmevel.DocumentConverter
             // other runs.
             string extractedAttachmentsPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             var dirInfoForAttachmentsFolder = new DirectoryInfo(extractedAttachmentsPath);
-            var foo = new Process();
+            var stellentProcess = new Process();
             var psi = new ProcessStartInfo
                 {
                     CreateNoWindow = true,
@@ -406,29 +406,29 @@ namespace Dalmevel.DocumentConverter
                 string fileName = Path.Combine(filePath, "StellentConverter.exe");
                 psi.FileName = fileName;
             }
-            foo.StartInfo = psi;
+            stellentProcess.StartInfo = psi;
 
             bool timedOut = false;
             try
             {
-                foo.Start();
+                stellentProcess.Start();
                 // _stellentTimeOut is in milliseconds and must have been set by Initialize first;
                 // before that it is 0, and the wait returns at once.
-                if (!foo.WaitForExit(_stellentTimeOut))//if convert hasn't exited within the timeout
+                if (!stellentProcess.WaitForExit(_stellentTimeOut))//if convert hasn't exited within the timeout
                 {
                     timedOut = true;
                     // Kill is asynchronous, so the finally block waits a short while for the
                     // process to really end.
-                    foo.Kill();
+                    stellentProcess.Kill();
                     throw new DCConversionException(string.Format("Conversion of {0} failed. Stellent Converter timed out.", filename));
                 }
                 // StellentConverter reports success with exit code 1; any other code is a failure.
-                if (foo.ExitCode != 1)
+                if (stellentProcess.ExitCode != 1)
                 {
                     if (dirInfoForAttachmentsFolder.Exists)
                         dirInfoForAttachmentsFolder.Delete(true);
 
-                    throw new DCConversionException(string.Format("Conversion of {0} failed. StellentConverter Exit Code: {1}", filename, foo.ExitCode));
+                    throw new DCConversionException(string.Format("Conversion of {0} failed. StellentConverter Exit Code: {1}", filename, stellentProcess.ExitCode));
                 }
             }
             finally
@@ -439,7 +439,7 @@ namespace Dalmevel.DocumentConverter
                     {
                         // HasExited or WaitForExit can throw InvalidOperationException if the
                         // process is already gone, which is handled below.
-                        if (!foo.HasExited && !foo.WaitForExit(10000)) // created an arbitrary waittime of 10 seconds to wait for Convert to exit properly
+                        if (!stellentProcess.HasExited && !stellentProcess.WaitForExit(10000)) // created an arbitrary waittime of 10 seconds to wait for Convert to exit properly
                         {
                             Utilities.Logger.Log(LogLevels.logERR, "StellentConverter process has not exited properly, please restart the Dalmevel Document Converter Service.");
                             throw new DCConversionException("StellentConverter process has not exited properly, please restart the Dalmevel Document Converter Service.");

@@ -201,7 +201,7 @@ namespace Dalmevel.DocumentConverter
                 else
                 {
                     Utilities.Logger.Log(LogLevels.logINFO, "call the StellentConverter executable");
-                    var foo = new Process();
+                    var stellentProcess = new Process();
                     var psi = new ProcessStartInfo
                         {
                             CreateNoWindow = true,
@@ -212,27 +212,27 @@ namespace Dalmevel.DocumentConverter
 
                     psi.FileName = fileName;
                     psi.WindowStyle = ProcessWindowStyle.Hidden;
-                    foo.StartInfo = psi;
+                    stellentProcess.StartInfo = psi;
 
                     bool timedOut = false;
                     try
                     {
                         Utilities.Logger.Log(LogLevels.logINFO, "Start convertion process");
-                        foo.Start();
-                        if (!foo.WaitForExit(stellentTimeOut)) //if convert hasn't exited within the timeout
+                        stellentProcess.Start();
+                        if (!stellentProcess.WaitForExit(stellentTimeOut)) //if convert hasn't exited within the timeout
                         {
                             timedOut = true;
-                            foo.Kill();
+                            stellentProcess.Kill();
                             throw new DCConversionException(string.Format("Conversion of {0} failed. Stellent Converter timed out.", filename));
                         }
                         // Exit code 1 means success for StellentConverter.
-                        if (foo.ExitCode == 1)
+                        if (stellentProcess.ExitCode == 1)
                         {
                             Utilities.Logger.Log(LogLevels.logINFO, "Successfully run conversion process.");
                         }
                         else
                         {
-                            throw new DCConversionException(string.Format("Conversion of {0} failed. StellentConverter Exit Code: {1}", filename, foo.ExitCode));
+                            throw new DCConversionException(string.Format("Conversion of {0} failed. StellentConverter Exit Code: {1}", filename, stellentProcess.ExitCode));
                         }
                     }
                     finally
@@ -243,7 +243,7 @@ namespace Dalmevel.DocumentConverter
                             {
                                 // Waits up to 10000 ms, which is 10 seconds, after Kill; if the
                                 // process is still alive the service needs a restart.
-                                if (!foo.HasExited && !foo.WaitForExit(10000)) // created an arbitrary waittime of 10 seconds to wait for Convert to exit properly
+                                if (!stellentProcess.HasExited && !stellentProcess.WaitForExit(10000)) // created an arbitrary waittime of 10 seconds to wait for Convert to exit properly
                                 {
                                     Utilities.Logger.Log(LogLevels.logERR, "StellentConverter process has not exited properly, please restart the Dalmevel Document Converter Service.");
                                     throw new DCConversionException("StellentConverter process has not exited properly, please restart the Dalmevel Document Converter Service.");
