@@ -88,7 +88,7 @@ namespace Dalmevel.Outlook.OM
                 Logger.Log(LogLevels.Detailed, emailMessage.ToString());
                 sendEmailResult = new SendEmailResult();
 
-                // Bugfix 26043 - This call to create a Mail Item seems to fail from time to time...
+                // This call to create a Mail Item seems to fail from time to time...
                 Retrier.RetryWhenNullOrException(() => { return outlookMailItem = outlookApplication.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem); }, retries, waitTime);
 
                 Logger.Log(LogLevels.Detailed, "Adding attachments to the email");
@@ -143,7 +143,7 @@ namespace Dalmevel.Outlook.OM
                 // Handle Impersonation
                 if (emailMessage.EmailFrom != "")
                 {
-                    // BugFix: 26032 - This call to create a Mail Item seems to fail from time to time...
+                    // This call to create a Mail Item seems to fail from time to time...
                     Microsoft.Office.Interop.Outlook.MailItem outlookTempMailItem = null;
                     // The From address is test-resolved on a throwaway item, not on the real
                     // message. If it fails to resolve, the real message never carries an
@@ -153,7 +153,6 @@ namespace Dalmevel.Outlook.OM
                     Microsoft.Office.Interop.Outlook.Recipient testFromRecip = outlookTempMailItem.Recipients.Add(emailMessage.EmailFrom);
                     testFromRecip.Type = (int)Microsoft.Office.Interop.Outlook.OlMailRecipientType.olOriginator; // dctOriginator == 0 - No BodyFormat Specified, but doesn't mater for this type
 
-                    // Bugfix: 14734
                     // At attempt to send from an email address not registered with Exchange always causes Outlook to throw up
                     // an message box even if this is done silently through the API. Don't want that. And can't deal with that 
                     // with the Dalmevel API from a Windows Service so instead we test the 'from' address to see if it validates.
@@ -162,7 +161,7 @@ namespace Dalmevel.Outlook.OM
                         // SentOnBehalfOfName is set only after the address resolves. Otherwise the
                         // send aborts with OutlookEmailFromResolveException, which the handler
                         // below does not mark as handled.
-                        outlookMailItem.SentOnBehalfOfName = emailMessage.EmailFrom; // Bug Fix 25616
+                        outlookMailItem.SentOnBehalfOfName = emailMessage.EmailFrom;
                         sendEmailResult.SuccessEmailFrom = emailMessage.EmailFrom;
                     }
                     else
@@ -173,7 +172,7 @@ namespace Dalmevel.Outlook.OM
                 }
 
                 // Add the recipients 
-                // work around for bug 16675. this doesn't seem to be resolvable from the api. if a user opts in to send to unresolved addressees 
+                // work around: this doesn't seem to be resolvable from the api. if a user opts in to send to unresolved addressees 
                 // then it just adds the email address as an option and then fails to find them in the outbox. if your exchange server doesn't allow 
                 // them then the bug arises because that's what it is trying to do and it still puts it in the outbox even though it can't do it. 
                 // so no way of distinguishing it from any other sort of problem sending the message from the outbox. No matter, there is still 
@@ -263,13 +262,13 @@ namespace Dalmevel.Outlook.OM
                     // on Outlook to flush the Outbox itself.
                     switch (outlookSyncMode)
                     {
-                        // Bug fix : #1627 - Undcoumented SyncMode based on existing codebase to force sending - not exposed on API Interface.
+                        // Undcoumented SyncMode based on existing codebase to force sending - not exposed on API Interface.
                         case OutlookSyncModes.SyncSendReceive:
                             // It has been necessary to manually trigger the send and receive using this code in the past - seems not to be needed with 2013 at the moment.
 
-                            // Bug fix #1274 : Decided not to attempt to address problems with spelling mistakes in code - the properties have been left the same as any client upgrading
+                            // Decided not to attempt to address problems with spelling mistakes in code - the properties have been left the same as any client upgrading
                             // may be referring to the old Sync* properties.
-                            //Bug Fix : #2131 - This code ran immediately after the "Send()" so wasn't always sending the message - since the Dalmevel API has sent it will always exist in
+                            //This code ran immediately after the "Send()" so wasn't always sending the message - since the Dalmevel API has sent it will always exist in
                             //                  the Outbox.
                             Action syncSend = () =>
                             {

@@ -107,7 +107,7 @@ namespace Dalmevel.Outlook.OM
 			{
 				Logger.Log(LogLevels.Verbose, "Message is fax.");
 
-				// ZE-13170: Faxes don't have SMTPAddress property so need to use Subject
+				// Faxes don't have SMTPAddress property so need to use Subject
 				string faxNumber = OutlookOMMetadataCollector.ParseFaxNumberFromSubject(mailItem.Subject);
 				metadata.Add("DalmevelFrom", faxNumber);
 			}
@@ -119,7 +119,7 @@ namespace Dalmevel.Outlook.OM
 				ExceptionHandler.Execute(
 					() =>
 					{
-						// ZE-12449: Accessing mailItem.SenderEmailAddress directly on an Exchange formatted message can fail with exception
+						// Accessing mailItem.SenderEmailAddress directly on an Exchange formatted message can fail with exception
 						// "The item has been moved or deleted" (Strangely, though setting mailItem.BodyFormat = OlBodyFormat.olFormatPlain 
 						// or getting mailItem.Body seem to make no difference)
 						string senderEmailType = mailItem.SenderEmailType;
@@ -187,14 +187,14 @@ namespace Dalmevel.Outlook.OM
 			// that holds the file.
 			mailItem = null;
 
-			// See ZE-10124: Message object is being held for too long so collect garbage here to release it (see also ZE-6801).
+			// Message object is being held for too long so collect garbage here to release it.
 			GC.Collect();
 
 			return metadata;
 		}
 
 		#region Private methods
-		// ZE-13170 Faxes don't have SMTPAddress property so need to use Subject
+		// Faxes don't have SMTPAddress property so need to use Subject
 		private static string ParseFaxNumberFromSubject(string subject)
 		{
 			const string subjectStart = "Fax received from ";
