@@ -16,7 +16,7 @@ namespace Dalmevel.Core
         /// IsPdfEncrypted returns true only when the read status equals exactly this value. Any
         /// other failure status counts as not encrypted.
         /// </summary>
-        private const int PdfNeedPasswordResult = -2112936019;
+        private const int PdfNeedPasswordResult = PDFXCp_Error.PS_ERR_DocEncrypted;
 
         private DocumentOriginal documentOriginal = null;
         public DocumentOriginal DocumentOriginal

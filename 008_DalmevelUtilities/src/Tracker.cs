@@ -463,9 +463,9 @@ namespace Dalmevel.Utilities
                 }
 
             }
-            catch (Exception wtf)
+            catch (Exception ex)
             {
-                Logger.Log(Dalmevel.DataModel.Enums.LogLevels.Error, wtf);
+                Logger.Log(Dalmevel.DataModel.Enums.LogLevels.Error, ex);
                 throw;
             }
             #endregion

@@ -85,7 +85,7 @@ namespace Dalmevel.Utilities
                 // Any read or count failure makes this return 0 pages, and the handle is released
                 // in both cases.
                 int hr = XCPro35_Defs.iPXCp_ReadDocumentW(tempHandle, pdfFile, 0);
-                if (hr == -2112936019 && CheckPdfPassword(tempHandle, string.Empty))
+                if (hr == PDFXCp_Error.PS_ERR_DocEncrypted && CheckPdfPassword(tempHandle, string.Empty))
                 {
                     hr = XCPro35_Defs.iPXCp_FinishReadDocument(tempHandle, 0);
                 }
@@ -449,13 +449,13 @@ namespace Dalmevel.Utilities
             if (bookmarks.Count < 1)
                 return ret;
            
-            int pdfFileClone = 0;
+            int pdfHandle = 0;
             
-            if (OpenPDF(pdfFile, out pdfFileClone))
+            if (OpenPDF(pdfFile, out pdfHandle))
             {               
                 if (deleteExisting)
                 {
-                    hr = XCPro35_Defs.iPXCp_BMDeleteAllItems(pdfFileClone);
+                    hr = XCPro35_Defs.iPXCp_BMDeleteAllItems(pdfHandle);
                     if (hr < 0)
                     {
                         ret = false;
@@ -506,7 +506,7 @@ namespace Dalmevel.Utilities
                     bookMark.Destination.DestType = XCPro35_Defs.PXC_OutlineDestination.odtPageXYZ;
                     bookMark.Destination.PageNumber = (int)enumerator.Key;
                     
-                    hr = XCPro35_Defs.iPXCp_BMInsertItem(pdfFileClone, 0, parentPos, out r_idx, ref bookMark);
+                    hr = XCPro35_Defs.iPXCp_BMInsertItem(pdfHandle, 0, parentPos, out r_idx, ref bookMark);
 
                     if(hr<0)
                     {
@@ -523,16 +523,16 @@ namespace Dalmevel.Utilities
                     // A successful run overwrites the source file in place with the new outline.
                     try
                     {
-                        SavePDF(pdfFileClone, pdfFile, true);
+                        SavePDF(pdfHandle, pdfFile, true);
                     }
                     finally
                     {
-                        XCPro35_Defs.iPXCp_Delete(pdfFileClone);
+                        XCPro35_Defs.iPXCp_Delete(pdfHandle);
                     }
                 }
                 else
                 {
-                    XCPro35_Defs.iPXCp_Delete(pdfFileClone);
+                    XCPro35_Defs.iPXCp_Delete(pdfHandle);
                 }
             }
    
@@ -545,7 +545,7 @@ namespace Dalmevel.Utilities
             // is written.
             if(pdfFiles.Count == 0) 
             {
-                return -2113404927;
+                return PDFXCp_Error.DPro_ERR_INVARG;
             }
 
             if(pdfFiles.Count == 1) 
@@ -566,24 +566,24 @@ namespace Dalmevel.Utilities
             {
             for(int i = 0; i < pdfFiles.Count; i++)
             {
-                int tempFile = CreatePdf();
-                if(tempFile == 0) 
+                int sourceHandle = CreatePdf();
+                if(sourceHandle == 0) 
                 {
                     throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.initpdflibrary"));
                 }
 
                 try 
                 {
-                    int hr = XCPro35_Defs.iPXCp_ReadDocumentW(tempFile, (string)pdfFiles[i], 0);
+                    int hr = XCPro35_Defs.iPXCp_ReadDocumentW(sourceHandle, (string)pdfFiles[i], 0);
                     //check if file is password protected
-                    if (hr != 0 && hr != -2112936019)
+                    if (hr != 0 && hr != PDFXCp_Error.PS_ERR_DocEncrypted)
                     {
                         throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.readingpdf") + ": " + TrackerPro.FormatTrackerProError(hr));
                     }
 
                     // This code means the document is encrypted; reading stops after the header
                     // until a password is checked and iPXCp_FinishReadDocument completes the read.
-                    if (hr == -2112936019)
+                    if (hr == PDFXCp_Error.PS_ERR_DocEncrypted)
                     {
                         // The stream and writer are closed at once and their contents are never
                         // read, so nothing below depends on them.
@@ -596,14 +596,14 @@ namespace Dalmevel.Utilities
 
                         // The length passed is the character count, which equals the byte array
                         // length because StringToByteArray writes one byte per character.
-                        int iret = XCPro35_Defs.iPXCp_CheckPassword(tempFile, StringToByteArray(password), password.Length);
+                        int iret = XCPro35_Defs.iPXCp_CheckPassword(sourceHandle, StringToByteArray(password), password.Length);
                         if (iret != ENCRYPT_PASS_USER && iret != ENCRYPT_PASS_OWNER)
                         {
                             throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.checkpassword"));
                         }
                         
                         //cont read after password check
-                        hr = XCPro35_Defs.iPXCp_FinishReadDocument(tempFile, 0);
+                        hr = XCPro35_Defs.iPXCp_FinishReadDocument(sourceHandle, 0);
                         if (hr != 0)
                         {
                             throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.finishpdfread"));
@@ -613,7 +613,7 @@ namespace Dalmevel.Utilities
                     XCPro35_Defs.PXCp_CopyPageRange[] PageRange = new XCPro35_Defs.PXCp_CopyPageRange[1];
                     PageRange[0].StartPage = 0;
                     int pageCount = 0;
-                    hr = XCPro35_Defs.iPXCp_GetPagesCount(tempFile, out pageCount);
+                    hr = XCPro35_Defs.iPXCp_GetPagesCount(sourceHandle, out pageCount);
                     if (hr != 0)
                     {
                         throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.mergingpdfs") + TrackerPro.FormatTrackerProError(hr));
@@ -624,7 +624,7 @@ namespace Dalmevel.Utilities
                     // merged document, keeping the input order.
                     PageRange[0].InsertBefore = -1;
 
-                    hr = XCPro35_Defs.iPXCp_InsertPagesTo(tempFile, pdfFile, PageRange, 1, 0);
+                    hr = XCPro35_Defs.iPXCp_InsertPagesTo(sourceHandle, pdfFile, PageRange, 1, 0);
                     if (hr != 0)
                     {
                         throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.mergingpdfs") + TrackerPro.FormatTrackerProError(hr));
@@ -638,7 +638,7 @@ namespace Dalmevel.Utilities
                 {
                     // Each source handle is released after its pages are copied, whether the copy
                     // worked or threw.
-                    XCPro35_Defs.iPXCp_Delete(tempFile);
+                    XCPro35_Defs.iPXCp_Delete(sourceHandle);
                 }
             }
 
@@ -671,12 +671,12 @@ namespace Dalmevel.Utilities
 
             int hr = XCPro35_Defs.iPXCp_ReadDocumentW(pdfFile, path, 0);
             //check if file is password protected
-            if (hr != 0 && hr != -2112936019)
+            if (hr != 0 && hr != PDFXCp_Error.PS_ERR_DocEncrypted)
             {
                 throw new ZDTrackerException(Translator.GetTranslatedString("errormsg.readingpdf") + ": " + TrackerPro.FormatTrackerProError(hr));
             }
 
-            if (hr == -2112936019)
+            if (hr == PDFXCp_Error.PS_ERR_DocEncrypted)
             {
                 // The open handle is handed over, so for encrypted files this handle is not
                 // released here.

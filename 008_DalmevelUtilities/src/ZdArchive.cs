@@ -72,13 +72,13 @@ namespace Dalmevel.Utilities
       // configured.
       try
       {
-        string archivedToSharePoint = string.Empty;
+        string archiveFolderPath = string.Empty;
         // The comparisons are exact and case-sensitive: "no" blocks archiving even when the global
         // option is on, "yes" forces it when the option is off, and any other value follows the
         // setting.
         if (doc.ArchiveDocument == archivingNoFlag)
         {
-          return archivedToSharePoint;
+          return archiveFolderPath;
         }
         if ( ZDSettings.TheSettings.ArchiveOption || doc.ArchiveDocument == archivingYesFlag )
         {
@@ -141,12 +141,12 @@ namespace Dalmevel.Utilities
                 {
                   Directory.CreateDirectory( path );
                   if ( string.IsNullOrEmpty( doc.ArchiveFolder ) )
-                    archivedToSharePoint = path;
+                    archiveFolderPath = path;
                 }
 
                 // Set before the copy, so a target that later fails still becomes the returned
                 // folder.
-                archivedToSharePoint = path;
+                archiveFolderPath = path;
 
                 // Copy the .pdf file to the new location
                 string ext = Path.GetExtension( fileName );
@@ -212,9 +212,9 @@ namespace Dalmevel.Utilities
               }
             }
           }
-          return archivedToSharePoint;
+          return archiveFolderPath;
         }
-        return archivedToSharePoint;
+        return archiveFolderPath;
       }
       catch ( Exception e )
       {

@@ -850,20 +850,20 @@ namespace Dalmevel.Utilities
                 AddUpgrade( gradie.InnerText );
             }
 
-            XmlNodeList usies = config.SelectSingleNode( "users" ).SelectNodes( "user" );
-            foreach( XmlNode sirie in usies )
+            XmlNodeList userNodes = config.SelectSingleNode( "users" ).SelectNodes( "user" );
+            foreach( XmlNode userNode in userNodes )
             {
                 // Added directly: no duplicate check, no IsDirty, and a different cleaning than
                 // AddUser uses.
-                users.Add( UserAccounts.GetCleanUserNameWithEmail( sirie.InnerText ) );
+                users.Add( UserAccounts.GetCleanUserNameWithEmail( userNode.InnerText ) );
             }
 
-            XmlNodeList foldies = config.SelectSingleNode( "folders" ).SelectNodes( "folder" );
-            foreach( XmlNode dirie in foldies )
+            XmlNodeList folderNodes = config.SelectSingleNode( "folders" ).SelectNodes( "folder" );
+            foreach( XmlNode folderNode in folderNodes )
             {
                 // Hashtable.Add throws ArgumentException on a repeated folder name, which ends the
                 // whole load.
-                folders.Add( dirie.SelectSingleNode( "name" ).InnerText, dirie.SelectSingleNode( "path" ).InnerText );
+                folders.Add( folderNode.SelectSingleNode( "name" ).InnerText, folderNode.SelectSingleNode( "path" ).InnerText );
             }
             XmlNode archive;
             try
