@@ -815,8 +815,8 @@ namespace Dalmevel.Core
                     {
                         if (String.IsNullOrEmpty(doc.PrinterName))
                         {
-                            string noPrTo = GetSystemDefaultPrinter();
-                            doc.DeliveryInfo.AppendPrinter(noPrTo);
+                            string defaultPrinter = GetSystemDefaultPrinter();
+                            doc.DeliveryInfo.AppendPrinter(defaultPrinter);
                         }
                     }
 

@@ -742,7 +742,7 @@ namespace Dalmevel.Core
         private static PrintStatus GetGroupFileStatus(string grpFile)
 		{
 			// Stays Error when no "Print status=" line exists or the file cannot be read.
-			PrintStatus isComplete = PrintStatus.Error;
+			PrintStatus printStatus = PrintStatus.Error;
 			StreamReader stream = null;
             try
             {
@@ -755,11 +755,11 @@ namespace Dalmevel.Core
                     {
                         String status = GetLineValue(line, "Print status=");
                         if (status.ToLower().StartsWith("Printing finished successfully".ToLower()))
-                            isComplete = PrintStatus.Finished;
+                            printStatus = PrintStatus.Finished;
                         else if (status.ToLower().StartsWith("Printing started".ToLower()))
-                            isComplete = PrintStatus.Started;
+                            printStatus = PrintStatus.Started;
                         else if (status.ToLower().StartsWith("Print job was aborted".ToLower()))
-                            isComplete = PrintStatus.Aborted;
+                            printStatus = PrintStatus.Aborted;
                         break;
                     }
                 }
@@ -777,8 +777,8 @@ namespace Dalmevel.Core
 				if(stream != null)
 					stream.Close();
 			}
-            Logger.Log(LogLevels.information, "Printer status of {0}", isComplete.ToString());
-            return isComplete;
+            Logger.Log(LogLevels.information, "Printer status of {0}", printStatus.ToString());
+            return printStatus;
 		}
 
 

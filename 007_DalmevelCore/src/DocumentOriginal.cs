@@ -2678,10 +2678,10 @@ namespace Dalmevel.Core
 
 			if (isEmail)
 			{
-				System.Text.RegularExpressions.Regex teststring =
+				System.Text.RegularExpressions.Regex emailPattern =
 					new System.Text.RegularExpressions.Regex("^([0-9a-zA-Z]([-.\\w]*[0-9a-zA-Z])*@([0-9a-zA-Z][-\\w]*[0-9a-zA-Z]\\.)+[a-zA-Z]{2,9})$");
 
-				if (teststring.IsMatch(address))
+				if (emailPattern.IsMatch(address))
 				{
 					// Set res[1] to Name	
 					nameAndOrganisation.Add(address.Substring(0, address.IndexOf('@')));

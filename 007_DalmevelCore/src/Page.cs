@@ -750,7 +750,7 @@ namespace Dalmevel.Core
 
 				// The rotation is set on the page inside the section PDF and the whole file is
 				// stored back.
-				RotatPageInPDF(fileName, Order, angle);
+				RotatePageInPdf(fileName, Order, angle);
 
 				using (FileStream inStream = File.OpenRead(fileName))
 				{
@@ -832,7 +832,7 @@ namespace Dalmevel.Core
 			return 0;
 		}
 
-		private void RotatPageInPDF(string fileName, int pageNumber, int angle)
+		private void RotatePageInPdf(string fileName, int pageNumber, int angle)
 		{
 			int iDocHandle = 0;
 			int pageRotation = 0;

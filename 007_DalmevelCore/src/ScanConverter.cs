@@ -85,16 +85,16 @@ namespace Dalmevel.Core
                 // name of the document is (so we can pre-populate distribution choices)
                 originalDoc.OriginalName = originalDoc.Name;
                 
-                string GMPdocName = string.Empty;
+                string zddFileName = string.Empty;
                 
-                GMPdocName = DocumentLoader.GetUniqueFileName(this.outputFolder, originalDoc.Name, "zdd", false, originalDoc.NameFromEmbComm);
+                zddFileName = DocumentLoader.GetUniqueFileName(this.outputFolder, originalDoc.Name, "zdd", false, originalDoc.NameFromEmbComm);
 
                 if (originalDoc.RootSection != null)
                 {
-                    originalDoc.Name = Path.GetFileNameWithoutExtension(GMPdocName);
+                    originalDoc.Name = Path.GetFileNameWithoutExtension(zddFileName);
                 }
 
-                originalDoc.FileName = GMPdocName;
+                originalDoc.FileName = zddFileName;
                 originalDoc.HoldState = BatchDocumentStateType.Unhold;
 
                 if (!originalDoc.IsFormatSet)
@@ -113,15 +113,15 @@ namespace Dalmevel.Core
 
         public void CleanUpFiles()
         {
-            foreach (string FN in filesToDelete)
+            foreach (string fileToDelete in filesToDelete)
             {
                 try
                 {
-                    File.Delete(FN);
+                    File.Delete(fileToDelete);
                 }
                 catch (IOException)
                 {
-                    Logger.Log(LogLevels.Info, string.Format("ScanConverter.CleanUpFiles() Unable to delete file: {0}", FN));
+                    Logger.Log(LogLevels.Info, string.Format("ScanConverter.CleanUpFiles() Unable to delete file: {0}", fileToDelete));
                 }
             }
         }
@@ -136,14 +136,14 @@ namespace Dalmevel.Core
                 {
                     if (curLine.StartsWith(GRP_JOB_NAME_STR))
                     {
-                        string DN = this.GetLineValue(curLine, GRP_JOB_NAME_STR);
+                        string documentName = this.GetLineValue(curLine, GRP_JOB_NAME_STR);
                         
-                        Logger.Log(LogLevels.Info, string.Format("ScanConverter.ReadControlFile() Document Name from control file (i.e. job name) = '{0}'", DN));
+                        Logger.Log(LogLevels.Info, string.Format("ScanConverter.ReadControlFile() Document Name from control file (i.e. job name) = '{0}'", documentName));
                         
-                        DN = ZdConst.ReplaceChar(DN, ZdConst.InvalidFolderChars, ' ');
-                        DN = DN.Trim();
+                        documentName = ZdConst.ReplaceChar(documentName, ZdConst.InvalidFolderChars, ' ');
+                        documentName = documentName.Trim();
 
-                        this.DocumentName = DN;
+                        this.DocumentName = documentName;
                     }
                     else if (curLine.StartsWith(GRP_FILE_NAME_STR))
                     {

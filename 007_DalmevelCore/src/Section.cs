@@ -278,12 +278,12 @@ namespace Dalmevel.Core
 		{
             try
             {
-                // newPage is the page being moved and oldPage is the page now at the target index;
+                // movedPage is the page being moved and displacedPage is the page now at the target index;
                 // their orders are exchanged below.
-                Page newPage = this.GetPage(oldIndex);
-                Page oldPage = this.GetPage(newIndex);
+                Page movedPage = this.GetPage(oldIndex);
+                Page displacedPage = this.GetPage(newIndex);
 
-                if ((oldIndex > newIndex && newPage.CanMoveUp) || (oldIndex < newIndex && newPage.CanMoveDown))
+                if ((oldIndex > newIndex && movedPage.CanMoveUp) || (oldIndex < newIndex && movedPage.CanMoveDown))
                 {
                     if (this.Type == SectionType.PDF)
                     {
@@ -303,8 +303,8 @@ namespace Dalmevel.Core
                         System.IO.File.Delete(tempFile);
                     }
 
-                    newPage.PageRow.Order = newIndex;
-                    oldPage.PageRow.Order = oldIndex;
+                    movedPage.PageRow.Order = newIndex;
+                    displacedPage.PageRow.Order = oldIndex;
                 }
             }
             catch (Exception ex)

@@ -37,7 +37,7 @@ namespace Dalmevel.Core
         /// <summary>
         /// The CultureInfo property returns this value until InitTranslator has run.
         /// </summary>
-        private static string mCultureInfo = "it";
+        private static string cultureName = "it";
         private static CultureInfo ci;
 		/// <summary>
 		/// Must match the base name embedded in the chosen language library, or every lookup finds
@@ -78,7 +78,7 @@ namespace Dalmevel.Core
             // English is set before the registry is read, so any path that picks no language loads
             // English.
             string resourceLocation = (string)languageTable["en-US"];
-            mCultureInfo = "en-US";
+            cultureName = "en-US";
             try
             {
                 RegistryKey rk = Registry.LocalMachine.OpenSubKey(@"Software\Pribevel\ZenvoVel");
@@ -107,46 +107,46 @@ namespace Dalmevel.Core
                                 {
                                     case "1040":
                                         //Italian
-                                        mCultureInfo = "it";
+                                        cultureName = "it";
                                         // Besides choosing the library, each case also changes the
                                         // application's formatting culture.
                                         Application.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo(1040);
                                         break;
                                     case "1030":
                                         //Danish
-                                        mCultureInfo = "da";
+                                        cultureName = "da";
                                         Application.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("da-DK");
                                         break;
                                     case "1043":
                                         //Dutch
-                                        mCultureInfo = "nl-NL";
+                                        cultureName = "nl-NL";
                                         Application.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo(1043);
                                         break;
                                     case "1034":
                                         //Spanish
-                                        mCultureInfo = "es";
+                                        cultureName = "es";
                                         Application.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo(1034);
                                         break;
                                     case "1031":
                                         //German
-                                        mCultureInfo = "de";
+                                        cultureName = "de";
                                         Application.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo(1031);
                                         break;
                                     case "1036":
                                         //French
-                                        mCultureInfo = "fr";
+                                        cultureName = "fr";
                                         Application.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo(1036);
                                         break;
                                     case "1045":
                                         //Polish
-                                        mCultureInfo = "pl";
+                                        cultureName = "pl";
                                         Application.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo(1045);
                                         break;
                                     // Any unrecognised code selects English.
                                     default:
                                         //English
-                                        mCultureInfo = "en-US";
-                                        if (Application.CurrentCulture.ToString() == mCultureInfo)
+                                        cultureName = "en-US";
+                                        if (Application.CurrentCulture.ToString() == cultureName)
                                         {
                                             Application.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo(1033);
                                         }
@@ -154,15 +154,15 @@ namespace Dalmevel.Core
                                 }
                                 // Keeps the lookup below from returning null when a culture has no
                                 // library.
-                                if (!languageTable.ContainsKey(mCultureInfo))
+                                if (!languageTable.ContainsKey(cultureName))
                                 {
-                                    mCultureInfo = "en-US";
+                                    cultureName = "en-US";
                                 }
 
-                                resourceLocation = (string)languageTable[mCultureInfo];
+                                resourceLocation = (string)languageTable[cultureName];
                                 // Built from the table key, so the key must match the name used
                                 // inside the library, e.g. "Dalmevel.Language.ZdLanguage.de".
-                                resourceBaseName = "Dalmevel.Language.ZdLanguage." + mCultureInfo;
+                                resourceBaseName = "Dalmevel.Language.ZdLanguage." + cultureName;
                             }
                         }
                     }
@@ -188,7 +188,7 @@ namespace Dalmevel.Core
                     {
                         resourceLocation = (string)languageTable[ci.Name];
                         resourceBaseName = string.Format("Dalmevel.Language.ZdLanguage.{0}", ci.Name);
-                        mCultureInfo = ci.Name;
+                        cultureName = ci.Name;
                     }
                 }
 
@@ -222,7 +222,7 @@ namespace Dalmevel.Core
 
         public static string CultureInfo
         {
-            get { return mCultureInfo; }
+            get { return cultureName; }
         }
 
         /// <summary>

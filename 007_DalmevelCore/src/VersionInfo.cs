@@ -27,9 +27,9 @@ namespace Dalmevel.Core
         public static int AppVersionInt {
             get {
                 int indexOfFullStop = AppVersion.IndexOf(".",0);
-                string fullStopToEnd = AppVersion.Remove(indexOfFullStop, AppVersion.Length-indexOfFullStop);
+                string majorVersionText = AppVersion.Remove(indexOfFullStop, AppVersion.Length-indexOfFullStop);
 
-                return int.Parse(fullStopToEnd);
+                return int.Parse(majorVersionText);
             }
 
         }

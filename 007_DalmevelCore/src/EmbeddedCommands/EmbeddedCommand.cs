@@ -115,7 +115,7 @@ namespace Dalmevel.Core.EmbeddedCommands
     public class PrintEmbeddedCommand : SingleValueParser, IEmbeddedCommand
     {
 
-        ArrayList printerName = new ArrayList();
+        ArrayList printerNames = new ArrayList();
 
         public bool ProcessLine(string line, bool fromCrystalReports)
         {
@@ -125,7 +125,7 @@ namespace Dalmevel.Core.EmbeddedCommands
             // A print line with an empty value parses OK but adds no printer.
             if (parsedOK && printer != string.Empty)
             {
-                printerName.Add(printer);
+                printerNames.Add(printer);
             }
 
             return parsedOK;
@@ -133,7 +133,7 @@ namespace Dalmevel.Core.EmbeddedCommands
 
         public void Reset()
         {
-            printerName.Clear();
+            printerNames.Clear();
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace Dalmevel.Core.EmbeddedCommands
         {
             // Returns the live list rather than a copy, so caller changes affect this command's
             // state.
-            get { return printerName; }
+            get { return printerNames; }
         }
 
         public bool Exist
@@ -166,7 +166,7 @@ namespace Dalmevel.Core.EmbeddedCommands
             get 
             {
                 string valueForLog = string.Empty;
-                foreach (object printer in printerName)
+                foreach (object printer in printerNames)
                 {
                     valueForLog += printer.ToString() + ';';
                 }
