@@ -1240,7 +1240,7 @@ namespace Dalmevel.Core
 				// stationery graphic named after that file is left in the document.
 				for (int i = 0; i < PageCount; i++)
 				{
-					Page p = (Page) GetPage(i);
+					Page p = GetPage(i);
 					if (p.PageRow != page)
 					{
 						pageGraphics = p.PageRow.GetPageGraphicRows();
@@ -1612,7 +1612,7 @@ namespace Dalmevel.Core
 					{
 						pageNumber++;
 
-						Page p = (Page) section.GetPage(j);
+						Page p = section.GetPage(j);
 						if (page.PageId == p.PageId)
 						{
 							//Found the page that matches the current page we break out.

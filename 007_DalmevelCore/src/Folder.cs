@@ -205,7 +205,7 @@ namespace Dalmevel.Core
       // Get the structure size via the marshaller
       int buffsize = Marshal.SizeOf(uni);
       // Info level 1: universal name info
-      ret = ZdNetwork.WNetGetUniversalName(path, 1, ref uni, ref buffsize);
+      ret = ZdNetwork.WNetGetUniversalName(path, ZdNetwork.UNIVERSAL_NAME_INFO_LEVEL, ref uni, ref buffsize);
 
       // We need to allocate some data
       if (ZdNetwork.ERROR_MORE_DATA == ret)
@@ -215,7 +215,7 @@ namespace Dalmevel.Core
         {
           // Now query win32 for actual call
           ret = ZdNetwork.WNetGetUniversalName(path,
-              1,
+              ZdNetwork.UNIVERSAL_NAME_INFO_LEVEL,
               pUniData, ref buffsize);
 
           if (ZdNetwork.ERROR_SUCCESS == ret)

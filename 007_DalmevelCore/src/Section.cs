@@ -552,7 +552,7 @@ namespace Dalmevel.Core
 			}
 
 			ZDImage newImage = new ZDImage(this.document, data, imageType);
-			ZDDocument.PageRow newPageRow = this.document.ZDDocument.Page.NewPageRow() as ZDDocument.PageRow;
+			ZDDocument.PageRow newPageRow = this.document.ZDDocument.Page.NewPageRow();
 
 			newPageRow.SectionRow = secRow;
 			// Appends after the existing pages, e.g. a section with three pages gives the new one
@@ -598,7 +598,7 @@ namespace Dalmevel.Core
 			}
 
 			ZDImage newImage = new ZDImage(this.document, data, imageType);
-			ZDDocument.PageRow newPageRow = this.document.ZDDocument.Page.NewPageRow() as ZDDocument.PageRow;
+			ZDDocument.PageRow newPageRow = this.document.ZDDocument.Page.NewPageRow();
 
 			newPageRow.SectionRow = secRow;
 			newPageRow.Order = secRow.GetPageRows().Length;
