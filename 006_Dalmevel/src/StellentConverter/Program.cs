@@ -38,7 +38,7 @@ namespace Dalmevel.StellentConverter
         /// <summary>
         /// Flags passed to EXOpenExport. The value is always zero.
         /// </summary>
-        const uint hFlags = 0;
+        const uint exportFlags = 0;
         /// <summary>
         /// These handles are shared by every method in the class. A second document open in the
         /// same process would overwrite them.
@@ -368,7 +368,7 @@ namespace Dalmevel.StellentConverter
 
                     // Spec type 2 means the spec is an ANSI path. Characters outside ASCII become
                     // '?', so the open fails for such paths.
-                    if ((rc = DAOpenDocument(out hDoc, 2, asciiEncoding.GetBytes(alternateSourceFile), 0)) != 0)
+                    if ((rc = DAOpenDocument(out hDoc, StellentCodes.IOTYPE_ANSIPATH, asciiEncoding.GetBytes(alternateSourceFile), 0)) != 0)
                     {
                         errMess = GetErrorMsg("OpenDocument", rc);
                         throw new DCConversionException(errMess);
@@ -376,7 +376,7 @@ namespace Dalmevel.StellentConverter
 
                     // The length passed is the byte count of the font path, with no terminating
                     // zero.
-                    if ((rc = DASetOption(hDoc, 87540, fntDirPtr, fntDir.Length)) != 0)
+                    if ((rc = DASetOption(hDoc, StellentCodes.SCCOPT_FONTDIRECTORY, fntDirPtr, fntDir.Length)) != 0)
                     {
                         errMess = GetErrorMsg("SetOption", rc);
                         DACloseDocument(hDoc);
@@ -407,7 +407,7 @@ namespace Dalmevel.StellentConverter
 
                     // The output format is fixed by output id 1557, not by the output file's
                     // extension.
-                    if ((rc = EXOpenExport(hDoc, 1557, 2, asciiEncoding.GetBytes(outputFile), hFlags, 0, callBackFunction, 0, out hExport)) != 0)
+                    if ((rc = EXOpenExport(hDoc, StellentCodes.FI_PDF, StellentCodes.IOTYPE_ANSIPATH, asciiEncoding.GetBytes(outputFile), exportFlags, 0, callBackFunction, 0, out hExport)) != 0)
                     {
                         errMess = GetErrorMsg("OpenExport", rc);
                         DACloseDocument(hDoc);
@@ -501,9 +501,9 @@ namespace Dalmevel.StellentConverter
             string outputFile = Path.Combine(outputDirectory, XML_FILENAME);
 
             // A null encoding writes UTF-8.
-            XmlTextWriter stringWriter = new XmlTextWriter(outputFile, null);
-            extractedAttachments.WriteXml(stringWriter);
-            stringWriter.Close();
+            XmlTextWriter xmlWriter = new XmlTextWriter(outputFile, null);
+            extractedAttachments.WriteXml(xmlWriter);
+            xmlWriter.Close();
         }
 
         /// <summary>
@@ -516,7 +516,7 @@ namespace Dalmevel.StellentConverter
         {
             string errMess = string.Empty;
             string attachmentFile = string.Empty;
-            string extractFile = string.Empty;
+            string originalName = string.Empty;
 
             SerializableDictionary<string, string> filesMap = new SerializableDictionary<string, string>();
 
@@ -527,7 +527,7 @@ namespace Dalmevel.StellentConverter
             try
             {
                 // Sets the shared hDoc. Each sub-object opened later uses its own handle.
-                if ((rc = DAOpenDocument(out hDoc, 2, asciiEncoding.GetBytes(filename), 0)) != 0)
+                if ((rc = DAOpenDocument(out hDoc, StellentCodes.IOTYPE_ANSIPATH, asciiEncoding.GetBytes(filename), 0)) != 0)
                 {
                     errMess = GetErrorMsg("DAOpenDocument", rc);
                     throw new DCConversionException(errMess);
@@ -584,11 +584,11 @@ namespace Dalmevel.StellentConverter
                                 case 3:
                                 case 6:
                                     //both Main and embedded masters should be checked and attachments in either extracted
-                                    attachmentFile = HandleObject(hDoc, outputDirectory, ref caContent, ref extractFile);
+                                    attachmentFile = HandleObject(hDoc, outputDirectory, ref caContent, ref originalName);
 
                                     //match up the extracted file with the original file
                                     if (attachmentFile != string.Empty)
-                                        filesMap.Add(attachmentFile, extractFile);
+                                        filesMap.Add(attachmentFile, originalName);
 
                                     break;
                             }
@@ -635,9 +635,9 @@ namespace Dalmevel.StellentConverter
 
         /// <summary>
         /// Returns the saved path, or an empty string for subtypes not listed and for objects that
-        /// cannot be opened. extractFile receives the original name.
+        /// cannot be opened. originalName receives the original name.
         /// </summary>
-        private unsafe static string HandleObject(uint hDoc, string outputDirectory, ref SCCCAGETCONTENT caContent, ref string extractFile)
+        private unsafe static string HandleObject(uint hDoc, string outputDirectory, ref SCCCAGETCONTENT caContent, ref string originalName)
         {
             //do the appropriate action for the various magic objects
             //for most objects, save them with their names, if we don't know
@@ -645,22 +645,22 @@ namespace Dalmevel.StellentConverter
             string errMess = string.Empty;
             SCCDAOBJECT objRef = new SCCDAOBJECT();
             int retVal = 0;
-            uint DAO_OPEN_OBJECT_WITH_PATH = 0;
+            uint openFlags = 0;
             uint hSubDoc = 0;
 
             switch (caContent.dwSubType)
             {
-                case 0x00000:
-                case 0x20000:
-                case 0x30000:
-                case 0x40000:
-                case 0x50000:
-                case 0x60000:
-                case 0x70000:
-                case 0x80000:
-                case 0x90000:
-                case 0xA0000:
-                case 0x280000:
+                case StellentCodes.SCCCA_EMBEDDEDOBJECT:
+                case StellentCodes.SCCCA_COMPRESSEDFILE:
+                case StellentCodes.SCCCA_MESSAGE:
+                case StellentCodes.SCCCA_CONTACT:
+                case StellentCodes.SCCCA_CALENDARENTRY:
+                case StellentCodes.SCCCA_NOTE:
+                case StellentCodes.SCCCA_TASK:
+                case StellentCodes.SCCCA_JOURNALENTRY:
+                case StellentCodes.SCCCA_ATTACHMENT:
+                case StellentCodes.SCCCA_FIELDSFILE:
+                case StellentCodes.SCCCA_LINKEDOBJECT:
                 {
                     objRef.hDoc = hDoc;
                     objRef.dwObjectType = caContent.dwSubType;
@@ -672,11 +672,11 @@ namespace Dalmevel.StellentConverter
 
                     // Subtype 0 is opened with the high bit flag set. All other listed subtypes
                     // use no flag.
-                    if (caContent.dwSubType == 0)
-                        DAO_OPEN_OBJECT_WITH_PATH = 0x80000000;
+                    if (caContent.dwSubType == StellentCodes.SCCCA_EMBEDDEDOBJECT)
+                        openFlags = StellentCodes.DAOPENDOCUMENT_CONTINUEONFAILURE;
 
                     // Spec type 37 means the spec points to an SCCDAOBJECT rather than a path.
-                    retVal = DAOpenDocument(out hSubDoc, 37, &objRef, DAO_OPEN_OBJECT_WITH_PATH);
+                    retVal = DAOpenDocument(out hSubDoc, StellentCodes.IOTYPE_OBJECT, &objRef, openFlags);
 
                     if (retVal == 0)
                     {
@@ -687,24 +687,24 @@ namespace Dalmevel.StellentConverter
                             void* objectName = (void*)objectNameIntPtr;
                             void* wideObjectName = (void*)wideObjectNameIntPtr;
                             uint objectFormatID = 0;
-                            uint objectSize = 0;
-                            uint objectPath = 0;
+                            uint objectCompressionType = 0;
+                            uint objectFlags = 0;
 
                             // The info queries run in order, and the first failure skips the rest.
                             // Only ids 1 and 3 are used afterwards.
-                            retVal = DAGetObjectInfo(hSubDoc, 1, objectName);
+                            retVal = DAGetObjectInfo(hSubDoc, StellentCodes.DAOBJECT_NAME_A, objectName);
                             if (retVal == 0)
-                                retVal = DAGetObjectInfo(hSubDoc, 2, wideObjectName);
+                                retVal = DAGetObjectInfo(hSubDoc, StellentCodes.DAOBJECT_NAME_W, wideObjectName);
                             if (retVal == 0)
-                                retVal = DAGetObjectInfo(hSubDoc, 3, &objectFormatID);
+                                retVal = DAGetObjectInfo(hSubDoc, StellentCodes.DAOBJECT_FORMATID, &objectFormatID);
                             if (retVal == 0)
-                                retVal = DAGetObjectInfo(hSubDoc, 4, &objectSize);
+                                retVal = DAGetObjectInfo(hSubDoc, StellentCodes.DAOBJECT_COMPRESSIONTYPE, &objectCompressionType);
                             if (retVal == 0)
-                                retVal = DAGetObjectInfo(hSubDoc, 5, &objectPath);
+                                retVal = DAGetObjectInfo(hSubDoc, StellentCodes.DAOBJECT_FLAGS, &objectFlags);
 
                             if (retVal == 0)
                             {
-                                string filename = SaveAttachmentFile(objectName, wideObjectName, hSubDoc, objectFormatID, outputDirectory, ref extractFile);
+                                string filename = SaveAttachmentFile(objectName, wideObjectName, hSubDoc, objectFormatID, outputDirectory, ref originalName);
                                 return filename;
                             }
                             else
@@ -740,45 +740,45 @@ namespace Dalmevel.StellentConverter
         /// <param name="hSubDoc"></param>
         /// <param name="objectFormatID"></param>
         /// <param name="outputDirectory"></param>
-        /// <param name="extractFile"></param>
+        /// <param name="originalName"></param>
         /// <returns></returns>
-        private unsafe static string SaveAttachmentFile(void* objectName, void* wideObjectName, uint hSubDoc, uint objectFormatID, string outputDirectory, ref string extractFile)
+        private unsafe static string SaveAttachmentFile(void* objectName, void* wideObjectName, uint hSubDoc, uint objectFormatID, string outputDirectory, ref string originalName)
         {
             int i;
             string errMess = string.Empty;
 
             //Copy the objectName from the pointer to a byte array.
             IntPtr p = (IntPtr)objectName;
-            byte[] tmparr = new byte[BUFFER_SIZE];
+            byte[] nameBytes = new byte[BUFFER_SIZE];
             // Copies all BUFFER_SIZE bytes, whatever the actual name length. The bytes are decoded
             // as UTF-8 even though the engine's string calls use ANSI.
-            Marshal.Copy(p, tmparr, 0, BUFFER_SIZE);
+            Marshal.Copy(p, nameBytes, 0, BUFFER_SIZE);
 
             //Look for '\0' to determine end of the string.
             for (i = 0; i < BUFFER_SIZE; i++)
             {
-                if (tmparr[i] == '\0')
+                if (nameBytes[i] == '\0')
                     break;
             }
              
             //Convert the byte array back to a string.
-            extractFile = Encoding.UTF8.GetString(tmparr, 0, i);
-            extractFile = FileNameValidator.RemoveInvalidFileChars(extractFile);
+            originalName = Encoding.UTF8.GetString(nameBytes, 0, i);
+            originalName = FileNameValidator.RemoveInvalidFileChars(originalName);
 
             //OLE Objects (sometimes Excel workbooks) have no extension to specify their file type for Windows; have to add it manually
-            if (objectFormatID == 1143 || !Path.HasExtension(extractFile))
+            if (objectFormatID == StellentCodes.FI_OUTLOOK_MSG || !Path.HasExtension(originalName))
             {
                 switch (objectFormatID)
                 {
-                    case 1143:    //OLE object
-                        extractFile = Path.ChangeExtension(extractFile, ".msg");  //Stellent OLE Msg file.
+                    case StellentCodes.FI_OUTLOOK_MSG:    //OLE object
+                        originalName = Path.ChangeExtension(originalName, ".msg");  //Stellent OLE Msg file.
                         break;
                 }
             }
 
             //if the filename is empty or invalid then generate a file name.
-            extractFile = FileNameValidator.GetValidFileName(extractFile, true);
-            string newFile = Path.Combine(outputDirectory, extractFile);
+            originalName = FileNameValidator.GetValidFileName(originalName, true);
+            string newFile = Path.Combine(outputDirectory, originalName);
             FileInfo fileInfo = new FileInfo(newFile);
             string fileExtension = fileInfo.Extension;
 
@@ -795,7 +795,7 @@ namespace Dalmevel.StellentConverter
             byte[] newFileArr = Encoding.ASCII.GetBytes(newFile);
 
             //With the required extraction paramters now passed into the Stellent engine retrieve the file from the object stream and create a temp file.
-            if (DASaveInputObject(hSubDoc, 2, newFileArr, 0) == 0)
+            if (DASaveInputObject(hSubDoc, StellentCodes.IOTYPE_ANSIPATH, newFileArr, 0) == 0)
             {
                 // The check runs after the save, so an excluded file is still left on disk when
                 // the exception is thrown.
@@ -804,7 +804,7 @@ namespace Dalmevel.StellentConverter
                     errMess =
                         string.Format(
                             "The following file attachment is not supported by the document conversion library: {0}",
-                            extractFile);
+                            originalName);
 
                    //If the attachment type is excluded then don't return the filename - since this prevents it appearing in the dictionary
                     //Instead throw a DCFileNotSupportedException to indicate the failure.
@@ -816,10 +816,10 @@ namespace Dalmevel.StellentConverter
             }
 
             //Returning an empty filename indicates that the filename is missing from the table so that we can use an Orphaned Attachment.
-            if (extractFile == string.Empty)
+            if (originalName == string.Empty)
                 return string.Empty;
 
-            errMess = string.Format("Failed to save {0} after it was extracted", extractFile);
+            errMess = string.Format("Failed to save {0} after it was extracted", originalName);
             Logger.Log(LogLevels.Error, errMess);
             throw new DCConversionException(errMess);
         }
@@ -881,7 +881,7 @@ namespace Dalmevel.StellentConverter
             byte[] buffer = new byte[BUFFER_SIZE];
 
             // The message is cut at the first zero byte, or at 1024 bytes if there is none.
-            DAGetErrorString(rc, buffer, 1024);
+            DAGetErrorString(rc, buffer, BUFFER_SIZE);
 
             int i;
             for (i = 0; i < BUFFER_SIZE; i++)
