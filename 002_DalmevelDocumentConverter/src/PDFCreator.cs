@@ -388,7 +388,7 @@ namespace Dalmevel.DocumentConverter
         {
             Utilities.Logger.Log(LogLevels.logINFO, "PDFCreator.CreatePPFFromEmail called for file: {0}", filename);
 
-            string convertedFile;
+            string logMessage;
             // A GUID folder under the temp path keeps each email's attachments apart from those of
             // other runs.
             string extractedAttachmentsPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
@@ -469,14 +469,13 @@ namespace Dalmevel.DocumentConverter
 
             if (attachments.Count > 0)
             {
-                // convertedFile is used here only as a log message buffer; the method's real
-                // result comes from the merge.
-                convertedFile = string.Format("Successfully extracted the following attachments from {0} : ", filename);
+                // The method's real result comes from the merge.
+                logMessage = string.Format("Successfully extracted the following attachments from {0} : ", filename);
                 foreach (string attachment in attachments.Keys)
                 {
-                    convertedFile += attachment + " ";
+                    logMessage += attachment + " ";
                 }
-                Utilities.Logger.Log(LogLevels.logINFO, convertedFile);
+                Utilities.Logger.Log(LogLevels.logINFO, logMessage);
             }
             //End of getting attachment files
 
@@ -527,8 +526,8 @@ namespace Dalmevel.DocumentConverter
                     catch (DCException e)
                     {
                         //Log and carry on with the next attachment
-                        convertedFile = string.Format("Failed to convert the following attachment to PDF : {0}", fullPath);
-                        Utilities.Logger.Log(LogLevels.logERR, e, convertedFile);
+                        logMessage = string.Format("Failed to convert the following attachment to PDF : {0}", fullPath);
+                        Utilities.Logger.Log(LogLevels.logERR, e, logMessage);
                         //Do not throw as conversion of the attachments is not mission critical
                     }
                 }
@@ -538,14 +537,14 @@ namespace Dalmevel.DocumentConverter
             {
                 var pdfManipulator = new PDFManipulator.PDFManipulator();
                 //Combine the two files
-                string resultOfCombinintAllFiles = pdfManipulator.CombinePDFs(convertedParentFile, convertedFiles, true, "1.4"); 
+                string combinedPdfPath = pdfManipulator.CombinePDFs(convertedParentFile, convertedFiles, true, "1.4"); 
                 // An empty result from the merge is treated as a conversion failure.
-                if (resultOfCombinintAllFiles == string.Empty)
+                if (combinedPdfPath == string.Empty)
                 {
                     throw new DCConversionException();
                 }
 
-                return resultOfCombinintAllFiles;
+                return combinedPdfPath;
             }
             finally
             {

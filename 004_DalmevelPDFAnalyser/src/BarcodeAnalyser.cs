@@ -164,9 +164,9 @@ namespace Dalmevel.PDFAnalyser
 
             List<Tuple<string, List<ZdCaptureBarcode>>> allBarcodes = SplitBarcodes(splitFiles, pageSplits, barCodeList);
             
-            foreach (Tuple<string, List<ZdCaptureBarcode>> barcode in allBarcodes)
+            foreach (Tuple<string, List<ZdCaptureBarcode>> splitFileBarcodes in allBarcodes)
             {
-                FileInfo specificFile = new FileInfo(barcode.Item1);
+                FileInfo specificFile = new FileInfo(splitFileBarcodes.Item1);
                 // The template is reloaded for each split so edits made for one document never
                 // leak into the next.
                 docFile = XDocument.Load(string.Format("{0}.dqf", scanFile));
@@ -186,12 +186,12 @@ namespace Dalmevel.PDFAnalyser
                 }
 
                 // And now replace them with the ones for this document. 
-                foreach (ZdCaptureBarcode barcode2 in barcode.Item2)
+                foreach (ZdCaptureBarcode barcode in splitFileBarcodes.Item2)
                 {
                     barCodeNode.Add(
                         new XElement("ZdCaptureBarcode",
-                            new XElement("Value", barcode2.Value),
-                            new XElement("Page", barcode2.Page)
+                            new XElement("Value", barcode.Value),
+                            new XElement("Page", barcode.Page)
                             )
                         );
                 }

@@ -35,10 +35,10 @@ namespace Dalmevel.Controllers
                     this.GetImageAcquirers();
                     foreach (IImageAcquirer imageAcquirer in this.imageAcquirers)
                     {
-                        Collection<IImageDevice> collection = imageAcquirer.GetCompatibleDevices();
-                        foreach (IImageDevice image in collection)
+                        Collection<IImageDevice> devices = imageAcquirer.GetCompatibleDevices();
+                        foreach (IImageDevice device in devices)
                         {
-                            imageDevices.Add(image);
+                            imageDevices.Add(device);
                         }
                     }
                 });
@@ -101,7 +101,7 @@ namespace Dalmevel.Controllers
         {
             foreach (IImageAcquirer imageAcquirer in this.imageAcquirers)
             {
-                ((IDisposable)imageAcquirer).Dispose();
+                imageAcquirer.Dispose();
             }
 
             this.imageAcquirers.Clear();

@@ -356,7 +356,7 @@ namespace Dalmevel.FileSystem
                     {
                         case EmfPlusRecordType.EmfExtTextOutW:
                             {
-                                EmfMetaSupport ems = new EmfMetaSupport();
+                                EmfMetaSupport emfSupport = new EmfMetaSupport();
 
                                 int left = 0;
                                 int top = 0;
@@ -365,7 +365,7 @@ namespace Dalmevel.FileSystem
 
                                 StringBuilder sb = new StringBuilder();
 
-                                ems.GetTextOutW(data, ref left, ref top, ref right, ref bottom, sb);
+                                emfSupport.GetTextOutW(data, ref left, ref top, ref right, ref bottom, sb);
                                 Rectangle rect = new Rectangle(left, top, right - left, bottom - top);
                                 DataModel.Data.textField textField = new DataModel.Data.textField(rect, sb.ToString());
                                 emfFields.Add(textField);
@@ -374,7 +374,7 @@ namespace Dalmevel.FileSystem
                         case EmfPlusRecordType.EmfExtTextOutA:
                             {
 
-                                EmfMetaSupport et = new EmfMetaSupport();
+                                EmfMetaSupport emfSupport = new EmfMetaSupport();
 
                                 int left = 0;
                                 int top = 0;
@@ -382,7 +382,7 @@ namespace Dalmevel.FileSystem
                                 int bottom = 0;
                                 StringBuilder sb = new StringBuilder();
 
-                                et.GetTextOutA(data, ref left, ref top, ref right, ref bottom, sb);
+                                emfSupport.GetTextOutA(data, ref left, ref top, ref right, ref bottom, sb);
                                 Rectangle rect = new Rectangle(left, top, right - left, bottom - top);
                                 DataModel.Data.textField textField = new DataModel.Data.textField(rect, sb.ToString());
                                 emfFields.Add(textField);
@@ -391,12 +391,12 @@ namespace Dalmevel.FileSystem
                             }
                         case EmfPlusRecordType.EmfSmallTextOut:
                             {
-                                EmfMetaSupport es = new EmfMetaSupport();
+                                EmfMetaSupport emfSupport = new EmfMetaSupport();
                                 int left = 0;
                                 int top = 0;
                                 StringBuilder sb = new StringBuilder();
 
-                                es.GetSmallTextOut(data, ref left, ref top, sb);
+                                emfSupport.GetSmallTextOut(data, ref left, ref top, sb);
 
                                 Point p = new Point(left, top);
                                 Size s = new Size(1, 1);
@@ -426,7 +426,7 @@ namespace Dalmevel.FileSystem
 
                 foreach (DataModel.Data.textField x in emfFields)
                 {
-                    bool newX = true;
+                    bool startsNewLine = true;
                     int i;
                     // A field joins an existing line whose key lies within threshold of its Y.
                     // With threshold 3, a field at Y=102 joins a line keyed at 100. The first
@@ -436,12 +436,12 @@ namespace Dalmevel.FileSystem
                     {
                         if (sortedList.ContainsKey(i))
                         {
-                            newX = false;
+                            startsNewLine = false;
                             break;
                         }
                     }
 
-                    if (newX)
+                    if (startsNewLine)
                     {
                         textFields fields = new textFields(x.rect.Y);
                         fields.AddField(x);

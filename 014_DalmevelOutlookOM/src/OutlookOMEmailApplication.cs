@@ -304,9 +304,9 @@ namespace Dalmevel.Outlook.OM
                 // Fill fail email object because the function is exited.
                 sendEmailResult.Result = false;
                 sendEmailResult.UnsuccessEmailFrom = emailMessage.EmailFrom;
-                foreach (string toRecipient in emailMessage.EmailBcc) { sendEmailResult.UnsuccessEmailsBcc += toRecipient + ";"; }
+                foreach (string bccRecipient in emailMessage.EmailBcc) { sendEmailResult.UnsuccessEmailsBcc += bccRecipient + ";"; }
                 foreach (string ccRecipient in emailMessage.EmailCc) { sendEmailResult.UnsuccessEmailsCc += ccRecipient + ";"; }
-                foreach (string bccRecipient in emailMessage.EmailTo) { sendEmailResult.UnsuccessEmailsTo += bccRecipient + ";"; }
+                foreach (string toRecipient in emailMessage.EmailTo) { sendEmailResult.UnsuccessEmailsTo += toRecipient + ";"; }
                 sendEmailResult.SuccessEmailsTo = string.Empty;
                 sendEmailResult.SuccessEmailsCc = string.Empty;
                 sendEmailResult.SuccessEmailsBcc = string.Empty;
@@ -401,7 +401,7 @@ namespace Dalmevel.Outlook.OM
         {
             Logger.LogMethodStart();
 
-            String email = "";
+            String faxNumber = "";
 
             try
             {
@@ -422,7 +422,7 @@ namespace Dalmevel.Outlook.OM
                     {
                         var recipientsCount = recipients.Count;
                         if (recipientsCount == 0)
-                            return email;
+                            return faxNumber;
 
                         // More than one pick throws InvalidOperationException. The inner catch
                         // does not take it, so the outer catch rethrows it.
@@ -440,15 +440,15 @@ namespace Dalmevel.Outlook.OM
                                     // find fax
                                     if (!string.IsNullOrEmpty(exContact.BusinessFaxNumber))
                                     {
-                                        email = exContact.BusinessFaxNumber;
+                                        faxNumber = exContact.BusinessFaxNumber;
                                     }
                                     else if (!string.IsNullOrEmpty(exContact.HomeFaxNumber))
                                     {
-                                        email = exContact.HomeFaxNumber;
+                                        faxNumber = exContact.HomeFaxNumber;
                                     }
                                     else if (!string.IsNullOrEmpty(exContact.OtherFaxNumber))
                                     {
-                                        email = exContact.OtherFaxNumber;
+                                        faxNumber = exContact.OtherFaxNumber;
                                     }
                                     else
                                     {
@@ -479,7 +479,7 @@ namespace Dalmevel.Outlook.OM
 
                                         if (!string.IsNullOrEmpty(fax))
                                         {
-                                            email = fax;
+                                            faxNumber = fax;
                                         }
                                         else
                                         {
@@ -504,7 +504,7 @@ namespace Dalmevel.Outlook.OM
 
                                             if (!string.IsNullOrEmpty(fax))
                                             {
-                                                email = fax;
+                                                faxNumber = fax;
                                             }
                                             else
                                             {
@@ -535,7 +535,7 @@ namespace Dalmevel.Outlook.OM
                 else
                     throw;
             }
-            return email;
+            return faxNumber;
         }
 
         /// <summary>
@@ -617,7 +617,7 @@ namespace Dalmevel.Outlook.OM
             }
 
             // Accepts only 0 to 3, the values of OlMailRecipientType: originator, To, CC and BCC.
-            if (recipientType < 0 || recipientType > 3)
+            if (recipientType < (int)Microsoft.Office.Interop.Outlook.OlMailRecipientType.olOriginator || recipientType > (int)Microsoft.Office.Interop.Outlook.OlMailRecipientType.olBCC)
             {
                 Logger.Log(LogLevels.Fatal, $"AddValidRecipientToMessage recipient has an unknown type.");
                 throw new ArgumentException($"Invalid recipient Type: {recipientType}", recipientType.ToString());

@@ -166,9 +166,9 @@ namespace Dalmevel.SmtpDelivery
                 throw new InvalidDeliveryConnectionStringException(String.Format("Couldn't find '{0}' delimiter for delivery mechanism in connection string: '{1}'", ':', connectionString));
             }
 
-            string deliveryMechanism = connectionString.Substring(connectionString.IndexOf(':') + 1);
+            string parameterText = connectionString.Substring(connectionString.IndexOf(':') + 1);
 
-            string[] parameters = deliveryMechanism.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] parameters = parameterText.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
             foreach (string parameter in parameters)
             {
