@@ -21,30 +21,30 @@ namespace Dalmevel.Core
             // lose one handler.
             add
             {
-                EventHandler handler;
-                EventHandler handler2 = onRestoreTheClient;
+                EventHandler expected;
+                EventHandler current = onRestoreTheClient;
                 do
                 {
-                    handler = handler2;
-                    EventHandler value2 = (EventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<EventHandler>(ref onRestoreTheClient, value2, handler);
+                    expected = current;
+                    EventHandler updated = (EventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref onRestoreTheClient, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             // Lock-free unsubscribe with the same compare-and-swap retry. Removing a handler that
             // was never added leaves the list unchanged. Removing the last handler sets the field
             // back to null.
             remove
             {
-                EventHandler handler;
-                EventHandler handler2 = onRestoreTheClient;
+                EventHandler expected;
+                EventHandler current = onRestoreTheClient;
                 do
                 {
-                    handler = handler2;
-                    EventHandler value2 = (EventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<EventHandler>(ref onRestoreTheClient, value2, handler);
+                    expected = current;
+                    EventHandler updated = (EventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<EventHandler>(ref onRestoreTheClient, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -67,27 +67,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                DocumentLoadFailEventHandler handler;
-                DocumentLoadFailEventHandler handler2 = onDocumentLoadFailed;
+                DocumentLoadFailEventHandler expected;
+                DocumentLoadFailEventHandler current = onDocumentLoadFailed;
                 do
                 {
-                    handler = handler2;
-                    DocumentLoadFailEventHandler value2 = (DocumentLoadFailEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<DocumentLoadFailEventHandler>(ref onDocumentLoadFailed, value2, handler);
+                    expected = current;
+                    DocumentLoadFailEventHandler updated = (DocumentLoadFailEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<DocumentLoadFailEventHandler>(ref onDocumentLoadFailed, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                DocumentLoadFailEventHandler handler;
-                DocumentLoadFailEventHandler handler2 = onDocumentLoadFailed;
+                DocumentLoadFailEventHandler expected;
+                DocumentLoadFailEventHandler current = onDocumentLoadFailed;
                 do
                 {
-                    handler = handler2;
-                    DocumentLoadFailEventHandler value2 = (DocumentLoadFailEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<DocumentLoadFailEventHandler>(ref onDocumentLoadFailed, value2, handler);
+                    expected = current;
+                    DocumentLoadFailEventHandler updated = (DocumentLoadFailEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<DocumentLoadFailEventHandler>(ref onDocumentLoadFailed, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -113,27 +113,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                AbortBatchQueryEventHandler handler;
-                AbortBatchQueryEventHandler handler2 = onAbortBatchQuery;
+                AbortBatchQueryEventHandler expected;
+                AbortBatchQueryEventHandler current = onAbortBatchQuery;
                 do
                 {
-                    handler = handler2;
-                    AbortBatchQueryEventHandler value2 = (AbortBatchQueryEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<AbortBatchQueryEventHandler>(ref onAbortBatchQuery, value2, handler);
+                    expected = current;
+                    AbortBatchQueryEventHandler updated = (AbortBatchQueryEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<AbortBatchQueryEventHandler>(ref onAbortBatchQuery, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                AbortBatchQueryEventHandler handler;
-                AbortBatchQueryEventHandler handler2 = onAbortBatchQuery;
+                AbortBatchQueryEventHandler expected;
+                AbortBatchQueryEventHandler current = onAbortBatchQuery;
                 do
                 {
-                    handler = handler2;
-                    AbortBatchQueryEventHandler value2 = (AbortBatchQueryEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<AbortBatchQueryEventHandler>(ref onAbortBatchQuery, value2, handler);
+                    expected = current;
+                    AbortBatchQueryEventHandler updated = (AbortBatchQueryEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<AbortBatchQueryEventHandler>(ref onAbortBatchQuery, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -158,27 +158,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                ShowMessageEventHandler handler;
-                ShowMessageEventHandler handler2 = onShowMessage;
+                ShowMessageEventHandler expected;
+                ShowMessageEventHandler current = onShowMessage;
                 do
                 {
-                    handler = handler2;
-                    ShowMessageEventHandler value2 = (ShowMessageEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<ShowMessageEventHandler>(ref onShowMessage, value2, handler);
+                    expected = current;
+                    ShowMessageEventHandler updated = (ShowMessageEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<ShowMessageEventHandler>(ref onShowMessage, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                ShowMessageEventHandler handler;
-                ShowMessageEventHandler handler2 = onShowMessage;
+                ShowMessageEventHandler expected;
+                ShowMessageEventHandler current = onShowMessage;
                 do
                 {
-                    handler = handler2;
-                    ShowMessageEventHandler value2 = (ShowMessageEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<ShowMessageEventHandler>(ref onShowMessage, value2, handler);
+                    expected = current;
+                    ShowMessageEventHandler updated = (ShowMessageEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<ShowMessageEventHandler>(ref onShowMessage, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -237,27 +237,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                BatchSentEventHandler handler;
-                BatchSentEventHandler handler2 = onBatchSent;
+                BatchSentEventHandler expected;
+                BatchSentEventHandler current = onBatchSent;
                 do
                 {
-                    handler = handler2;
-                    BatchSentEventHandler value2 = (BatchSentEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<BatchSentEventHandler>(ref onBatchSent, value2, handler);
+                    expected = current;
+                    BatchSentEventHandler updated = (BatchSentEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<BatchSentEventHandler>(ref onBatchSent, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                BatchSentEventHandler handler;
-                BatchSentEventHandler handler2 = onBatchSent;
+                BatchSentEventHandler expected;
+                BatchSentEventHandler current = onBatchSent;
                 do
                 {
-                    handler = handler2;
-                    BatchSentEventHandler value2 = (BatchSentEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<BatchSentEventHandler>(ref onBatchSent, value2, handler);
+                    expected = current;
+                    BatchSentEventHandler updated = (BatchSentEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<BatchSentEventHandler>(ref onBatchSent, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -279,27 +279,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                BatchArchivedEventHandler handler;
-                BatchArchivedEventHandler handler2 = onBatchArchived;
+                BatchArchivedEventHandler expected;
+                BatchArchivedEventHandler current = onBatchArchived;
                 do
                 {
-                    handler = handler2;
-                    BatchArchivedEventHandler value2 = (BatchArchivedEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<BatchArchivedEventHandler>(ref onBatchArchived, value2, handler);
+                    expected = current;
+                    BatchArchivedEventHandler updated = (BatchArchivedEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<BatchArchivedEventHandler>(ref onBatchArchived, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                BatchArchivedEventHandler handler;
-                BatchArchivedEventHandler handler2 = onBatchArchived;
+                BatchArchivedEventHandler expected;
+                BatchArchivedEventHandler current = onBatchArchived;
                 do
                 {
-                    handler = handler2;
-                    BatchArchivedEventHandler value2 = (BatchArchivedEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<BatchArchivedEventHandler>(ref onBatchArchived, value2, handler);
+                    expected = current;
+                    BatchArchivedEventHandler updated = (BatchArchivedEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<BatchArchivedEventHandler>(ref onBatchArchived, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -321,27 +321,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                DocumentSentEventHandler handler;
-                DocumentSentEventHandler handler2 = onDocumentSent;
+                DocumentSentEventHandler expected;
+                DocumentSentEventHandler current = onDocumentSent;
                 do
                 {
-                    handler = handler2;
-                    DocumentSentEventHandler value2 = (DocumentSentEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<DocumentSentEventHandler>(ref onDocumentSent, value2, handler);
+                    expected = current;
+                    DocumentSentEventHandler updated = (DocumentSentEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<DocumentSentEventHandler>(ref onDocumentSent, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                DocumentSentEventHandler handler;
-                DocumentSentEventHandler handler2 = onDocumentSent;
+                DocumentSentEventHandler expected;
+                DocumentSentEventHandler current = onDocumentSent;
                 do
                 {
-                    handler = handler2;
-                    DocumentSentEventHandler value2 = (DocumentSentEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<DocumentSentEventHandler>(ref onDocumentSent, value2, handler);
+                    expected = current;
+                    DocumentSentEventHandler updated = (DocumentSentEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<DocumentSentEventHandler>(ref onDocumentSent, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -359,27 +359,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                DocumentArchivedEventHandler handler;
-                DocumentArchivedEventHandler handler2 = onDocumentArchived;
+                DocumentArchivedEventHandler expected;
+                DocumentArchivedEventHandler current = onDocumentArchived;
                 do
                 {
-                    handler = handler2;
-                    DocumentArchivedEventHandler value2 = (DocumentArchivedEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<DocumentArchivedEventHandler>(ref onDocumentArchived, value2, handler);
+                    expected = current;
+                    DocumentArchivedEventHandler updated = (DocumentArchivedEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<DocumentArchivedEventHandler>(ref onDocumentArchived, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                DocumentArchivedEventHandler handler;
-                DocumentArchivedEventHandler handler2 = onDocumentArchived;
+                DocumentArchivedEventHandler expected;
+                DocumentArchivedEventHandler current = onDocumentArchived;
                 do
                 {
-                    handler = handler2;
-                    DocumentArchivedEventHandler value2 = (DocumentArchivedEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<DocumentArchivedEventHandler>(ref onDocumentArchived, value2, handler);
+                    expected = current;
+                    DocumentArchivedEventHandler updated = (DocumentArchivedEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<DocumentArchivedEventHandler>(ref onDocumentArchived, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -397,27 +397,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                ArchiveNotAvailableEventHandler handler;
-                ArchiveNotAvailableEventHandler handler2 = onArchiveNotAvailable;
+                ArchiveNotAvailableEventHandler expected;
+                ArchiveNotAvailableEventHandler current = onArchiveNotAvailable;
                 do
                 {
-                    handler = handler2;
-                    ArchiveNotAvailableEventHandler value2 = (ArchiveNotAvailableEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<ArchiveNotAvailableEventHandler>(ref onArchiveNotAvailable, value2, handler);
+                    expected = current;
+                    ArchiveNotAvailableEventHandler updated = (ArchiveNotAvailableEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<ArchiveNotAvailableEventHandler>(ref onArchiveNotAvailable, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                ArchiveNotAvailableEventHandler handler;
-                ArchiveNotAvailableEventHandler handler2 = onArchiveNotAvailable;
+                ArchiveNotAvailableEventHandler expected;
+                ArchiveNotAvailableEventHandler current = onArchiveNotAvailable;
                 do
                 {
-                    handler = handler2;
-                    ArchiveNotAvailableEventHandler value2 = (ArchiveNotAvailableEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<ArchiveNotAvailableEventHandler>(ref onArchiveNotAvailable, value2, handler);
+                    expected = current;
+                    ArchiveNotAvailableEventHandler updated = (ArchiveNotAvailableEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<ArchiveNotAvailableEventHandler>(ref onArchiveNotAvailable, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -442,27 +442,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                FaxSendFailedEventHandler handler;
-                FaxSendFailedEventHandler handler2 = onFaxSendFailed;
+                FaxSendFailedEventHandler expected;
+                FaxSendFailedEventHandler current = onFaxSendFailed;
                 do
                 {
-                    handler = handler2;
-                    FaxSendFailedEventHandler value2 = (FaxSendFailedEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<FaxSendFailedEventHandler>(ref onFaxSendFailed, value2, handler);
+                    expected = current;
+                    FaxSendFailedEventHandler updated = (FaxSendFailedEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<FaxSendFailedEventHandler>(ref onFaxSendFailed, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                FaxSendFailedEventHandler handler;
-                FaxSendFailedEventHandler handler2 = onFaxSendFailed;
+                FaxSendFailedEventHandler expected;
+                FaxSendFailedEventHandler current = onFaxSendFailed;
                 do
                 {
-                    handler = handler2;
-                    FaxSendFailedEventHandler value2 = (FaxSendFailedEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<FaxSendFailedEventHandler>(ref onFaxSendFailed, value2, handler);
+                    expected = current;
+                    FaxSendFailedEventHandler updated = (FaxSendFailedEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<FaxSendFailedEventHandler>(ref onFaxSendFailed, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -480,27 +480,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                ApplyTemplateErrorEventHandler handler;
-                ApplyTemplateErrorEventHandler handler2 = onApplyTemplateError;
+                ApplyTemplateErrorEventHandler expected;
+                ApplyTemplateErrorEventHandler current = onApplyTemplateError;
                 do
                 {
-                    handler = handler2;
-                    ApplyTemplateErrorEventHandler value2 = (ApplyTemplateErrorEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<ApplyTemplateErrorEventHandler>(ref onApplyTemplateError, value2, handler);
+                    expected = current;
+                    ApplyTemplateErrorEventHandler updated = (ApplyTemplateErrorEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<ApplyTemplateErrorEventHandler>(ref onApplyTemplateError, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                ApplyTemplateErrorEventHandler handler;
-                ApplyTemplateErrorEventHandler handler2 = onApplyTemplateError;
+                ApplyTemplateErrorEventHandler expected;
+                ApplyTemplateErrorEventHandler current = onApplyTemplateError;
                 do
                 {
-                    handler = handler2;
-                    ApplyTemplateErrorEventHandler value2 = (ApplyTemplateErrorEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<ApplyTemplateErrorEventHandler>(ref onApplyTemplateError, value2, handler);
+                    expected = current;
+                    ApplyTemplateErrorEventHandler updated = (ApplyTemplateErrorEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<ApplyTemplateErrorEventHandler>(ref onApplyTemplateError, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -518,27 +518,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                BatchLoadFailEventHandler handler;
-                BatchLoadFailEventHandler handler2 = onBatchLoadFailed;
+                BatchLoadFailEventHandler expected;
+                BatchLoadFailEventHandler current = onBatchLoadFailed;
                 do
                 {
-                    handler = handler2;
-                    BatchLoadFailEventHandler value2 = (BatchLoadFailEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<BatchLoadFailEventHandler>(ref onBatchLoadFailed, value2, handler);
+                    expected = current;
+                    BatchLoadFailEventHandler updated = (BatchLoadFailEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<BatchLoadFailEventHandler>(ref onBatchLoadFailed, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                BatchLoadFailEventHandler handler;
-                BatchLoadFailEventHandler handler2 = onBatchLoadFailed;
+                BatchLoadFailEventHandler expected;
+                BatchLoadFailEventHandler current = onBatchLoadFailed;
                 do
                 {
-                    handler = handler2;
-                    BatchLoadFailEventHandler value2 = (BatchLoadFailEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<BatchLoadFailEventHandler>(ref onBatchLoadFailed, value2, handler);
+                    expected = current;
+                    BatchLoadFailEventHandler updated = (BatchLoadFailEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<BatchLoadFailEventHandler>(ref onBatchLoadFailed, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
@@ -561,27 +561,27 @@ namespace Dalmevel.Core
         {
             add
             {
-                NewMessageEventHandler handler;
-                NewMessageEventHandler handler2 = onNewMessage;
+                NewMessageEventHandler expected;
+                NewMessageEventHandler current = onNewMessage;
                 do
                 {
-                    handler = handler2;
-                    NewMessageEventHandler value2 = (NewMessageEventHandler)Delegate.Combine(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<NewMessageEventHandler>(ref onNewMessage, value2, handler);
+                    expected = current;
+                    NewMessageEventHandler updated = (NewMessageEventHandler)Delegate.Combine(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<NewMessageEventHandler>(ref onNewMessage, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
             remove
             {
-                NewMessageEventHandler handler;
-                NewMessageEventHandler handler2 = onNewMessage;
+                NewMessageEventHandler expected;
+                NewMessageEventHandler current = onNewMessage;
                 do
                 {
-                    handler = handler2;
-                    NewMessageEventHandler value2 = (NewMessageEventHandler)Delegate.Remove(handler, value);
-                    handler2 = System.Threading.Interlocked.CompareExchange<NewMessageEventHandler>(ref onNewMessage, value2, handler);
+                    expected = current;
+                    NewMessageEventHandler updated = (NewMessageEventHandler)Delegate.Remove(expected, value);
+                    current = System.Threading.Interlocked.CompareExchange<NewMessageEventHandler>(ref onNewMessage, updated, expected);
                 }
-                while (handler2 != handler);
+                while (current != expected);
             }
         }
 
