@@ -589,7 +589,7 @@ namespace Dalmevel.Utilities
                 }
 
                 AllWords = allWordsBuilder.ToString();
-                Logger.Log(Dalmevel.DataModel.Enums.LogLevels.Debug, "All Words now is: " + AllWords.ToString());
+                Logger.Log(Dalmevel.DataModel.Enums.LogLevels.Debug, "All Words now is: " + AllWords);
 
                 // Cleared so the folded values are not also appended as parameters further down.
                 // This also empties the caller's dictionary.

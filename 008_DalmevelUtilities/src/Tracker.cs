@@ -533,7 +533,7 @@ namespace Dalmevel.Utilities
                     FormatTrackerError(res)));
 
                 res = PDFXC_Funcs.iPXC_PlaceImage(
-                    newPage, vStampID, (double)0, metaHeight - (double)1, metaWidth, metaHeight);
+                    newPage, vStampID, 0, metaHeight - 1, metaWidth, metaHeight);
 
                 if (res != 0)
                     throw new ZDTrackerException(
@@ -578,7 +578,7 @@ namespace Dalmevel.Utilities
                 res = PDFXC_Funcs.iPXC_SetImageTransColor(newPDF, vStampID, 0xffffff);
             }
             res = PDFXC_Funcs.iPXC_PlaceImage(
-                newPage, vStampID, (double)0, imageHeightPts - 1, imageWidthPts, imageHeightPts);
+                newPage, vStampID, 0, imageHeightPts - 1, imageWidthPts, imageHeightPts);
 
             if (res != 0)
                 throw new ZDTrackerException(
@@ -997,9 +997,9 @@ namespace Dalmevel.Utilities
             XCPro35_Defs.PXC_RectF pageSize = new XCPro35_Defs.PXC_RectF();
             // The size is taken from the media box of the first page, whatever page is being
             // stamped. Width comes from right and height from top.
-            XCPro35_Defs.iPXCp_PageGetBox(PDFDoc, System.Convert.ToInt32(0), XCPro35_Defs.PXC_PageBox.PXC_Page_Media, out pageSize);
-            watermark.m_Width = (double)pageSize.right;
-            watermark.m_Height = (double)pageSize.top;
+            XCPro35_Defs.iPXCp_PageGetBox(PDFDoc, 0, XCPro35_Defs.PXC_PageBox.PXC_Page_Media, out pageSize);
+            watermark.m_Width = pageSize.right;
+            watermark.m_Height = pageSize.top;
 
             // Set watermark position in add order
             watermark.m_FileName = new short[260];
