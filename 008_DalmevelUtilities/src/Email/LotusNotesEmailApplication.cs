@@ -53,22 +53,22 @@ namespace Dalmevel.Utilities.Email
       string lotusServerMailFile = theSettings.LotusServerMailFile;
       // Decrypted up front even for the UI path, which ignores it, so a decryption failure stops
       // both paths.
-      string str1 = Crypt.Instance.Decrypt(theSettings.LotusServerPassword);
-      string str2 = emailMessage.BodyText;
-      string[] array1 = emailMessage.EmailTo.ToArray();
-      string[] array2 = emailMessage.EmailCc.ToArray();
-      string[] array3 = emailMessage.EmailBcc.ToArray();
+      string password = Crypt.Instance.Decrypt(theSettings.LotusServerPassword);
+      string messageBodyText = emailMessage.BodyText;
+      string[] emailTo = emailMessage.EmailTo.ToArray();
+      string[] emailCc = emailMessage.EmailCc.ToArray();
+      string[] emailBcc = emailMessage.EmailBcc.ToArray();
       string subject = emailMessage.Subject;
-      string bodyText = str2;
+      string bodyText = messageBodyText;
       string[] attachments = emailMessage.Attachments.ToArray();
       if (showEmail)
       {
-        string addressesFromArray1 = LotusNotesEmailApplication.GetAddressesFromArray(emailMessage.EmailTo.ToArray());
-        string addressesFromArray2 = LotusNotesEmailApplication.GetAddressesFromArray(emailMessage.EmailCc.ToArray());
-        string addressesFromArray3 = LotusNotesEmailApplication.GetAddressesFromArray(emailMessage.EmailBcc.ToArray());
-        return LotusNotesEmailApplication.SendWithUiViaLotusNotes(lotusServerName, lotusServerMailFile, str1, array1, array2, array3, subject, bodyText, attachments, emailMessage.EmailFrom);
+        string toList = LotusNotesEmailApplication.GetAddressesFromArray(emailMessage.EmailTo.ToArray());
+        string ccList = LotusNotesEmailApplication.GetAddressesFromArray(emailMessage.EmailCc.ToArray());
+        string bccList = LotusNotesEmailApplication.GetAddressesFromArray(emailMessage.EmailBcc.ToArray());
+        return LotusNotesEmailApplication.SendWithUiViaLotusNotes(lotusServerName, lotusServerMailFile, password, emailTo, emailCc, emailBcc, subject, bodyText, attachments, emailMessage.EmailFrom);
       }
-      return LotusNotesEmailApplication.SendSilentViaLotusNotes(lotusServerName, lotusServerMailFile, str1, array1, array2, array3, subject, bodyText, attachments, emailMessage.EmailFrom);
+      return LotusNotesEmailApplication.SendSilentViaLotusNotes(lotusServerName, lotusServerMailFile, password, emailTo, emailCc, emailBcc, subject, bodyText, attachments, emailMessage.EmailFrom);
     }
 
     /// <summary>
@@ -78,24 +78,24 @@ namespace Dalmevel.Utilities.Email
     private static SendEmailResult SendWithUiViaLotusNotes(string serverName, string mailFileName, string password, string[] emailTo, string[] emailCc, string[] emailBcc, string subject, string bodyText, string[] files, string emailFrom)
     {
       SendEmailResult result = new SendEmailResult();
-      Type typeFromProgId;
-      object instance;
+      Type notesSessionType;
+      object notesSession;
       object database;
       object document;
-      object instance1;
-      object mimeEntity;
+      object uiWorkspace;
+      object bodyMimeEntity;
       object stream = null;
-      Type type;
-      object obj1;
+      Type documentType;
+      object htmlMimeEntity;
       try
       {
-        string addressesFromArray1 = LotusNotesEmailApplication.GetAddressesFromArray(emailTo);
-        string addressesFromArray2 = LotusNotesEmailApplication.GetAddressesFromArray(emailCc);
-        string addressesFromArray3 = LotusNotesEmailApplication.GetAddressesFromArray(emailBcc);
+        string toList = LotusNotesEmailApplication.GetAddressesFromArray(emailTo);
+        string ccList = LotusNotesEmailApplication.GetAddressesFromArray(emailCc);
+        string bccList = LotusNotesEmailApplication.GetAddressesFromArray(emailBcc);
         try
         {
-          typeFromProgId = Type.GetTypeFromProgID("Notes.NotesSession");
-          instance = Activator.CreateInstance(typeFromProgId);
+          notesSessionType = Type.GetTypeFromProgID("Notes.NotesSession");
+          notesSession = Activator.CreateInstance(notesSessionType);
         }
         catch (Exception ex)
         {
@@ -103,9 +103,9 @@ namespace Dalmevel.Utilities.Email
           result.Result = false;
           // Builds the recipient list with ";" as separator plus a trailing ";", e.g.
           // {"a@x","b@y"} gives "a@x; b@y;". An empty list gives "".
-          result.UnsuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.UnsuccessEmailFrom = emailFrom;
           // COM, argument and reflection failures from creating the session become a failed
           // result; any other exception type is wrapped in ApplicationException and escapes to the
@@ -116,15 +116,15 @@ namespace Dalmevel.Utilities.Email
         }
         try
         {
-          database = typeFromProgId.InvokeMember("GETDATABASE", BindingFlags.InvokeMethod, (Binder) null, instance, new object[3]{ (serverName), (mailFileName), false });
+          database = notesSessionType.InvokeMember("GETDATABASE", BindingFlags.InvokeMethod, (Binder) null, notesSession, new object[3]{ (serverName), (mailFileName), false });
         }
         catch (Exception ex)
         {
           Logger.Log(LogLevels.Error, ex, "Could not establish a connection with the Lotus Domino server.");
           result.Result = false;
-          result.UnsuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.UnsuccessEmailFrom = emailFrom;
           // The same split: the listed reflection and COM errors return a failed result, anything
           // else is rethrown wrapped.
@@ -134,23 +134,23 @@ namespace Dalmevel.Utilities.Email
         }
         try
         {
-          document = typeFromProgId.InvokeMember("CREATEDOCUMENT", BindingFlags.InvokeMethod, (Binder) null, database, (object[]) null);
-          LotusNotesEmailApplication.ReplaceItemValue(typeFromProgId, document, "Form", (object) "Memo");
-          LotusNotesEmailApplication.ReplaceItemValue(typeFromProgId, document, "SendTo", (object) emailTo);
-          LotusNotesEmailApplication.ReplaceItemValue(typeFromProgId, document, "CopyTo", (object) emailCc);
-          LotusNotesEmailApplication.ReplaceItemValue(typeFromProgId, document, "BlindCopyTo", (object) emailBcc);
-          LotusNotesEmailApplication.ReplaceItemValue(typeFromProgId, document, "Subject", (object) subject);
+          document = notesSessionType.InvokeMember("CREATEDOCUMENT", BindingFlags.InvokeMethod, (Binder) null, database, (object[]) null);
+          LotusNotesEmailApplication.ReplaceItemValue(notesSessionType, document, "Form", (object) "Memo");
+          LotusNotesEmailApplication.ReplaceItemValue(notesSessionType, document, "SendTo", (object) emailTo);
+          LotusNotesEmailApplication.ReplaceItemValue(notesSessionType, document, "CopyTo", (object) emailCc);
+          LotusNotesEmailApplication.ReplaceItemValue(notesSessionType, document, "BlindCopyTo", (object) emailBcc);
+          LotusNotesEmailApplication.ReplaceItemValue(notesSessionType, document, "Subject", (object) subject);
           Logger.Log(LogLevels.Trace, "Creating HTML body");
-          mimeEntity = document.GetType().InvokeMember("CreateMIMEEntity", BindingFlags.InvokeMethod, (Binder) null, document, new object[1]{ ("Body") });
+          bodyMimeEntity = document.GetType().InvokeMember("CreateMIMEEntity", BindingFlags.InvokeMethod, (Binder) null, document, new object[1]{ ("Body") });
           Logger.Log(LogLevels.Trace, "Creating HTML body, child");
-          obj1 = mimeEntity.GetType().InvokeMember("CreateChildEntity", BindingFlags.InvokeMethod, (Binder) null, mimeEntity, (object[]) null);
+          htmlMimeEntity = bodyMimeEntity.GetType().InvokeMember("CreateChildEntity", BindingFlags.InvokeMethod, (Binder) null, bodyMimeEntity, (object[]) null);
           try
           {
             Logger.Log(LogLevels.Trace, "Creating HTML body, stream");
-            stream = typeFromProgId.InvokeMember("CreateStream", BindingFlags.InvokeMethod, (Binder) null, instance, (object[]) null);
+            stream = notesSessionType.InvokeMember("CreateStream", BindingFlags.InvokeMethod, (Binder) null, notesSession, (object[]) null);
             stream.GetType().InvokeMember("WriteText", BindingFlags.InvokeMethod, (Binder) null, stream, new object[1]{ bodyText });
             Logger.Log(LogLevels.Trace, "Creating HTML body, coping stream");
-            mimeEntity.GetType().InvokeMember("SetContentFromText", BindingFlags.InvokeMethod, (Binder) null, obj1, new object[3]{ (stream), "text/html;charset=iso-8859-1", MIME_ENCODING.ENC_NONE });
+            bodyMimeEntity.GetType().InvokeMember("SetContentFromText", BindingFlags.InvokeMethod, (Binder) null, htmlMimeEntity, new object[3]{ (stream), "text/html;charset=iso-8859-1", MIME_ENCODING.ENC_NONE });
             Logger.Log(LogLevels.Trace, "Creating HTML body, text/html;charset=iso-8859-1");
           }
           catch (Exception ex)
@@ -173,57 +173,57 @@ namespace Dalmevel.Utilities.Email
           if (emailFrom != "")
           {
             if (emailFrom.Contains(";"))
-              LotusNotesEmailApplication.ReplaceItemValue(typeFromProgId, document, "From", (object) emailFrom.Substring(0, emailFrom.IndexOf(';')));
+              LotusNotesEmailApplication.ReplaceItemValue(notesSessionType, document, "From", (object) emailFrom.Substring(0, emailFrom.IndexOf(';')));
             else
-              LotusNotesEmailApplication.ReplaceItemValue(typeFromProgId, document, "From", (object) emailFrom);
+              LotusNotesEmailApplication.ReplaceItemValue(notesSessionType, document, "From", (object) emailFrom);
           }
-          foreach (string str in files)
+          foreach (string attachmentPath in files)
           {
-            string fileName = Path.GetFileName(str);
-            Logger.Log(LogLevels.Trace, string.Format("Attachments: {1}({0})", (object) str, (object) fileName), new object[0]);
+            string fileName = Path.GetFileName(attachmentPath);
+            Logger.Log(LogLevels.Trace, string.Format("Attachments: {1}({0})", (object) attachmentPath, (object) fileName), new object[0]);
             // Each attachment is a new child of the Body entity, next to the HTML child, and gets
             // its own Content-Type, Content-Disposition and Content-ID headers.
-            object obj2 = mimeEntity.GetType().InvokeMember("CreateChildEntity", BindingFlags.InvokeMethod, (Binder) null, mimeEntity, (object[]) null);
+            object attachmentMimeEntity = bodyMimeEntity.GetType().InvokeMember("CreateChildEntity", BindingFlags.InvokeMethod, (Binder) null, bodyMimeEntity, (object[]) null);
             Logger.Log(LogLevels.Trace, string.Format("Attachments: CreateChildEntity"), new object[0]);
-            object obj3 = mimeEntity.GetType().InvokeMember("CreateHeader", BindingFlags.InvokeMethod, (Binder) null, obj2, new object[1]{ ("Content-Type") });
+            object mimeHeader = bodyMimeEntity.GetType().InvokeMember("CreateHeader", BindingFlags.InvokeMethod, (Binder) null, attachmentMimeEntity, new object[1]{ ("Content-Type") });
             Logger.Log(LogLevels.Trace, string.Format("Attachments: Content-Type"), new object[0]);
-            obj3.GetType().InvokeMember("SetHeaderVal", BindingFlags.InvokeMethod, (Binder) null, obj3, new object[1]{ ("multipart/mixed") });
+            mimeHeader.GetType().InvokeMember("SetHeaderVal", BindingFlags.InvokeMethod, (Binder) null, mimeHeader, new object[1]{ ("multipart/mixed") });
             Logger.Log(LogLevels.Trace, string.Format("Attachments: multipart/mixed"), new object[0]);
-            obj3 = mimeEntity.GetType().InvokeMember("CreateHeader", BindingFlags.InvokeMethod, (Binder) null, obj2, new object[1]
+            mimeHeader = bodyMimeEntity.GetType().InvokeMember("CreateHeader", BindingFlags.InvokeMethod, (Binder) null, attachmentMimeEntity, new object[1]
             {
               ((object) "Content-Disposition")
             });
             Logger.Log(LogLevels.Trace, string.Format("Attachments: Content-Disposition"), new object[0]);
             // The filename goes in unquoted, so a name containing spaces or ";" reaches the header
             // as it is.
-            obj3.GetType().InvokeMember("SetHeaderVal", BindingFlags.InvokeMethod, (Binder) null, obj3, new object[1]
+            mimeHeader.GetType().InvokeMember("SetHeaderVal", BindingFlags.InvokeMethod, (Binder) null, mimeHeader, new object[1]
             {
               ((object) ("attachment; filename=" + fileName))
             });
             Logger.Log(LogLevels.Trace, string.Format("attachment; filename={0}", (object) fileName), new object[0]);
-            object obj4 = mimeEntity.GetType().InvokeMember("CreateHeader", BindingFlags.InvokeMethod, (Binder) null, obj2, new object[1]
+            object contentIdHeader = bodyMimeEntity.GetType().InvokeMember("CreateHeader", BindingFlags.InvokeMethod, (Binder) null, attachmentMimeEntity, new object[1]
             {
               ((object) "Content-ID")
             });
             Logger.Log(LogLevels.Trace, string.Format("Attachments: Content-ID"), new object[0]);
-            obj4.GetType().InvokeMember("SetHeaderVal", BindingFlags.InvokeMethod, (Binder) null, obj4, new object[1]
+            contentIdHeader.GetType().InvokeMember("SetHeaderVal", BindingFlags.InvokeMethod, (Binder) null, contentIdHeader, new object[1]
             {
               ((object) fileName)
             });
             Logger.Log(LogLevels.Trace, string.Format("Attachments: SetHeaderVal"), new object[0]);
             // FileMode.Open throws if the file is missing. That exception reaches the outer
             // handler, which fails the whole message.
-            using (System.IO.FileStream fileStream = System.IO.File.Open(str, System.IO.FileMode.Open))
+            using (System.IO.FileStream fileStream = System.IO.File.Open(attachmentPath, System.IO.FileMode.Open))
             {
               using (System.IO.BinaryReader binaryReader = new System.IO.BinaryReader((System.IO.Stream) fileStream))
               {
                 try
                 {
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: Open,BinaryReader"), new object[0]);
-                  stream = typeFromProgId.InvokeMember("CreateStream", BindingFlags.InvokeMethod, (Binder) null, instance, (object[]) null);
+                  stream = notesSessionType.InvokeMember("CreateStream", BindingFlags.InvokeMethod, (Binder) null, notesSession, (object[]) null);
                   // Reads the whole file into memory in one go; the cast to int limits this to
                   // files under 2 GB, and a longer length overflows before ReadBytes runs.
-                  var somebytes = new System.IO.BinaryReader((System.IO.Stream)fileStream).ReadBytes((int)fileStream.Length);
+                  var fileBytes = new System.IO.BinaryReader((System.IO.Stream)fileStream).ReadBytes((int)fileStream.Length);
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: new NotesStream"), new object[0]);
 
                   // The file is handed to the Notes stream in pieces of at most this many bytes
@@ -233,28 +233,28 @@ namespace Dalmevel.Utilities.Email
                   // The last pass copies the remainder; e.g. 70000 bytes gives 70000/32768+1 = 3
                   // writes of 32768, 32768 and 4432 bytes. When the length is an exact multiple,
                   // the final pass writes an empty array.
-                  var writes = somebytes.Length / writeLength + 1;
+                  var chunkCount = fileBytes.Length / writeLength + 1;
 
-                  for (int i = 0; i < writes; i++)
+                  for (int i = 0; i < chunkCount; i++)
                   {
-                    if (i == writes - 1)
+                    if (i == chunkCount - 1)
                     {
-                      int lenLeft = somebytes.Length % writeLength;
-                      var someBytes = new byte[lenLeft];
-                      Array.Copy(somebytes, i * writeLength, someBytes, 0, lenLeft);
-                      stream.GetType().InvokeMember("Write", BindingFlags.InvokeMethod, (Binder)null, stream, new object[1] { (someBytes) });
+                      int lenLeft = fileBytes.Length % writeLength;
+                      var chunk = new byte[lenLeft];
+                      Array.Copy(fileBytes, i * writeLength, chunk, 0, lenLeft);
+                      stream.GetType().InvokeMember("Write", BindingFlags.InvokeMethod, (Binder)null, stream, new object[1] { (chunk) });
                     }
                     else
                     {
-                      var someBytes = new byte[writeLength];
-                      Array.Copy(somebytes, i * writeLength, someBytes, 0, writeLength);
-                      stream.GetType().InvokeMember("Write", BindingFlags.InvokeMethod, (Binder)null, stream, new object[1] { (someBytes) });
+                      var chunk = new byte[writeLength];
+                      Array.Copy(fileBytes, i * writeLength, chunk, 0, writeLength);
+                      stream.GetType().InvokeMember("Write", BindingFlags.InvokeMethod, (Binder)null, stream, new object[1] { (chunk) });
                     }
                   }
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: Write"), new object[0]);
-                  var mimeType = ServiceConstants.GetMimeType(System.IO.Path.GetExtension(str));
+                  var mimeType = ServiceConstants.GetMimeType(System.IO.Path.GetExtension(attachmentPath));
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: mimetype {0}", mimeType));
-                  mimeEntity.GetType().InvokeMember("SetContentFromBytes", BindingFlags.InvokeMethod, (Binder) null, obj2, new object[3]
+                  bodyMimeEntity.GetType().InvokeMember("SetContentFromBytes", BindingFlags.InvokeMethod, (Binder) null, attachmentMimeEntity, new object[3]
                   {
                     ((object) stream),
                     ((object) mimeType),
@@ -287,11 +287,11 @@ namespace Dalmevel.Utilities.Email
             (true),
             ((object) "Body")
           });
-          LotusNotesEmailApplication.ReplaceItemValue(typeFromProgId, document, "SaveMessageOnSend", (object) true);
-          type = document.GetType();
+          LotusNotesEmailApplication.ReplaceItemValue(notesSessionType, document, "SaveMessageOnSend", (object) true);
+          documentType = document.GetType();
           string name = "ReplaceItemValue";
           BindingFlags invokeAttr = BindingFlags.InvokeMethod;
-          object obj5 = document;
+          object targetDocument = document;
           object[] args = new object[2];
           args[0] = (object) "postDate";
           int index = 1;
@@ -300,25 +300,25 @@ namespace Dalmevel.Utilities.Email
           // date value.
           string shortDateString = now.ToShortDateString();
           args[index] = (object) shortDateString;
-          type.InvokeMember(name, invokeAttr, (Binder) null, obj5, args);
+          documentType.InvokeMember(name, invokeAttr, (Binder) null, targetDocument, args);
           // Save comes before the UI workspace opens the document, because the editor opens the
           // saved draft from the mail database.
-          typeFromProgId.InvokeMember("Save", BindingFlags.InvokeMethod, (Binder) null, document, new object[3]
+          notesSessionType.InvokeMember("Save", BindingFlags.InvokeMethod, (Binder) null, document, new object[3]
           {
             (true),
             (false),
             (false)
           });
-          Type typeFromProgId1 = Type.GetTypeFromProgID("Notes.NotesUIWorkspace");
-          instance1 = Activator.CreateInstance(typeFromProgId1);
-          typeFromProgId1.InvokeMember("OpenDatabase", BindingFlags.InvokeMethod, (Binder) null, instance1, new object[2]
+          Type uiWorkspaceType = Type.GetTypeFromProgID("Notes.NotesUIWorkspace");
+          uiWorkspace = Activator.CreateInstance(uiWorkspaceType);
+          uiWorkspaceType.InvokeMember("OpenDatabase", BindingFlags.InvokeMethod, (Binder) null, uiWorkspace, new object[2]
           {
             (serverName),
             (mailFileName)
           });
           // Opens the saved draft in the Notes client for the user to finish and send. Success is
           // reported once the editor opens, not when the message is sent.
-          typeFromProgId1.InvokeMember("Editdocument", BindingFlags.InvokeMethod, (Binder) null, instance1, new object[6]
+          uiWorkspaceType.InvokeMember("Editdocument", BindingFlags.InvokeMethod, (Binder) null, uiWorkspace, new object[6]
           {
             ((object) false),
             ((object) document),
@@ -330,9 +330,9 @@ namespace Dalmevel.Utilities.Email
           // On this path recipients are reported as successful when the draft opens, even though
           // nothing has been sent yet.
           result.Result = true;
-          result.SuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.SuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.SuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.SuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.SuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.SuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.SuccessEmailFrom = emailFrom;
           return result;
         }
@@ -340,9 +340,9 @@ namespace Dalmevel.Utilities.Email
         {
           Logger.Log(LogLevels.Error, ex, " A problem was encountered attaching the PDF to the email.");
           result.Result = false;
-          result.UnsuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.UnsuccessEmailFrom = emailFrom;
           // This handler covers everything from building the document to opening the editor, so a
           // failure at any step marks every recipient unsuccessful, whatever the message says
@@ -356,10 +356,10 @@ namespace Dalmevel.Utilities.Email
       {
         // References are dropped and a collection is forced so that the COM wrappers for the Notes
         // objects are released before returning.
-        instance = null;
+        notesSession = null;
         database = null;
         document = null;
-        instance1 = null;
+        uiWorkspace = null;
         GC.Collect();
       }
     }
@@ -374,12 +374,12 @@ namespace Dalmevel.Utilities.Email
       NotesSession notesSession;
       NotesDatabase notesDatabase;
       NotesDocument notesDocument;
-      NotesMIMEEntity notesMimeEntity1 = (NotesMIMEEntity) null;
+      NotesMIMEEntity bodyMimeEntity = (NotesMIMEEntity) null;
       NotesStream notesStream = (NotesStream) null;
       SendEmailResult result = new SendEmailResult();
-      string addressesFromArray1 = LotusNotesEmailApplication.GetAddressesFromArray(emailTo);
-      string addressesFromArray2 = LotusNotesEmailApplication.GetAddressesFromArray(emailCc);
-      string addressesFromArray3 = LotusNotesEmailApplication.GetAddressesFromArray(emailBcc);
+      string toList = LotusNotesEmailApplication.GetAddressesFromArray(emailTo);
+      string ccList = LotusNotesEmailApplication.GetAddressesFromArray(emailCc);
+      string bccList = LotusNotesEmailApplication.GetAddressesFromArray(emailBcc);
       try
       {
         try
@@ -390,9 +390,9 @@ namespace Dalmevel.Utilities.Email
         {
           Logger.Log(LogLevels.Error, ex, "Lotus Notes is not installed.");
           result.Result = false;
-          result.UnsuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.UnsuccessEmailFrom = emailFrom;
           if (!(ex is ExternalException) && !(ex is ArgumentException) && (!(ex is MissingMethodException) && !(ex is MemberAccessException)) && (!(ex is NotSupportedException) && !(ex is TargetException) && (!(ex is TypeLoadException) && !(ex is MethodAccessException))))
             throw new ApplicationException("Lotus Notes is not installed.", ex);
@@ -408,9 +408,9 @@ namespace Dalmevel.Utilities.Email
         {
           Logger.Log(LogLevels.Error, ex, "Incorrect Lotus Notes password.");
           result.Result = false;
-          result.UnsuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.UnsuccessEmailFrom = emailFrom;
           // Only COM errors turn into a failed result; any other exception type is wrapped and
           // rethrown to the caller.
@@ -430,9 +430,9 @@ namespace Dalmevel.Utilities.Email
         {
           Logger.Log(LogLevels.Error, ex, "Could not establish a connection with the Lotus Domino server.");
           result.Result = false;
-          result.UnsuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.UnsuccessEmailFrom = emailFrom;
           if (!(ex is ExternalException))
             throw new ApplicationException("Could not establish a connection with the Lotus Domino server.", ex);
@@ -448,16 +448,16 @@ namespace Dalmevel.Utilities.Email
           notesDocument.ReplaceItemValue("BlindCopyTo", (object) emailBcc);
           notesDocument.ReplaceItemValue("Subject", (object) subject);
           Logger.Log(LogLevels.Trace, "Creating HTML body");
-          notesMimeEntity1 = notesDocument.CreateMIMEEntity("Body");
+          bodyMimeEntity = notesDocument.CreateMIMEEntity("Body");
           Logger.Log(LogLevels.Trace, "Creating HTML body, child");
-          NotesMIMEEntity notesMimeEntity2 = notesMimeEntity1.CreateChildEntity((NotesMIMEEntity) null);
+          NotesMIMEEntity htmlMimeEntity = bodyMimeEntity.CreateChildEntity((NotesMIMEEntity) null);
           try
           {
             Logger.Log(LogLevels.Trace, "Creating HTML body, stream");
             notesStream = notesSession.CreateStream();
             notesStream.WriteText(bodyText, EOL_TYPE.EOL_NONE);
             Logger.Log(LogLevels.Trace, "Creating HTML body, coping stream");
-            notesMimeEntity2.SetContentFromText(notesStream, "text/html;charset=iso-8859-1", MIME_ENCODING.ENC_NONE);
+            htmlMimeEntity.SetContentFromText(notesStream, "text/html;charset=iso-8859-1", MIME_ENCODING.ENC_NONE);
             Logger.Log(LogLevels.Trace, "Creating HTML body, text/html;charset=iso-8859-1");
           }
           catch (Exception ex)
@@ -483,27 +483,27 @@ namespace Dalmevel.Utilities.Email
             else
               notesDocument.ReplaceItemValue("From", (object) emailFrom);
           }
-          foreach (string str in files)
+          foreach (string attachmentPath in files)
           {
-            string fileName = Path.GetFileName(str);
-            Logger.Log(LogLevels.Trace, string.Format("Attachments: {1}({0})", (object) str, (object) fileName));
-            NotesMIMEEntity notesMimeEntity3 = notesMimeEntity1.CreateChildEntity((NotesMIMEEntity) null);
+            string fileName = Path.GetFileName(attachmentPath);
+            Logger.Log(LogLevels.Trace, string.Format("Attachments: {1}({0})", (object) attachmentPath, (object) fileName));
+            NotesMIMEEntity attachmentMimeEntity = bodyMimeEntity.CreateChildEntity((NotesMIMEEntity) null);
             Logger.Log(LogLevels.Trace, string.Format("Attachments: CreateChildEntity"));
-            NotesMIMEHeader notesMimeHeader = notesMimeEntity3.CreateHeader("Content-Type");
+            NotesMIMEHeader notesMimeHeader = attachmentMimeEntity.CreateHeader("Content-Type");
             Logger.Log(LogLevels.Trace, string.Format("Attachments: Content-Type"));
             // The attachment entity's own Content-Type header is set to multipart/mixed here.
             // SetContentFromBytes then receives the real MIME type for the file extension.
             notesMimeHeader.SetHeaderVal("multipart/mixed");
             Logger.Log(LogLevels.Trace, string.Format("Attachments: multipart/mixed"));
-            notesMimeHeader = notesMimeEntity3.CreateHeader("Content-Disposition");
+            notesMimeHeader = attachmentMimeEntity.CreateHeader("Content-Disposition");
             Logger.Log(LogLevels.Trace, string.Format("Attachments: Content-Disposition"));
             notesMimeHeader.SetHeaderVal("attachment; filename=" + fileName);
             Logger.Log(LogLevels.Trace, string.Format("attachment; filename={0}", (object) fileName));
-            notesMimeHeader = notesMimeEntity3.CreateHeader("Content-ID");
+            notesMimeHeader = attachmentMimeEntity.CreateHeader("Content-ID");
             Logger.Log(LogLevels.Trace, string.Format("Attachments: Content-ID"));
             notesMimeHeader.SetHeaderVal(fileName);
             Logger.Log(LogLevels.Trace, string.Format("Attachments: SetHeaderVal"));
-            using (FileStream fileStream = File.Open(str, FileMode.Open))
+            using (FileStream fileStream = File.Open(attachmentPath, FileMode.Open))
             {
               using (BinaryReader binaryReader = new BinaryReader((Stream) fileStream))
               {
@@ -511,15 +511,15 @@ namespace Dalmevel.Utilities.Email
                 {
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: Open,BinaryReader"));
                   notesStream = notesSession.CreateStream();
-                  var somebytes = new BinaryReader((Stream)fileStream).ReadBytes((int)fileStream.Length);
+                  var fileBytes = new BinaryReader((Stream)fileStream).ReadBytes((int)fileStream.Length);
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: new NotesStream"));
-                  notesStream.Write((object) somebytes);
+                  notesStream.Write((object) fileBytes);
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: Write"));
-                  var mimeType = ServiceConstants.GetMimeType(Path.GetExtension(str));
+                  var mimeType = ServiceConstants.GetMimeType(Path.GetExtension(attachmentPath));
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: mimetype {0}", mimeType));
                   // Binary identity encoding leaves the attachment bytes unencoded in the MIME
                   // part.
-                  notesMimeEntity3.SetContentFromBytes(notesStream, mimeType, MIME_ENCODING.ENC_IDENTITY_BINARY);
+                  attachmentMimeEntity.SetContentFromBytes(notesStream, mimeType, MIME_ENCODING.ENC_IDENTITY_BINARY);
                   Logger.Log(LogLevels.Trace, string.Format("Attachments: SetContentFromBytes"));
                 }
                 catch (Exception ex)
@@ -546,12 +546,12 @@ namespace Dalmevel.Utilities.Email
           try
           {
             Logger.Log(LogLevels.Trace, "Attempt sending without recipients parameter");
-            NotesDocument notesDocument1 = notesDocument;
+            NotesDocument documentToSend = notesDocument;
             bool receipt = false;
             // An empty recipients argument makes Send use the SendTo, CopyTo and BlindCopyTo items
             // set above.
             object recipients = (object) "";
-            notesDocument1.Send(receipt, ref recipients);
+            documentToSend.Send(receipt, ref recipients);
           }
           catch (COMException ex)
           {
@@ -560,19 +560,19 @@ namespace Dalmevel.Utilities.Email
             // Ignoring is the default: only a registry value starting with "No", in any case,
             // turns it off. A missing value is written as "Yes" by the read call, and a null read
             // also counts as ignore.
-            bool flag = ignoreValue == null || !ignoreValue.ToLower().StartsWith(LotusNotesEmailApplication.NoValue.ToLower());
+            bool ignoreUnidError = ignoreValue == null || !ignoreValue.ToLower().StartsWith(LotusNotesEmailApplication.NoValue.ToLower());
             // The UNID collision is matched by message text, so a localized or reworded Notes
             // message falls through to the rethrow and the send is reported as failed.
-            if (flag && ex.Message.Contains("Database already contains a document with this ID (UNID)"))
+            if (ignoreUnidError && ex.Message.Contains("Database already contains a document with this ID (UNID)"))
               Logger.Log(LogLevels.Trace, (Exception) ex, "UNID exception detected. Ignoring");
             else
               throw ex;
           }
           Logger.Log(LogLevels.Trace, "Sent without recipients parameter successfully");
           result.Result = true;
-          result.SuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.SuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.SuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.SuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.SuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.SuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.SuccessEmailFrom = emailFrom;
           return result;
         }
@@ -580,9 +580,9 @@ namespace Dalmevel.Utilities.Email
         {
           Logger.Log(LogLevels.Error, ex, " A problem was encountered attaching the PDF to the email.");
           result.Result = false;
-          result.UnsuccessEmailsTo = addressesFromArray1.Replace(',', ';') + (addressesFromArray1.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsCc = addressesFromArray2.Replace(',', ';') + (addressesFromArray2.Trim().Length > 0 ? ";" : "");
-          result.UnsuccessEmailsBcc = addressesFromArray3.Replace(',', ';') + (addressesFromArray3.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsTo = toList.Replace(',', ';') + (toList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsCc = ccList.Replace(',', ';') + (ccList.Trim().Length > 0 ? ";" : "");
+          result.UnsuccessEmailsBcc = bccList.Replace(',', ';') + (bccList.Trim().Length > 0 ? ";" : "");
           result.UnsuccessEmailFrom = emailFrom;
           // Here only argument and COM errors come back as a failed result; others are wrapped and
           // rethrown.
