@@ -17,7 +17,7 @@ using Xunit;
 namespace Dalmevel.Tests
 {
     /// <summary>
-    /// 001, 002, 004, 005 and the splitter as the converter service used them.
+    /// Batch scanning, document conversion, PDF analysis and manipulation, and the splitter as the converter service used them.
     /// </summary>
     public class ConverterTests : IDisposable
     {

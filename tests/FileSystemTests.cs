@@ -18,7 +18,7 @@ using DataObject = Dalmevel.DataModel.Data.DataObject;
 namespace Dalmevel.Tests
 {
     /// <summary>
-    /// 011 file system jobs: print job group files, the temporary workspace, attachments, file drops.
+    /// File system jobs: print job group files, the temporary workspace, attachments, file drops.
     /// </summary>
     public class FileSystemTests : IDisposable
     {

@@ -15,7 +15,7 @@ using Xunit;
 namespace Dalmevel.Tests
 {
     /// <summary>
-    /// StellentConverter.exe run as a child process from beside Dalmevel.dll, as 002 starts it.
+    /// StellentConverter.exe run as a child process from beside Dalmevel.dll, as the document converter starts it.
     /// </summary>
     public class StellentConverterTests : IDisposable
     {

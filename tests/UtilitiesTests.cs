@@ -21,7 +21,7 @@ using Xunit;
 namespace Dalmevel.Tests
 {
     /// <summary>
-    /// 008 Utilities: PDF production and utilities, archive, settings, licence state and helpers.
+    /// Utilities: PDF production and utilities, archive, settings, licence state and helpers.
     /// </summary>
     public class UtilitiesTests : IDisposable
     {
