@@ -234,12 +234,12 @@ namespace Dalmevel.Core
 
         public string GetEmails()
         {
-            List<string> emailcontain = new List<string>();
-            emailcontain.AddRange(GetEmailTo());
-            emailcontain.AddRange(GetEmailCc());
-            emailcontain.AddRange(GetEmailBcc());
+            List<string> allAddresses = new List<string>();
+            allAddresses.AddRange(GetEmailTo());
+            allAddresses.AddRange(GetEmailCc());
+            allAddresses.AddRange(GetEmailBcc());
             string email = string.Empty;
-            foreach(var e in emailcontain)
+            foreach(var e in allAddresses)
             {
                 // Every address, the last one included, is followed by ';'. To, Cc and Bcc are
                 // combined in that order without removing duplicates; if there are none, the

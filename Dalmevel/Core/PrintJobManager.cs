@@ -344,16 +344,16 @@ namespace Dalmevel.Core
 
                         // The corresponding embedded command file was not found, do not process these pages
                         // instead they are placed in 'associated files'.
-                        foreach (GroupFilePage GFP in pages)
+                        foreach (GroupFilePage skippedPage in pages)
                         {
-                            groupFile.AssociatedFiles.Add(GFP.FileName);
+                            groupFile.AssociatedFiles.Add(skippedPage.FileName);
 
-                            if (!string.IsNullOrEmpty(GFP.TextFileName))
+                            if (!string.IsNullOrEmpty(skippedPage.TextFileName))
                             {
-                                groupFile.AssociatedFiles.Add(GFP.TextFileName);
+                                groupFile.AssociatedFiles.Add(skippedPage.TextFileName);
                             }
 
-                            groupFile.Pages.Remove(GFP);
+                            groupFile.Pages.Remove(skippedPage);
                         }
                     }
                 }

@@ -161,7 +161,6 @@ namespace Dalmevel.FileSystem
             Logger.LogMethodStart();
 
             var filePath = string.Empty;
-            object lockObject = this.syncRoot;
 
             if (stream == null)
             {
@@ -182,7 +181,7 @@ namespace Dalmevel.FileSystem
                 throw uninitializedException;
             }
 
-            lock (lockObject)
+            lock (this.syncRoot)
             {
                 ExceptionHandler.Execute<FileSystemExceptionContextProvider>(() =>
                 {
@@ -203,8 +202,8 @@ namespace Dalmevel.FileSystem
                         // The wildcard pattern finds the name and any numbered variants already
                         // present. For example, "report.pdf" becomes "report*.pdf", and those
                         // matches feed the uniqueness check.
-                        string workTempName = Path.GetFileNameWithoutExtension(tempFilePath) + "*" + Path.GetExtension(tempFilePath);
-                        string[] existingFiles = Directory.GetFiles(workingDirectory, workTempName);
+                        string searchPattern = Path.GetFileNameWithoutExtension(tempFilePath) + "*" + Path.GetExtension(tempFilePath);
+                        string[] existingFiles = Directory.GetFiles(workingDirectory, searchPattern);
                         string newFileName = FileNaming.GetNextUniqueFileName(tempFilePath, existingFiles);
 
                         string filePath_New = Path.Combine(workingDirectory, newFileName);
@@ -215,11 +214,11 @@ namespace Dalmevel.FileSystem
                         // + 1 = 4, so four characters are cut from the base name.
                         if (filePath_New.Length >= MAX_PATH)
                         {
-                            int newFilenameLength = filePath_New.Length - MAX_PATH + 1;
+                            int charsToRemove = filePath_New.Length - MAX_PATH + 1;
                             string filenameWithoutExtension = Path.GetFileNameWithoutExtension(tempFilePath);
                             // The base name comes from the possibly truncated tempFilePath, while
                             // the extension comes from fileName.
-                            fileName = filenameWithoutExtension.Substring(0, filenameWithoutExtension.Length - newFilenameLength) + Path.GetExtension(fileName);
+                            fileName = filenameWithoutExtension.Substring(0, filenameWithoutExtension.Length - charsToRemove) + Path.GetExtension(fileName);
                         }
                         #endregion
                         else
@@ -263,7 +262,6 @@ namespace Dalmevel.FileSystem
         {
             Logger.LogMethodStart();
 
-            object lockObject = this.syncRoot;
             var tempFileName = string.Empty;
 
             if (stream == null)
@@ -283,7 +281,7 @@ namespace Dalmevel.FileSystem
                 throw uninitializedException;
             }
 
-            lock (lockObject)
+            lock (this.syncRoot)
             {
                 if (autoRename)
                 {

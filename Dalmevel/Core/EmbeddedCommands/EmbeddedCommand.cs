@@ -437,27 +437,27 @@ namespace Dalmevel.Core.EmbeddedCommands
             string privateFolder = string.Empty;
 
             bool parsedOK = ParseArchiveFolder(line, out folder, out privateFolder, fromCrystalReports);
-            string archivefolder = folder;
+            string lineFolder = folder;
             if (privateFolder != string.Empty)
             {
-                archivefolder += ", " + privateFolder;
+                lineFolder += ", " + privateFolder;
             }
 
-            if (parsedOK && archivefolder != string.Empty)
+            if (parsedOK && lineFolder != string.Empty)
             {
                 // SharePoint or Dalmevel targets are collected apart from plain folders, and they
                 // never affect the client subfolder flag.
-                if (isSharePointSiteOrDalmevel(archivefolder))
+                if (isSharePointSiteOrDalmevel(lineFolder))
                 {
                     if (SPOrZDFolder == string.Empty)
                     {
-                        SPOrZDFolder = archivefolder;
+                        SPOrZDFolder = lineFolder;
                     }
                     else
                     {
                         // Multiple archive lines accumulate as a semicolon-separated list rather
                         // than replacing one another.
-                        SPOrZDFolder = SPOrZDFolder + ";" + archivefolder;
+                        SPOrZDFolder = SPOrZDFolder + ";" + lineFolder;
                     }
                 }
                 else
@@ -466,10 +466,10 @@ namespace Dalmevel.Core.EmbeddedCommands
                     // checked, and only the text before it is kept as the folder. For example,
                     // "\\srv\docs, NO_CLIENT_SUBFOLDERS" stores "\\srv\docs" and turns client
                     // subfolders off.
-                    int index = archivefolder.LastIndexOf(',');
+                    int index = lineFolder.LastIndexOf(',');
                     if (index != -1)
                     {
-                        string lastWord = archivefolder.Substring(index + 1);
+                        string lastWord = lineFolder.Substring(index + 1);
                         lastWord = lastWord.Trim();
                         // Any other trailing word is still dropped from the folder, but it
                         // switches client subfolders back on. Each line overwrites this flag, so
@@ -478,22 +478,22 @@ namespace Dalmevel.Core.EmbeddedCommands
 
                         if (archiveFolder == string.Empty)
                         {
-                            archiveFolder = archivefolder.Substring(0, index);
+                            archiveFolder = lineFolder.Substring(0, index);
                         }
                         else
                         {
-                            archiveFolder = archiveFolder + ";" + archivefolder.Substring(0, index);
+                            archiveFolder = archiveFolder + ";" + lineFolder.Substring(0, index);
                         }
                     }
                     else
                     {
                         if (archiveFolder == string.Empty)
                         {
-                            archiveFolder = archivefolder;
+                            archiveFolder = lineFolder;
                         }
                         else
                         {
-                            archiveFolder = archiveFolder + ";" + archivefolder;
+                            archiveFolder = archiveFolder + ";" + lineFolder;
                         }
                         clientSubfolders = true;
                     }

@@ -487,9 +487,9 @@ namespace Dalmevel.Utilities.Email
             }
 
             // The redemption dll doesn't like to be called from C#, we therefor use the activator
-            Redemption.MAPIUtils MAPIUtils = (Redemption.MAPIUtils)Activator.CreateInstance(Type.GetTypeFromProgID("ZenvoVel.MAPIUtils"));
+            Redemption.MAPIUtils mapiUtils = (Redemption.MAPIUtils)Activator.CreateInstance(Type.GetTypeFromProgID("ZenvoVel.MAPIUtils"));
             // Authorize access to all functions to use the item
-            MAPIUtils.AuthKey = RedemptionKey;
+            mapiUtils.AuthKey = RedemptionKey;
 
             Redemption.SafeRecipients safeRecipients;
             Recipients recipients = new Recipients();
@@ -502,7 +502,7 @@ namespace Dalmevel.Utilities.Email
                 // The address book is opened modal to the owner window. The numeric argument is 0
                 // for sender selection, 1 for fax and 3 for To/Cc/Bcc. ToInt32 would overflow for
                 // a handle wider than 32 bits.
-                safeRecipients = MAPIUtils.AddressBook(null, null, true, false, 0,
+                safeRecipients = mapiUtils.AddressBook(null, null, true, false, 0,
                                 null, null, null, owner.Handle.ToInt32());
                 recipients.Init(safeRecipients, false);
 
@@ -525,7 +525,7 @@ namespace Dalmevel.Utilities.Email
             {
                 Logger.Log(LogLevels.LOG_DEBUG, "Showing address book to search for a fax address.");
 
-                safeRecipients = MAPIUtils.AddressBook(null, null, false, false, 1,
+                safeRecipients = mapiUtils.AddressBook(null, null, false, false, 1,
                                 null, null, null, owner.Handle.ToInt32());
                 recipients.Init(safeRecipients, true);
                 // The picked fax entries are appended to any existing numbers with one ';' between
@@ -548,7 +548,7 @@ namespace Dalmevel.Utilities.Email
             else
             {
                 Logger.Log(LogLevels.LOG_DEBUG, "Showing address book to search for a to, cc, or bcc email address.");
-                safeRecipients = MAPIUtils.AddressBook(null, null, false, false, 3,
+                safeRecipients = mapiUtils.AddressBook(null, null, false, false, 3,
                                 null, null, null, owner.Handle.ToInt32());
 
                 if (safeRecipients == null)
@@ -590,7 +590,7 @@ namespace Dalmevel.Utilities.Email
                 }
             }
             // Cleanup runs only on the normal path. An exception from the address book skips it.
-            MAPIUtils.Cleanup();
+            mapiUtils.Cleanup();
         }
         
         /// <summary>
