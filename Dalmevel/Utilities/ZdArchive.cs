@@ -23,8 +23,8 @@ namespace Dalmevel.Utilities
   public class ZdArchive
   {
     #region Constants
-    const string sharepointMark2 = "http:";
-    const string sharepointMark3 = "https:";
+    const string sharepointHttpMark = "http:";
+    const string sharepointHttpsMark = "https:";
     const string networkFolderMark = "file:";
     const string archivingYesFlag = "yes";
     const string archivingNoFlag = "no";
