@@ -875,12 +875,7 @@ namespace Dalmevel.Utilities
                 this.singleFolder = (archive.SelectSingleNode( "singleFolder" ).InnerText == "True");
                 this.saveDataAsCsv = (archive.SelectSingleNode( "saveDataAsCsv" ).InnerText == "True");
             }
-            catch( XmlException ex )
-            {
-                Logger.Log( Dalmevel.DataModel.Enums.LogLevels.Info, ex, "ZdConfig.SetSettingsXml(): Error loading archive data" );
-                //running the first time so there is no archive into the dalmevel.xml file.
-            }
-            catch( NullReferenceException ex )
+            catch( Exception ex ) when ( ex is XmlException || ex is NullReferenceException )
             {
                 Logger.Log( Dalmevel.DataModel.Enums.LogLevels.Info, ex, "ZdConfig.SetSettingsXml(): Error loading archive data" );
                 //running the first time so there is no archive into the dalmevel.xml file.
