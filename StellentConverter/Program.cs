@@ -285,11 +285,11 @@ namespace Dalmevel.StellentConverter
                     message = "An unexpected error occured using the Stellent Engine";
 
                 Logger.Log(LogLevels.Error, e, message);
+                Environment.Exit((int)StellentReturnCodes.Uncategorised);
             }
 
-            // Reached even after a successful run. Success and an uncaught failure both exit with
-            // Uncategorised.
-            Environment.Exit((int)StellentReturnCodes.Uncategorised);
+            // Reached only after a successful run.
+            Environment.Exit((int)StellentReturnCodes.Success);
 
         }
 

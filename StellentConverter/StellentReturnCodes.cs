@@ -1,8 +1,8 @@
 namespace Dalmevel.StellentConverter
 {
     /// <summary>
-    /// Exit codes of StellentConverter. The callers count 1 as success, and a successful run
+    /// Exit codes of StellentConverter. The callers count 1 as success, and an unexpected error
     /// exits with Uncategorised.
     /// </summary>
-    enum StellentReturnCodes { Uncategorised = 1, InvalidArguments, UnauthorizedDirectoryPermissions, UninitilisedStellentEngine, Conversion, FileNotSupported }
+    enum StellentReturnCodes { Success = 1, InvalidArguments, UnauthorizedDirectoryPermissions, UninitilisedStellentEngine, Conversion, FileNotSupported, Uncategorised }
 }

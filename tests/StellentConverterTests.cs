@@ -31,10 +31,10 @@ namespace Dalmevel.Tests
             Directory.Delete(dir, true);
         }
 
-        internal static int Run(string arguments)
+        internal static int Run(string arguments, string folder = null)
         {
-            string exe = Path.Combine(Path.GetDirectoryName(typeof(Config).Assembly.Location), "StellentConverter.exe");
-            var process = Process.Start(new ProcessStartInfo(exe, arguments) { CreateNoWindow = true, UseShellExecute = false });
+            string exe = Path.Combine(folder ?? Path.GetDirectoryName(typeof(Config).Assembly.Location), "StellentConverter.exe");
+            var process = Process.Start(new ProcessStartInfo(exe, arguments) { CreateNoWindow = true, UseShellExecute = false, WorkingDirectory = folder ?? Environment.CurrentDirectory });
             Assert.True(process.WaitForExit(60000));
             return process.ExitCode;
         }
@@ -147,6 +147,13 @@ namespace Dalmevel.Tests
             Assert.Equal(2, Run(string.Format("/x \"{0}\" \"{1}\"", text, dir)));           // InvalidArguments
             Assert.Equal(6, Run(string.Format("/e \"{0}\" \"{1}\"", text, Path.Combine(dir, "o")))); // FileNotSupported
             Assert.Equal(5, Run(string.Format("/c \"{0}\" \"{1}\"", docx, Path.Combine(dir, "o.pdf")))); // Conversion
+
+            // Without the engine files beside it the run fails, and its exit code must not be success.
+            string copy = Path.Combine(dir, "bin");
+            Directory.CreateDirectory(copy);
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(typeof(Config).Assembly.Location)))
+                File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+            Assert.Equal(7, Run(string.Format("/c \"{0}\" \"{1}\"", text, Path.Combine(dir, "o.pdf")), copy)); // Uncategorised
         }
     }
 }
