@@ -157,11 +157,6 @@ namespace Dalmevel.DocumentConverter
                 throw new DCNotInitializedException(message);
             }
 
-            // Busy blocks other conversions until the end; both the success path and the catch
-            // block restore Initialized.
-            status = Status.Busy;
-
-
             //Set the output path 
             string tempInputFile = FileNameValidator.GetValidFileName(filename, false);
             var inputFile = new FileInfo(tempInputFile);
@@ -174,6 +169,10 @@ namespace Dalmevel.DocumentConverter
 
 
             Utilities.Logger.Log(LogLevels.logINFO, "OutputFileName set to : {0}", outFileName);
+
+            // Busy blocks other conversions until the end; both the success path and the catch
+            // block restore Initialized.
+            status = Status.Busy;
 
             try
             {
