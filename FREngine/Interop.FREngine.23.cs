@@ -677,7 +677,7 @@ namespace FREngine
         
         LI_Kabardian = 1548,
         
-        LI_Yiddish = 1077,
+        LI_Yiddish = 1085,
         
         LI_ArmenianEastern = 1067,
         

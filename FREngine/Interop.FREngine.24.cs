@@ -462,7 +462,7 @@ namespace FREngine
 
 		/// <summary>
 		///Yiddish.</summary>
-		LI_Yiddish = 0x0435,
+		LI_Yiddish = 0x043d,
 
 		/// <summary>
 		///Armenian - Eastern.</summary>
