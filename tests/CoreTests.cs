@@ -296,6 +296,8 @@ namespace Dalmevel.Tests
 
             var reference = new PageReference("ZDREF: " + printId + " 00007 - 2");
             Assert.Equal(new object[] { printId, "00007", 2 }, new object[] { reference.PrintID, reference.RecordID, reference.CopyNumber });
+            reference = new PageReference("ZDREF: " + printId + " 00007");
+            Assert.Equal(new object[] { "", "", 0 }, new object[] { reference.PrintID, reference.RecordID, reference.CopyNumber });
 
             var job = manager.LoadPrintJob(PrintJob("Letters", new[] { "Page one ZDREF: " + printId + " 00007 - 1" }));
             Assert.Equal(GroupFileStatus.Ready, job.Status);

@@ -69,17 +69,17 @@ namespace Dalmevel.Core
                     numDigits++;
                 }
                 // Only the leading digits after the dash count. With none, int.Parse gets an empty
-                // string and throws FormatException, which this catch does not handle.
+                // string and throws FormatException, which the catch below handles.
                 CopyNumber = int.Parse(rightSide.Substring(0, numDigits));
 
 				Logger.Log(LogLevels.debug,
 					String.Format("PageReference.ReadReferenceSections(): Parsed line. Print ID: {0}, Record ID: {1}, Copy No: {2}",
 						PrintID, RecordID, CopyNumber));
 			}
-			catch (ArgumentOutOfRangeException)
+			catch (Exception ex) when (ex is ArgumentOutOfRangeException || ex is FormatException)
 			{
-				// A reference too short for the fixed offsets lands here and gives empty IDs and
-				// copy 0.
+				// A reference too short for the fixed offsets, or with no copy number, lands here
+				// and gives empty IDs and copy 0.
 				Logger.Log(LogLevels.errors, "PageReference.ReadReferenceSections(): Error parsing line: " + Reference);
 				// Set the value to empty as parsing the line failed
 				PrintID = string.Empty;
