@@ -165,7 +165,8 @@ namespace Dalmevel.Tests
             string output = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
             string grp = PrintJob("Statements",
                 new[] { "%%[batch: Month End]", "%%[email: one@example.com]" },
-                new[] { "%%[batch: Month End]", "%%[startdocument]", "%%[fax: 0123 456, Accounts]" });
+                new[] { "%%[batch: Month End]", "%%[startdocument]", "%%[fax: 0123 456, Accounts]" },
+                new[] { "%%[batch: Year End]", "%%[startdocument]", "%%[email: three@example.com]" });
             var manager = new PrintJobManager(new GroupFileReader(3));
             var creator = new DocumentCreator(output, true, new ClientSettings());
             var documents = new List<string>();
@@ -178,9 +179,10 @@ namespace Dalmevel.Tests
             creator.ProcessGroupFile(job);
             manager.CleanupFiles(job);
 
-            Assert.Equal(2, documents.Count);
+            Assert.Equal(3, documents.Count);
             Assert.All(documents, d => Assert.Equal(".zdi", Path.GetExtension(d)));
-            string zdb = batches.Single();
+            Assert.Equal(2, batches.Count);
+            string zdb = batches[0];
             Assert.Equal(output, Path.GetDirectoryName(zdb));
             var batch = new BatchDocument(zdb);
             Assert.StartsWith("Month End", batch.Name);
@@ -188,6 +190,7 @@ namespace Dalmevel.Tests
             var second = new DocumentOriginal(documents[1]);
             Assert.Equal(batch.Id, first.BatchId);
             Assert.Equal(batch.Id, second.BatchId);
+            Assert.Equal(new BatchDocument(batches[1]).Id, new DocumentOriginal(documents[2]).BatchId);
             Assert.Equal(new[] { "one@example.com" }, first.DeliveryInfo.GetEmailTo());
             Assert.Equal("0123 456@Accounts; ", second.DeliveryInfo.FaxNumber);
             Assert.Empty(Directory.GetFiles(dir));
@@ -195,10 +198,10 @@ namespace Dalmevel.Tests
             string renamed = Path.Combine(output, "Renamed.zdb");
             batch.Rename(renamed);
             Assert.Equal("Renamed", new BatchDocument(renamed).Name);
-            foreach (string item in documents)
+            foreach (string item in documents.Take(2))
                 batch.Documents.Add(DocumentInfo.GetMetadata(item));
             batch.DeleteDocuments();
-            Assert.Equal(new[] { renamed }, Directory.GetFiles(output));
+            Assert.Equal(new[] { renamed, batches[1], documents[2] }.OrderBy(f => f), Directory.GetFiles(output).OrderBy(f => f));
         }
 
         [Fact]

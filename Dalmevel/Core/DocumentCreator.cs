@@ -74,64 +74,8 @@ namespace Dalmevel.Core
                         }
                     }
 
-                    //Look for batch embedded command
                     try
                     {
-                        // A batch command only takes effect when batching is licensed; otherwise
-                        // pages fall through to standalone documents and currentBatch stays null
-                        // for the whole file.
-                        if (EmbeddedCommand.Storage["BatchEmbeddedCommand"] != null && EmbeddedCommand.Storage["BatchEmbeddedCommand"].Exist && batchLicenced)
-                        {
-                            string batchName = string.Empty;
-                            bool defaultBatchName = false;
-                            // An empty batch command value means "batch under the print job's
-                            // document name", and the batch is flagged as carrying a default name.
-                            if (EmbeddedCommand.Storage["BatchEmbeddedCommand"].Value.ToString() != string.Empty)
-                            {
-                                batchName = ZdConst.ReplaceChar(EmbeddedCommand.Storage["BatchEmbeddedCommand"].Value.ToString(), ZdConst.InvalidFolderChars, ' ');
-                            }
-                            else
-                            {
-                                batchName = docOriginalName;
-                                defaultBatchName = true;
-                            }
-
-                            //Check to see if the batch needs to be closed
-                            if (currentBatch != null && batchName != currentBatchName)
-                            {
-                                // Any document held while this batch was open forces the batch
-                                // into preview, overriding the setting or a preview command.
-                                if (currentBatchHold)
-                                {
-                                    currentBatch.PreviewBatch = true;
-                                }
-
-                                currentBatch.Save();
-                                
-                                // BatchCreated is raised without a null check, so a listener must
-                                // be attached before processing or this throws once a batch
-                                // closes.
-                                BatchCreated(this, new FileCreatedEventArgs(currentBatch.FileName));
-                                Logger.Log(LogLevels.DEBUG, "Batch saved: {0}", currentBatch.Name);
-                                currentBatch = null;
-                            }
-
-                            //Create a new batch if none is current
-                            if (currentBatch == null)
-                            {
-                                // The new batch starts with the client's hold-for-preview setting;
-                                // a later preview command on a page can overwrite it.
-                                currentBatch = new BatchDocument(outputFolder, batchName, clientSettingsProvider.GetHoldBatchForPreview(), defaultBatchName);
-                                currentBatch.Id = Guid.NewGuid();
-                                currentBatch.PreviewBatch = clientSettingsProvider.GetHoldBatchForPreview();
-                                currentBatchName = batchName;
-                                batchCount++;
-                                // The hold flag is per batch, so problems from an earlier batch do
-                                // not spill into this one.
-                                currentBatchHold = false;
-                            }
-                        }
-
                         //Check the new document flag
                         if (Convert.ToBoolean(EmbeddedCommand.Storage["StartDocumentEmbeddedCommand"].Value))
                         {
@@ -211,6 +155,62 @@ namespace Dalmevel.Core
                             Logger.Log(LogLevels.DEBUG, String.Format("Starting new document '{0}'", doc.Name));
 
                             LoadLog.Add(String.Format("Starting new document '{0}'", doc.Name));
+                        }
+
+                        //Look for batch embedded command
+                        // A batch command only takes effect when batching is licensed; otherwise
+                        // pages fall through to standalone documents and currentBatch stays null
+                        // for the whole file.
+                        if (EmbeddedCommand.Storage["BatchEmbeddedCommand"] != null && EmbeddedCommand.Storage["BatchEmbeddedCommand"].Exist && batchLicenced)
+                        {
+                            string batchName = string.Empty;
+                            bool defaultBatchName = false;
+                            // An empty batch command value means "batch under the print job's
+                            // document name", and the batch is flagged as carrying a default name.
+                            if (EmbeddedCommand.Storage["BatchEmbeddedCommand"].Value.ToString() != string.Empty)
+                            {
+                                batchName = ZdConst.ReplaceChar(EmbeddedCommand.Storage["BatchEmbeddedCommand"].Value.ToString(), ZdConst.InvalidFolderChars, ' ');
+                            }
+                            else
+                            {
+                                batchName = docOriginalName;
+                                defaultBatchName = true;
+                            }
+
+                            //Check to see if the batch needs to be closed
+                            if (currentBatch != null && batchName != currentBatchName)
+                            {
+                                // Any document held while this batch was open forces the batch
+                                // into preview, overriding the setting or a preview command.
+                                if (currentBatchHold)
+                                {
+                                    currentBatch.PreviewBatch = true;
+                                }
+
+                                currentBatch.Save();
+                                
+                                // BatchCreated is raised without a null check, so a listener must
+                                // be attached before processing or this throws once a batch
+                                // closes.
+                                BatchCreated(this, new FileCreatedEventArgs(currentBatch.FileName));
+                                Logger.Log(LogLevels.DEBUG, "Batch saved: {0}", currentBatch.Name);
+                                currentBatch = null;
+                            }
+
+                            //Create a new batch if none is current
+                            if (currentBatch == null)
+                            {
+                                // The new batch starts with the client's hold-for-preview setting;
+                                // a later preview command on a page can overwrite it.
+                                currentBatch = new BatchDocument(outputFolder, batchName, clientSettingsProvider.GetHoldBatchForPreview(), defaultBatchName);
+                                currentBatch.Id = Guid.NewGuid();
+                                currentBatch.PreviewBatch = clientSettingsProvider.GetHoldBatchForPreview();
+                                currentBatchName = batchName;
+                                batchCount++;
+                                // The hold flag is per batch, so problems from an earlier batch do
+                                // not spill into this one.
+                                currentBatchHold = false;
+                            }
                         }
 
                         //Look for recipient's name documents
